@@ -1,0 +1,9 @@
+namespace Velvidor
+{
+    /// <summary>
+    /// Concrete company tenant; adds nothing to TenancyModel.
+    /// </summary>
+    public class CompanyModel : TenancyModel
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using Velvidor.Data;
+using Velvidor.Extensions.Localization;
+using Velvidor.Extensions.Tenancy;
+
+namespace Microsoft.Extensions.DependencyInjection;
+
+public static class LocalizationServicesExtensions
+{
+    public static void AddResources(this IServiceCollection services)
+    {
+        // Registered as a singleton, so one EmptyResourceService is shared by every request and
+        // tenant.
+        services.AddSingleton<IResourceService, EmptyResourceService>();
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+
+namespace Velvidor.Bbb.Api
+{
+    /// <summary>
+    /// Holds the API settings; the intervals have defaults when the source leaves them unset.
+    /// </summary>
+    public class ApiSettings
+    {
+        public string Version { get; set; }
+        public string ServerId { get; set; }
+        public string ServerName { get; set; }
+        public string Url { get; set; }
+        public string Secret { get; set; }
+        /// <summary>
+        /// Selects backslash path handling in PathService.
+        /// </summary>
+        public bool Windows { get; set; }
+        public List<ApiPath> Paths { get; set; }
+
+        public List<SettingsFile> SettingsFiles { get; set; }
+
+        public int ScanInterval { get; set; } = 3600;
+        public int RecordingInterval { get; set; } = 60;
+        public int MetricInterval { get; set; } = 30;
+        public int StatsInterval { get; set; } = 3600;
+    }
+}

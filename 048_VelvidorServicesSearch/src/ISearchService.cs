@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace Velvidor.Services.Search {
+    public interface ISearchService {
+
+        SearchIndex List();
+        /// <summary>
+        /// The result value is nullable int.
+        /// </summary>
+        TResult<int?> Add(string SearchType, string Search);
+        TResult Delete(int SearchId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velvidor.Live.Manage
+{
+    public interface IHubService
+    {
+        string Name { get; }
+    }
+}

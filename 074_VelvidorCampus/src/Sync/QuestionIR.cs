@@ -1,0 +1,41 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace Velvidor.Campus.Sync
+{
+    /// <summary>
+    /// Import result for a batch of questions, with per-outcome counts shown under Turkish display
+    /// names.
+    /// </summary>
+    public class QuestionIR : ImportVMBase<QuestionIV>
+    {
+        [Display(Name="Eklenen")]
+        public int AddedCount { get; set; }
+
+        [Display(Name = "Güncellenen")]
+        public int UpdatedCount { get; set; }
+
+        [Display(Name = "Değişmeyen")]
+        public int SameCount { get; set; }
+
+        [Display(Name = "Geçersiz")]
+        public int WarningCount { get; set; }
+
+        [Display(Name = "Tarih")]
+        public DateTime Date { get; set; }
+
+        /// <summary>
+        /// Formatted view of Date for display; it has no setter and follows Date.
+        /// </summary>
+        [Display(Name = "Tarih")]
+        public string DateFormat => Date.ToFDate();
+
+        [Display(Name = "Yükleyen")]
+        public string User { get; set; }
+
+        public int? CourseId { get; set; }
+
+        [Display(Name = "Eğitim")]
+        public string CourseName { get; set; }        
+    }
+}
