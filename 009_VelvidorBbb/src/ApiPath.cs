@@ -1,4 +1,3 @@
-using Velvidor.Core;
 
 namespace Velvidor.Bbb
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Text.Json.Serialization;
-using Velvidor.Core;
 
 namespace Velvidor.Bbb
 {

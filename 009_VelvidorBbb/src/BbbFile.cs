@@ -1,5 +1,4 @@
 using System;
-using Velvidor.Core;
 
 namespace Velvidor.Bbb
 {

@@ -124,6 +124,8 @@ public class BbbContext(DependencyInjection.ILazyServiceProvider serviceProvider
     /// </summary>
     public virtual DbSet<Record> Record { get; set; }
 
+    public virtual DbSet<ServerMetric> ServerMetric { get; set; }
+
     /// <summary>
     /// All table, key and relation mappings come from BbbContextBuilder. The base class's
     /// OnModelCreating is not called, so any model setup it holds is skipped.

@@ -8,7 +8,6 @@ using Microsoft.EntityFrameworkCore;
 using Npgsql.EntityFrameworkCore.PostgreSQL.Infrastructure;
 using AutoMapper;
 using Microsoft.Extensions.Logging;
-using Velvidor.Core;
 
 namespace Velvidor.Bbb
 {
@@ -90,6 +89,12 @@ namespace Velvidor.Bbb
         public DbSet<UserSessionToken> UserSessionToken { get; set; }
         public DbSet<UserTranscriptionError> UserTranscriptionError { get; set; }
         public DbSet<UserVoice> UserVoice { get; set; }
+        /// <summary>
+        /// The product's own tables, in schema "velvidor".
+        /// </summary>
+        public DbSet<Record> Record { get; set; }
+        public DbSet<ServerMetric> ServerMetric { get; set; }
+        public Microsoft.EntityFrameworkCore.Infrastructure.DatabaseFacade Database { get; }
 
     }
 

@@ -57,6 +57,39 @@ public class MeetingRepository(ILazyServiceProvider serviceProvider) : EfSearchR
                 join meeting in this.Query<Meeting>() on stream.MeetingId equals meeting.MeetingId
                 select stream.StreamId).ToList().Count();
     }
+
+    /// <summary>
+    /// Counts over the meetings that have not ended: users currently in them, by role, and their
+    /// open screenshares, joined voice users, presentations, polls and chat messages.
+    /// </summary>
+    public async Task<DataResult<MeetingMetrics>> Metrics()
+    {
+        var result = new DataResult<MeetingMetrics>("meeting.metrics");
+        try
+        {
+            var live = this.Query<Meeting>().Where(t => t.Ended != true).Select(t => t.MeetingId);
+            var users = this.Query<User>().Where(t => t.CurrentlyInMeeting == true && live.Contains(t.MeetingId));
+            result.Data = new MeetingMetrics
+            {
+                MeetingCount = await live.CountAsync(),
+                ParticipantCount = await users.CountAsync(),
+                ModeratorCount = await users.CountAsync(t => t.Role == "MODERATOR"),
+                ViewerCount = await users.CountAsync(t => t.Role == "VIEWER"),
+                VideoCount = VideoCount(),
+                ScreenCount = await this.Query<Screenshare>().CountAsync(t => t.StoppedAt == null && live.Contains(t.MeetingId)),
+                VoiceCount = await this.Query<UserVoice>().CountAsync(t => t.Joined == true && live.Contains(t.MeetingId)),
+                PresentationCount = await this.Query<PresPresentation>().CountAsync(t => live.Contains(t.MeetingId)),
+                PollCount = await this.Query<Poll>().CountAsync(t => live.Contains(t.MeetingId)),
+                MessageCount = await this.Query<ChatMessage>().CountAsync(t => live.Contains(t.MeetingId)),
+            };
+            result.OnSuccess();
+        }
+        catch (Exception ex)
+        {
+            result.OnError(ex);
+        }
+        return result;
+    }
     public override IQueryable<Meeting> FindQuery(IQueryable<Meeting> query, string id)
     {
         return query.Where(o => o.MeetingId == id);

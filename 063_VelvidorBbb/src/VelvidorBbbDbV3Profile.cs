@@ -6,6 +6,11 @@ public class VelvidorBbbDbV3Profile : Profile
     public VelvidorBbbDbV3Profile()
     {
         MeetingMap();
+        MetricMap();
+    }
+    public void MetricMap()
+    {
+        this.CreateMap<ServerMetric, ServerMetricView>();
     }
     public void MeetingMap()
     {

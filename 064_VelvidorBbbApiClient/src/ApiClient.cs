@@ -98,17 +98,17 @@ namespace Velvidor.Bbb.ApiClient
             return await Data<HookList, List<Hook>>("hooks/list");
         }
 
-        public async Task<HookDestroy> HookDestroy(int HookId)
+        public async Task<HooksDestroy> HookDestroy(int HookId)
         {
             var prm = new EmptyParameter();
             // The int id is passed to Add as is; any conversion to text happens inside Add.
             prm.Add("hookID", HookId);
-            return await Data<HookDestroy, bool, EmptyParameter>("hooks/destroy", prm);
+            return await Data<HooksDestroy, bool?, EmptyParameter>("hooks/destroy", prm);
         }
 
-        public async Task<HookCreateResult> HookCreate(HookCreate prm)
+        public async Task<HooksCreate> HookCreate(HookCreate prm)
         {
-            return await Data<HookCreateResult, Hook, HookCreate>("hooks/create", prm);
+            return await Data<HooksCreate, Hook, HooksCreateParameter>("hooks/create", prm);
         }
         #endregion
 

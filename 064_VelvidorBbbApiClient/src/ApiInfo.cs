@@ -32,7 +32,7 @@ namespace Velvidor.Bbb.ApiClient
                 } 
                 else
                 {
-                    this.SetWarning("velvidor.meetingcreate.meetingid.notfound", "Missing meeting id");
+                    this.SetWarning("Missing meeting id", "velvidor.meetingcreate.meetingid.notfound");
                 }
             }
 

@@ -24,11 +24,11 @@ namespace Velvidor.Bbb.ApiClient
                 // is no catch here.
                 if (el.Element("returncode").Value == "SUCCESS")
                 {
-                    this.SetSuccess("velvidor.bbbdata.success", "Response is success");
+                    this.SetSuccess("Response is success", "velvidor.bbbdata.success");
                 }
                 else
                 {
-                    this.SetWarning("velvidor.bbbdata.warning", "Response is invalid !");
+                    this.SetWarning("Response is invalid !", "velvidor.bbbdata.warning");
                 }
 
                 // Unlike BbbData, messageKey and message are copied independently on both success

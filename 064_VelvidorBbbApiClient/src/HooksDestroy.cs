@@ -5,7 +5,7 @@ using Velvidor;
 
 namespace Velvidor.Bbb.ApiClient
 {
-    public class HooksDestroy : BbbData<bool?>
+    public class HooksDestroy : BbbData<bool?, EmptyParameter>
     {
         public HooksDestroy()
         {

@@ -362,6 +362,7 @@ namespace Velvidor.Bbb.ApiClient
                             }
                         }
                     }
+                    else prop.SetValue(x, Convert.ChangeType(value, underlyingType, Culture), null);
                 }
             }
 

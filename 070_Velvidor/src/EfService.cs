@@ -3,6 +3,7 @@ using Microsoft.EntityFrameworkCore;
 using System.Linq.Dynamic.Core;
 using System.Linq.Expressions;
 using Velvidor.DependencyInjection;
+using Velvidor.Auditing;
 using Velvidor.Repositories;
 
 namespace Velvidor;
@@ -36,10 +37,10 @@ public abstract class EfService<TDbContext, TEntity, TKey> : EfService<TDbContex
     public abstract TKey FindKey(TEntity entity);
 
     /// <summary>
-    /// The default only applies QuerySearch. Overrides add entity-specific filters that both the
-    /// search and the TotalCount path use.
+    /// The default adds nothing, so TotalCount counts every row. Overrides add entity-specific
+    /// filters that the TotalCount path uses.
     /// </summary>
-    public virtual IQueryable<TEntity> Query<TSearch>(IQueryable<TEntity> query, TSearch search) where TSearch : ISearch => query.QuerySearch(search);
+    public virtual IQueryable<TEntity> Query<TSearch>(IQueryable<TEntity> query, TSearch search) where TSearch : ISearch => query;
 
     /// <summary>
     /// Soft-deleted rows and the tenant filter are excluded or applied unless the flags say

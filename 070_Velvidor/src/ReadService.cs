@@ -8,7 +8,7 @@ namespace Velvidor;
 public abstract class ReadService<TDbContext, TEntity, TKey, TView, TSearch, TDetails>(
     ILazyServiceProvider serviceProvider)
     : SearchService<TDbContext, TEntity, TKey, TView, TSearch>(serviceProvider),
-        IDetailsService<TDetails, TKey>
+        IDetailsService<TKey, TDetails>
     where TDbContext : IVelvidorDbContext
     where TEntity : class, new()
     where TView : class, new()

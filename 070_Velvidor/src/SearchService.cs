@@ -5,7 +5,7 @@ namespace Velvidor;
 public abstract class SearchService<TDbContext, TEntity, TKey, TView, TSearch>(
     ILazyServiceProvider serviceProvider)
     : EfService<TDbContext, TEntity, TKey>(serviceProvider),
-        ISearchService<TSearch, TView>
+        ISearchService<TView, TSearch>
     where TDbContext : IVelvidorDbContext
     where TEntity : class, new()
     where TView : class, new()

@@ -10,6 +10,7 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Velvidor.Auditing;
+using Velvidor.Data;
 using EntityState = Microsoft.EntityFrameworkCore.EntityState;
 
 namespace Velvidor;

@@ -12,8 +12,10 @@ public class VelvidorBbbDomainProfile : Profile
 
     public void Record()
     {
-        CreateMap<Record, RecordView>();
-        CreateMap<Record, RecordEdit>().ReverseMap();
+        CreateMap<Record, RecordView>()
+            .ForMember(d => d.BbbVersion, o => o.MapFrom(s => s.Version))
+            .ForMember(d => d.Metadata, o => o.MapFrom(s => s.Metadata == null ? null : System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>(s.Metadata, (System.Text.Json.JsonSerializerOptions)null)));
+        CreateMap<Record, RecordEdit>().ForMember(d => d.BbbVersion, o => o.MapFrom(s => s.Version)).ReverseMap();
     }
     public void ServerMetric()
     {

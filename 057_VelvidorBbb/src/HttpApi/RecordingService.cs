@@ -6,7 +6,6 @@ using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Velvidor;
 using Velvidor.Bbb.Models;
-using Velvidor.Bbb.Records;
 using Velvidor.DependencyInjection;
 using System.IO;
 using System.Text.Json;
@@ -34,7 +33,7 @@ namespace Velvidor.Bbb.HttpApi
             // records when clean is set. The list is loaded before the loop because Update saves
             // records while it runs.
             var q = Repository.Query()
-                .Where(r =>r.State==RecordStates.Published &&
+                .Where(r =>r.State==RecordState.Published &&
                      (clean || !r.EventsCopy || !r.LogsCopy || !r.MetaCheck|| !r.EventsChecked));
          
             foreach (var record in q.ToList())

@@ -1,15 +1,11 @@
 using System;
 using System.Threading.Tasks;
 using Velvidor.DependencyInjection;
-using Velvidor.Timing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using System.Web;
-using Velvidor.Caching;
-using Velvidor.Bbb.HttpApi.Models;
 using Velvidor;
-using Velvidor.AspNetCore.Storage;
 
 namespace Velvidor.Bbb.HttpApi
 {

@@ -1,4 +1,3 @@
-using System.DeviceMetrics;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Velvidor.DependencyInjection;

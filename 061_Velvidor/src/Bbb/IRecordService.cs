@@ -9,7 +9,7 @@ namespace Velvidor.Bbb
     /// RecordEdit.
     /// </summary>
     public interface IRecordService : 
-        IEntityService<string, RecordView, RecordSearch, RecordEdit, RecordEdit>
+        IEntityService<RecordSearch, RecordView, RecordEdit, RecordEdit, string>
     {
         Task<DataResult<RecordingStats>> Stats();
 

@@ -73,5 +73,10 @@ public class VelvidorBbbDbV3 : VelvidorModule
         context.Services.AddScopedRepository<Bbb.IMeetingService, Bbb.IMeetingRepository, Bbb.MeetingRepository>();
 
         context.Services.AddScopedRepository<Bbb.IRecordService, Bbb.IRecordRepository, Bbb.RecordRepository>();
+
+        context.Services.AddScopedRepository<Bbb.IMetricService, Bbb.IMetricRepository, Bbb.MetricRepository>();
+
+        // Creates the product's own tables (schema "velvidor") at start.
+        context.Services.AddScoped<IDataSeeder, Bbb.BbbDataSeed>();
     }
 }

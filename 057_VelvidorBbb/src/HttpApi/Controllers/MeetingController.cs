@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Velvidor.DependencyInjection;
-using Velvidor.ExceptionHandling;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Velvidor.Bbb.ApiClient;

@@ -1,16 +1,12 @@
 using System;
 using System.Threading.Tasks;
 using Velvidor.DependencyInjection;
-using Velvidor.ExceptionHandling;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Logging;
-using Velvidor.Caching;
-using Velvidor.AspNetCore.Sse;
 using Microsoft.AspNetCore.StaticFiles;
 using System.Text.Json;
-using Velvidor.Bbb.HttpApi.Models;
 
 namespace Velvidor.Bbb.HttpApi.Controllers
 {

@@ -3,10 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Velvidor.DependencyInjection;
-using Velvidor.ExceptionHandling;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using Velvidor.Linq;
 using System.Collections.Generic;
 using Microsoft.Extensions.Options;
 

@@ -1,10 +1,8 @@
 using System;
 using System.Threading.Tasks;
 using Velvidor.DependencyInjection;
-using Velvidor.ExceptionHandling;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using Velvidor.Bbb.HttpApi.Models;
 using Velvidor.Bbb.Sections;
 
 namespace Velvidor.Bbb.HttpApi.Controllers

@@ -1,0 +1,12 @@
+namespace Velvidor.Bbb
+{
+    /// <summary>The server as it describes itself.</summary>
+    public class ServerInfo : ServerView
+    {
+    }
+
+    /// <summary>The server's details as the API returns them.</summary>
+    public class ServerDetails : ServerView
+    {
+    }
+}

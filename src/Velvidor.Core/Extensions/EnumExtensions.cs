@@ -1,0 +1,11 @@
+using System.ComponentModel;
+using System.Reflection;
+
+namespace Velvidor;
+
+public static class EnumExtensions
+{
+    /// <summary>The value's [Description] text, or its name when it has none.</summary>
+    public static string Description(this Enum value)
+        => value.GetType().GetField(value.ToString())?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? value.ToString();
+}
