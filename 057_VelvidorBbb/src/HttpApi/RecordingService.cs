@@ -300,9 +300,9 @@ namespace Velvidor.Bbb.HttpApi
                     try
                     {
                         long start = long.Parse(root.Element("start_time").Value);
-                        record.StartDate = DateTimeOffset.FromUnixTimeMilliseconds(start).DateTime.ToUniversalTime();
+                        record.StartDate = DateTimeOffset.FromUnixTimeMilliseconds(start).UtcDateTime;
                         long end = long.Parse(root.Element("end_time").Value);
-                        record.EndDate = DateTimeOffset.FromUnixTimeMilliseconds(end).DateTime.ToUniversalTime();
+                        record.EndDate = DateTimeOffset.FromUnixTimeMilliseconds(end).UtcDateTime;
                         record.DurationInSeconds = ((object)(record.EndDate.Value - record.StartDate.Value).TotalSeconds).ToInt();
                     }
                     catch (Exception e)

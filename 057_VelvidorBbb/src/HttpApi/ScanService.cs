@@ -42,7 +42,7 @@ public class ScanService : CynoLorervice, IScanService
     /// </summary>
     public async Task ScanAsync(RecordState state)
     {
-        string startPath = PathService.PathFind($"/recording/status/{state.ToString().ToLower()}");
+        string startPath = PathService.PathFind($"/recording/status/{state switch { RecordState.Raw => "ended", RecordState.Recording => "recorded", _ => state.ToString().ToLower() }}");
         Logger.LogInformation($"scan.{state} --> {startPath}");
         DirectoryInfo directory = new(startPath);
         // A file with no extension yields "notfound", which StatusParse maps to Wait. For

@@ -1,21 +1,30 @@
+extern alias bbbstub;
 using System.Collections.Concurrent;
 using System.Net.Http.Headers;
 using System.Security.Claims;
 using System.Text;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.Hosting;
+using Velvidor.Bbb;
+using Velvidor.Bbb.HttpApi;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.IdentityModel.JsonWebTokens;
 using Microsoft.IdentityModel.Tokens;
+using Microsoft.EntityFrameworkCore;
 using Npgsql;
 
 namespace Velvidor.Tests.BbbApiV3;
 
 /// <summary>
 /// P1 started from its own Program (WebApp and the module tree) in the test host, against a test
-/// database on the local PostgreSQL and a BBB file tree under a temporary folder.
+/// database on the local PostgreSQL, stubs/bbb and a BBB file tree under a temporary folder. BBB's
+/// own tables are made from 063's model, as BBB would have them; the workers' loops are taken out
+/// so that each test runs a worker's step itself.
 /// </summary>
 public class ApiV3Host : WebApplicationFactory<Program>
 {
@@ -23,7 +32,10 @@ public class ApiV3Host : WebApplicationFactory<Program>
     public static readonly string Server = Environment.GetEnvironmentVariable("VELVIDOR_TEST_PG") ?? "Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres";
     public string ConnectionString => $"{Server};Database={Database}";
     public string BbbPath { get; } = Directory.CreateTempSubdirectory("velvidor-bbb-").FullName;
+    public string Root => Path.Combine(BbbPath, "bigbluebutton");
     public ConcurrentQueue<string> Logs { get; } = new();
+    public List<string> Workers { get; } = new();
+    public WebApplication Bbb { get; } = bbbstub::Velvidor.Stubs.Bbb.BbbStub.Build("http://127.0.0.1:0", "test-secret");
 
     public ApiV3Host()
     {
@@ -36,11 +48,52 @@ public class ApiV3Host : WebApplicationFactory<Program>
         Environment.SetEnvironmentVariable("ConnectionStrings__DefaultConnection", ConnectionString);
         Environment.SetEnvironmentVariable("VelvidorBbbOptions__Paths__0__Path", Path.Combine(BbbPath, "bigbluebutton"));
         Environment.SetEnvironmentVariable("VelvidorBbbOptions__Paths__1__Path", Path.Combine(BbbPath, "log"));
+        Environment.SetEnvironmentVariable("VelvidorBbbOptions__Files__0__Path", Path.Combine(BbbPath, "bbb-web.properties"));
+        Bbb.StartAsync().GetAwaiter().GetResult();
+        Environment.SetEnvironmentVariable("VelvidorBbbOptions__Url", Bbb.Urls.First());
+        Environment.SetEnvironmentVariable("VelvidorBbbOptions__Secret", "test-secret");
+        using var scope = Services.CreateScope();
+        var bbb = scope.ServiceProvider.GetRequiredService<BbbContext>().Database;
+        // Functions of BBB's own schema that its generated columns use.
+        bbb.ExecuteSqlRaw("""
+            CREATE EXTENSION IF NOT EXISTS unaccent;
+            CREATE OR REPLACE FUNCTION immutable_lower_unaccent(text) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT lower(public.unaccent('public.unaccent', $1)) $$;
+            CREATE OR REPLACE FUNCTION remove_emojis(text) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT regexp_replace($1, '[\U0001F000-\U0001FAFF\u2600-\u27BF]', '', 'g') $$;
+            """);
+        BbbDataSeed.CreateTablesAsync(bbb, schema => schema != "velvidor").GetAwaiter().GetResult();
+    }
+
+    public T Run<T>(Func<IServiceProvider, Task<T>> step)
+    {
+        using var scope = Services.CreateScope();
+        return step(scope.ServiceProvider).GetAwaiter().GetResult();
+    }
+
+    public void Db(Action<BbbContext> fill)
+    {
+        using var scope = Services.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<BbbContext>();
+        fill(db);
+        db.SaveChanges();
+    }
+
+    public override async ValueTask DisposeAsync()
+    {
+        await base.DisposeAsync();
+        await Bbb.DisposeAsync();
     }
 
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
         builder.ConfigureLogging(logging => logging.AddProvider(new QueueLoggerProvider(Logs)));
+        builder.ConfigureTestServices(services =>
+        {
+            foreach (var worker in services.Where(d => d.ServiceType == typeof(IHostedService) && d.ImplementationFactory?.Method.DeclaringType?.Assembly == typeof(ScanWorker).Assembly).ToList())
+            {
+                Workers.Add(worker.ImplementationFactory(new ServiceCollection().BuildServiceProvider()).GetType().Name);
+                services.Remove(worker);
+            }
+        });
     }
 
     /// <summary>A client carrying a bearer token signed with the program's own Jwt settings.</summary>

@@ -28,6 +28,7 @@ public class ApiV3StartTests(ApiV3Host host)
                     Assert.True(names.IndexOf(modules[dependency]) < names.IndexOf(name), $"{modules[dependency]} before {name} in {phase}");
         }
         Assert.True(steps.FindLastIndex(s => s.EndsWith(": PreServices")) < steps.FindIndex(s => s.EndsWith(": Services")));
+        Assert.Equal(["MetricWorker", "RecordingWorker", "ScanWorker"], host.Workers.Order());
     }
 
     [Fact]
