@@ -6,6 +6,17 @@ namespace Velvidor.Bbb
     public class MeetingDetails : MeetingView
     {
         public List<Attendee> Attendees { get; set; }
+        public MeetingRecordingView RecordingProps { get; set; }
+    }
+
+    public class MeetingRecordingView
+    {
+        public bool Record { get; set; }
+        public bool Recording { get; set; }
+        public long Time { get; set; }
+        public bool AutoStartRecording { get; set; }
+        public bool AllowStartStopRecording { get; set; }
+        public bool KeepEvents { get; set; }
     }
 
     public class Attendee

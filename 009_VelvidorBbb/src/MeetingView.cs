@@ -12,6 +12,7 @@ namespace Velvidor.Bbb
         public bool Ended { get; set; }
         public bool IsBreakout { get; set; }
         public long Duration { get; set; }
+        public long TimeRemaining { get; set; }
 
         /// <summary>
         /// Each time is kept twice, as a raw number and as a preformatted date string, and the two

@@ -15,7 +15,9 @@ namespace Velvidor.Bbb
         Sanity,
         Processed,
         Published,
-        Unknown
+        Unknown,
+        Unpublished,
+        Deleted
     }
 
     /// <summary>Status of one processing step, read from a status file's extension.</summary>

@@ -6,7 +6,8 @@ namespace Velvidor.Bbb
     }
 
     /// <summary>The server's details as the API returns them.</summary>
-    public class ServerDetails : ServerView
+    public class ServerDetails : ServerInfo
     {
+        public ServerMetricView Metrics { get; set; }
     }
 }

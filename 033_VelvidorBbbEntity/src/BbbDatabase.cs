@@ -195,19 +195,19 @@ namespace Velvidor.Bbb.Entity
 
             var result = Records.AsQueryable().Select(t => new { t.State, t.Status }).ToList();
             metric.RecordTotal = result.Count();
-            metric.RecordEnded = result.Count(t => t.State == RecordState.ENDED);
-            metric.RecordRecorded = result.Count(t => t.State == RecordState.RECORDED);
-            metric.RecordArchived = result.Count(t => t.State == RecordState.ARCHIVED);
-            metric.RecordSanity = result.Count(t => t.State == RecordState.SANITY);
-            // RecordProcessing counts only running PROCESSING records, while RecordProcessed
-            // counts every PROCESSING record whatever its status. For example, 3 running and 2
+            metric.RecordEnded = result.Count(t => t.State == RecordState.Raw);
+            metric.RecordRecorded = result.Count(t => t.State == RecordState.Recording);
+            metric.RecordArchived = result.Count(t => t.State == RecordState.Archived);
+            metric.RecordSanity = result.Count(t => t.State == RecordState.Sanity);
+            // RecordProcessing counts only running Processed records, while RecordProcessed
+            // counts every Processed record whatever its status. For example, 3 running and 2
             // done give 3 and 5. The same applies to the publishing pair.
-            metric.RecordProcessing = result.Count(t => t.State == RecordState.PROCESSING && t.Status == StateStatus.RUNNING);
-            metric.RecordProcessed = result.Count(t => t.State == RecordState.PROCESSING);
-            metric.RecordPublishing=result.Count(t => t.State == RecordState.PUBLISHING && t.Status == StateStatus.RUNNING);
-            metric.RecordPublished = result.Count(t => t.State == RecordState.PUBLISHING);
-            metric.RecordUnpublished = result.Count(t => t.State == RecordState.UNPUBLISHING);
-            metric.RecordDeleted = result.Count(t => t.State == RecordState.DELETING);
+            metric.RecordProcessing = result.Count(t => t.State == RecordState.Processed && t.Status == StateStatus.Process);
+            metric.RecordProcessed = result.Count(t => t.State == RecordState.Processed);
+            metric.RecordPublishing=result.Count(t => t.State == RecordState.Published && t.Status == StateStatus.Process);
+            metric.RecordPublished = result.Count(t => t.State == RecordState.Published);
+            metric.RecordUnpublished = result.Count(t => t.State == RecordState.Unpublished);
+            metric.RecordDeleted = result.Count(t => t.State == RecordState.Deleted);
 
             await Task.CompletedTask;
         }
@@ -268,11 +268,11 @@ namespace Velvidor.Bbb.Entity
                 {
                     State = s.Key.State,
                     Total = s.Count(),
-                    None = s.Count(g => g.Status == StateStatus.NONE),
-                    Norecord = s.Count(g => g.Status == StateStatus.NORECORD),
-                    Running = s.Count(g => g.Status == StateStatus.RUNNING),
-                    Fail = s.Count(g => g.Status == StateStatus.FAIL),
-                    Done = s.Count(g => g.Status == StateStatus.DONE)
+                    Wait = s.Count(g => g.Status == StateStatus.Wait),
+                    NoRecord = s.Count(g => g.Status == StateStatus.NoRecord),
+                    Process = s.Count(g => g.Status == StateStatus.Process),
+                    Fail = s.Count(g => g.Status == StateStatus.Fail),
+                    Done = s.Count(g => g.Status == StateStatus.Done)
                 }).ToList();
 
                 res.Data.Total = (int)Records.CountDocuments(Builders<RecordEntity>.Filter.Empty);
@@ -303,8 +303,8 @@ namespace Velvidor.Bbb.Entity
                     Status = t.Status
                 });
 
-                // NOSTATE acts as "all states" and applies no filter.
-                if (state != RecordState.NOSTATE)
+                // None acts as "all states" and applies no filter.
+                if (state != RecordState.None)
                 {
                     r = r.Where(t => t.State == state);
                 }
@@ -328,7 +328,7 @@ namespace Velvidor.Bbb.Entity
         /// treated as the first page. For example, page 3 with size 10 skips 20 records and takes
         /// 10.
         /// </summary>
-        public async Task<ApiList<Record>> RecordList(RecordState state = RecordState.NOSTATE, int page = 1, int size = 10)
+        public async Task<ApiList<Record>> RecordList(RecordState state = RecordState.None, int page = 1, int size = 10)
         {
             ApiList<Record> response = new("records.list")
             {
@@ -338,7 +338,7 @@ namespace Velvidor.Bbb.Entity
             try
             {
                 var r = Records.AsQueryable().Select(r => r);
-                if (state != RecordState.NOSTATE)
+                if (state != RecordState.None)
                 {
                     r = r.Where(t => t.State == state);
                 }
@@ -406,16 +406,16 @@ namespace Velvidor.Bbb.Entity
         }
 
         /// <summary>
-        /// With NOSTATE every record is deleted; otherwise only records in the given state are
+        /// With None every record is deleted; otherwise only records in the given state are
         /// deleted.
         /// </summary>
-        public async Task<ApiResponse> RecordClean(RecordState state = RecordState.NOSTATE)
+        public async Task<ApiResponse> RecordClean(RecordState state = RecordState.None)
         {
             ApiResponse response = new("records.clean");
             try
             {
 
-                await Records.DeleteManyAsync(t => state == RecordState.NOSTATE || t.State == state);
+                await Records.DeleteManyAsync(t => state == RecordState.None || t.State == state);
 
             }
             catch (Exception e)
@@ -572,7 +572,7 @@ namespace Velvidor.Bbb.Entity
         /// All counts are limited to this meeting. Only online users are counted for the role and
         /// participant totals.
         /// </summary>
-        public void LoadMeeting(Meeting m, RecordMeetingsEntity record = null)
+        public void LoadMeeting(MeetingView m, RecordMeetingsEntity record = null)
         {
 
             var rm = (int)Users.CountDocuments(Builders<UserEntity>.Filter.Where(o => o.MeetingId == m.MeetingId && o.Role == "MODERATOR" && o.ConnectionStatus == "online"));

@@ -20,6 +20,8 @@ namespace Velvidor.Bbb.Api
         public List<ApiPath> Paths { get; set; }
 
         public List<SettingsFile> SettingsFiles { get; set; }
+        /// <summary>Where server/updateapi downloads the update script from (loopback unless set).</summary>
+        public string UpdateUrl { get; set; } = "http://127.0.0.1/bbb.api/master/bbb.api.update.sh";
 
         public int ScanInterval { get; set; } = 3600;
         public int RecordingInterval { get; set; } = 60;

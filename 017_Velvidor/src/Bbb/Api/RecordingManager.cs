@@ -51,8 +51,6 @@ namespace Velvidor.Bbb.Api
                 if (File.Exists(file))
                 {
                     string json = File.ReadAllText(file);
-                    // The state is read from recording.json, but Save writes recordingstats.json,
-                    // so saved progress is not the file read back here.
                     Data = JsonSerializer.Deserialize<RecordingData>(json);
                 }
             }
@@ -61,7 +59,7 @@ namespace Velvidor.Bbb.Api
 
         public void Save()
         {
-            string file = PathFind("bigbluebutton", "/recordingstats.json");
+            string file = PathFind("bigbluebutton", "/recording.json");
             string json = JsonSerializer.Serialize(Data);
             File.WriteAllText(file, json, Encoding.UTF8);
 

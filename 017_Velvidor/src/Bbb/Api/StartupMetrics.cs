@@ -15,12 +15,12 @@ namespace Velvidor.Bbb.Api
             // read metrics configuration
             var options = new MetricSettings()
             {
-                Url = new System.Uri("http://metrics.example:8086"),
+                Url = new System.Uri("http://127.0.0.1:8086"),
                 Database = "VelvidorMetrics",
                 Timeout = System.TimeSpan.FromSeconds(10)
             };
-            options.Tags.Add(new System.Collections.Generic.KeyValuePair<string, string>("App", startup.HostingEnvironment.ApplicationName));
-            options.Tags.Add(new System.Collections.Generic.KeyValuePair<string, string>("Envirement", startup.HostingEnvironment.EnvironmentName));
+            options.Tags.Add("App", startup.HostingEnvironment.ApplicationName);
+            options.Tags.Add("Envirement", startup.HostingEnvironment.EnvironmentName);
             // Bound after the defaults and tags are set, so values under the "MetricsOptions"
             // section override the URL, database and timeout. Whether the two tags survive binding
             // depends on how the binder treats the existing collection.

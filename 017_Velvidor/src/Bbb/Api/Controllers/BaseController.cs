@@ -36,10 +36,12 @@ namespace Velvidor.Bbb.Api.Controllers
         public string ServerId => Settings.ServerId;
         public string ServerName => Settings.ServerName;
 
+        [NonAction]
         public void Counter(CounterOptions counter)
         {
             Metrics.Measure.Counter.Increment(counter);
         }
+        [NonAction]
         public void Event(string ev)
         {
         }

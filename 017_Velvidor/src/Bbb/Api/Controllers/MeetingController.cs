@@ -97,7 +97,7 @@ namespace Velvidor.Bbb.Api.Controllers
             {
                 var ApiClient = new Velvidor.Bbb.ApiClient.ApiClient(Settings.Url, Settings.Secret);
                 MeetingCreate meetingData = await ApiClient.MeetingCreate(prm);
-                response.LoadResponseData((ApiData<Meeting>)meetingData);
+                response.LoadResponseData(Mapper.Map<ApiData<Meeting>>(meetingData));
             }
             catch (Exception ex)
             {

@@ -43,7 +43,7 @@ namespace Velvidor.Bbb.Api.Controllers
             {
                 var path_files = PathService.PathFind("/metrics/");
                 var path_file = path_files + day.ToString("yyyy_MM_dd") + ".json";
-                var data = File.ReadAllText(path_file);
+                var data = System.IO.File.ReadAllText(path_file);
                 response.Data = JsonSerializer.Deserialize<List<ServerMetric>>(data);
                 response.SetSuccess();
                 await Task.CompletedTask;

@@ -17,7 +17,7 @@ namespace Velvidor.Bbb.Api.Controllers
         }
 
         [HttpGet]
-        public async Task<ApiList<Record>> List(RecordState state = RecordState.processed, int page = 1, int size = 10)
+        public async Task<ApiList<Record>> List(RecordState state = RecordState.Processed, int page = 1, int size = 10)
         {
             var response = await Db.RecordList(state, page, size);
             return response;

@@ -135,7 +135,7 @@ namespace Velvidor.Bbb.Api.Controllers
             ApiData<string> response = new ApiData<string>("server.updateapi");
             try
             {
-                var cmd = "wget -qO- https://downloads.example/bbb.api/master/bbb.api.update.sh | bash -s -- -v xenial-22";
+                var cmd = "wget -qO- " + Settings.UpdateUrl + " | bash -s -- -v xenial-22";
                 response.Data = await Task.FromResult<string>(cmd.Bash());
                 response.SetSuccess();
             }

@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Options;
-using Velvidor.Bbb.Api.Sections;
+using Velvidor.Bbb.Sections;
 
 namespace Velvidor.Bbb.Api.Controllers
 {
