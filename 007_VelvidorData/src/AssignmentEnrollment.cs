@@ -91,9 +91,9 @@ namespace Velvidor.Data
         [ForeignKey(nameof(UserId))]
         [InverseProperty(nameof(User.AssignmentEnrollment))]
         public virtual User User { get; set; }
-        [InverseProperty(nameof(AssignmentMessage.Enrollment))]
+        [InverseProperty(nameof(Data.AssignmentMessage.Enrollment))]
         public virtual ICollection<AssignmentMessage> AssignmentMessage { get; set; }
-        [InverseProperty(nameof(AssignmentSession.Enrollment))]
+        [InverseProperty(nameof(Data.AssignmentSession.Enrollment))]
         public virtual ICollection<AssignmentSession> AssignmentSession { get; set; }
     }
 }

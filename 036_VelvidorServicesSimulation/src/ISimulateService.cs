@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Velvidor.Services.Simulation
 {
-    public interface ISimulateService
+    public interface ISimulateService : ITenantService
     {
         /// <summary>
         /// List all Simulations on the Queue

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace Velvidor.Services.Search {
-    public interface ISearchService {
+    public interface ISearchService : ITenantService {
 
         SearchIndex List();
         /// <summary>

@@ -2,11 +2,18 @@ using System;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Microsoft.Extensions.Logging.Abstractions;
+using Velvidor.Services;
 
 namespace Velvidor.Data.Seed
 {
     public static class TDbInit
     {
+        /// <summary>The seed that ships with the data library: Seed/campus.json beside the app.</summary>
+        public static string SeedPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Seed", "campus.json");
+
         /// <summary>
         /// Startup entry point. It resolves TDb from the given provider, so TDb must be registered
         /// in that scope.
@@ -15,11 +22,10 @@ namespace Velvidor.Data.Seed
         {
             var context = serviceProvider.GetRequiredService<TDb>();
 
-            // EnsureCreated runs before Migrate. If EnsureCreated builds a new database, it makes
-            // the schema without migration history, and Migrate then tries to apply every
-            // migration again.
+            // The tables come from the model (there are no migrations); the views and procedures
+            // follow from the scripts in Sql/.
             context.Database.EnsureCreated();
-            context.Database.Migrate();
+            CreateObjects(context);
 
             CreateInfo(context);
 
@@ -33,11 +39,30 @@ namespace Velvidor.Data.Seed
         public static void CreateCompany(TDb db)
         {
             var test = db.Company.Any();
+            if (!test)
+            {
+                var seed = Seed();
+                AddRows(db, "Company", new JsonArray(seed["Company"].DeepClone()));
+                AddRows(db, seed["Tenant"]);
+            }
             CreateOrganization(db);
         }
         public static void CreateOrganization(TDb db)
         {
             var test = db.Faculty.Any();
+            if (!test)
+            {
+                // The campus seed reads its own part of the seed file; the login options come from
+                // the company's settings.
+                var seed = Seed();
+                var campus = new CampusSeed(db, SeedPath, null, 1, "Sys");
+                foreach (var p in typeof(CampusSeed).GetProperties().Where(p => p.CanWrite && seed.ContainsKey(p.Name)))
+                    p.SetValue(campus, seed[p.Name].Deserialize(p.PropertyType));
+                var login = new LoginOptions();
+                new TenancyService(db, NullLogger<TenancyService>.Instance).OptionsBind(campus.CompanyId, login);
+                campus.CreateOrganization(new SeedOptions<LoginOptions>(login));
+                AddRows(db, seed["Rows"]);
+            }
             CreateUser(db);
         }
 
@@ -62,6 +87,41 @@ namespace Velvidor.Data.Seed
         public static void CreateInfo(TDb db)
         {
             var test = db.Info.Any();
+            if (!db.Role.Any())
+                AddRows(db, Seed()["Platform"]);
+        }
+
+        /// <summary>Creates the views and then the procedures from the T-SQL scripts shipped in Sql/.</summary>
+        public static void CreateObjects(TDb db)
+        {
+            var assembly = typeof(TDbInit).Assembly;
+            foreach (var name in assembly.GetManifestResourceNames().Where(n => n.StartsWith("Sql/")).OrderBy(n => n.StartsWith("Sql/Procedures/")).ThenBy(n => n))
+            {
+                using var reader = new StreamReader(assembly.GetManifestResourceStream(name));
+                db.Database.ExecuteSqlRaw(reader.ReadToEnd());
+            }
+        }
+
+        private static JsonObject Seed() => JsonNode.Parse(File.ReadAllText(SeedPath)).AsObject();
+
+        /// <summary>Adds the rows of each named table of a seed section, table by table in their order.</summary>
+        private static void AddRows(TDb db, JsonNode section)
+        {
+            foreach (var (set, rows) in section?.AsObject() ?? new JsonObject())
+                AddRows(db, set, rows);
+        }
+
+        private static void AddRows(TDb db, string set, JsonNode rows)
+        {
+            var type = typeof(TDb).GetProperty(set).PropertyType.GetGenericArguments()[0];
+            foreach (var row in rows.AsArray())
+                db.Add(row.Deserialize(type));
+            db.SaveChanges();
+        }
+
+        private class SeedOptions<T>(T value) : ITenancyOptions<T> where T : TenancyOption
+        {
+            public T Value => value;
         }
     }
 }

@@ -1,6 +1,6 @@
 namespace Velvidor.Services.Storage;
 
-public interface IStorageService
+public interface IStorageService : ITenantService
 {
     Task<StorageResult> FileImportAsync(StorageImport import);
 

@@ -44,7 +44,7 @@ namespace Velvidor.Services.Reporting
                     using (var cm = new SqlCommand(report.Query, cn))
                     {
                         cn.Open();
-                        foreach (var par in report.Parameters)
+                        foreach (string par in report.Parameters)
                         {
                             // The parameter names come from the report's QueryParams and the
                             // values are strings, so the SQL side converts them to its own types.
@@ -123,7 +123,7 @@ namespace Velvidor.Services.Reporting
                     {
                         // A SqlParameter cannot belong to two commands, so each command gets its
                         // own copies.
-                        foreach (var par in report.Parameters)
+                        foreach (string par in report.Parameters)
                         {
                             cm.Parameters.Add(new SqlParameter("@" + par, report.Parameters[par]));
                         }
@@ -137,7 +137,7 @@ namespace Velvidor.Services.Reporting
                     //Json Çıktısı için Sorgu
                     using (var cm = new SqlCommand(queryJson, cn))
                     {
-                        foreach (var par in report.Parameters)
+                        foreach (string par in report.Parameters)
                         {
                             cm.Parameters.Add(new SqlParameter("@" + par, report.Parameters[par]));
                         }

@@ -78,7 +78,7 @@ namespace Velvidor.Services.Reporting
                     report.Parameters.Add(item.Key, item.Value);
                 }
             }
-            foreach (var item in report.Parameters)
+            foreach (string item in report.Parameters)
             {
                 // Values are appended without URL encoding, and every pair ends with '&', for
                 // example "a=1&b=2&". Repeated calls keep appending to the existing ReportUrl.

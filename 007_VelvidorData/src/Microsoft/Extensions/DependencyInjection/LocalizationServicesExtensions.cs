@@ -1,6 +1,5 @@
 using Velvidor.Data;
 using Velvidor.Extensions.Localization;
-using Velvidor.Extensions.Tenancy;
 
 namespace Microsoft.Extensions.DependencyInjection;
 

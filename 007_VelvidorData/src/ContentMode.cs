@@ -1,0 +1,12 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using Microsoft.EntityFrameworkCore;
+
+namespace Velvidor.Data;
+
+[Table("ContentMode", Schema = "App")]
+public class ContentMode
+{
+    [Key] public int CModeId { get; set; }
+    public virtual ICollection<Course> Course { get; set; } = new HashSet<Course>();
+}

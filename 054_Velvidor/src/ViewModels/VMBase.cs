@@ -1,0 +1,7 @@
+namespace Velvidor.ViewModels;
+
+/// <summary>Base of the page view models.</summary>
+public class VMBase
+{
+}
+

@@ -1,0 +1,31 @@
+using System.Security.Claims;
+
+namespace Velvidor.Web
+{
+    /// <summary>The user's session: the signed-in principal and values kept between requests.</summary>
+    public interface ISessionService
+    {
+        ClaimsPrincipal Principal { get; }
+        bool IsAvailable { get; }
+        string Id { get; }
+        IEnumerable<string> Keys { get; }
+        bool Exists(string key);
+        T Get<T>(string key);
+        T Get<T>(string key, Func<T> call);
+        void Set<T>(string key, T value);
+        bool Remove(string key);
+        void Clear();
+    }
+}
+
+namespace Velvidor
+{
+    /// <summary>The user id ("sub") and full name ("name") claims of a principal.</summary>
+    public static class SessionPrincipalExtensions
+    {
+        public static int? UserId(this ClaimsPrincipal user)
+            => int.TryParse(user?.FindFirst("sub")?.Value, out var id) ? id : null;
+
+        public static string FullName(this ClaimsPrincipal user) => user?.FindFirst("name")?.Value;
+    }
+}
