@@ -241,7 +241,7 @@ namespace Velvidor.Bbb.Entity
 
                     File.WriteAllText(fname, data);
                 }
-                Metrics.DeleteMany(Builders<MetricEntity>.Filter.Lte(t => t.MetricDate, date));
+                Metrics.DeleteMany(Builders<MetricEntity>.Filter.Lt(t => t.MetricDate, date));
             }
 
             await Task.CompletedTask;
