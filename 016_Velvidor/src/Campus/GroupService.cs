@@ -30,7 +30,7 @@ namespace Velvidor.Campus
                         CourseId = model.CourseId.Value,
                         Name = model.Name,
                         TermId = model.TermId.Value,
-                        Status = model.Published ? GroupStatus.Active: GroupStatus.New,
+                        Status = (int)(model.Published ? GroupStatus.Active: GroupStatus.New),
                         CDate = DateTime.Now,
                         CUId = UserId.Value,
                         CUName = $"{UserId}"

@@ -72,14 +72,14 @@ namespace Velvidor.Data
         /// mode narrows to departments whose stats show at least one unit, course or group; All
         /// adds no extra condition.
         /// </summary>
-        public static IQueryable<DepartmentCore> ToCore(this IQueryable<Department> dbSet, int CompanyId, int FacultyId, Velvidor.Models.FilterMode mode = Velvidor.Models.FilterMode.All)
+        public static IQueryable<DepartmentCore> ToCore(this IQueryable<Department> dbSet, int CompanyId, int FacultyId, FilterMode mode = FilterMode.All)
         {
             var q = dbSet.Where(t => t.CompanyId == CompanyId && t.FacultyId == FacultyId && t.Enable);
-            if (mode == Velvidor.Models.FilterMode.Unit)
+            if (mode == FilterMode.Unit)
                 q = q.Where(t => t.DepartmentStats.UnitCount > 0);
-            if (mode == Velvidor.Models.FilterMode.Course)
+            if (mode == FilterMode.Course)
                 q = q.Where(t => t.DepartmentStats.CourseCount > 0);
-            if (mode == Velvidor.Models.FilterMode.Group)
+            if (mode == FilterMode.Group)
                 q = q.Where(t => t.DepartmentStats.GroupCount > 0);
             return q.ToCore();
         }

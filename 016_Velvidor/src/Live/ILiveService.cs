@@ -8,7 +8,7 @@ namespace Velvidor.Live
     /// Every audit operation takes the IUserFilter, so that results can be limited by the user's
     /// role.
     /// </summary>
-    public interface ILiveService
+    public interface ILiveService : ITenantService
     {
         TableResult<AuditView> AuditTable(AuditIndex model, IUserFilter user);
         AuditEdit AuditEdit(int id, IUserFilter user);

@@ -12,6 +12,8 @@ namespace Velvidor.Live.ViewModels
     public abstract class VActivityIndex<T> : TIndex<T>, IGroupFilter, ICourseFilter, IUnitFilter, IFacultyFilter
     {
         public int? CopyTo { get; set; }
+        public T DataModel { get; set; }
+        public DTOrder[] Order { get; set; }
         public VActivityIndex()
         {
 
