@@ -2,7 +2,7 @@
 -- params: 
 WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 60)
 INSERT INTO "TermWeek" (TermId, WeekStart, WeekEnd, WeekOfYear, ScoreEnable, DateStart, DateEnd)
-SELECT t.TermId, n.i, n.i, CAST(strftime('%W', t.StartDate, '+' || (7 * (n.i - 1)) || ' days') AS INTEGER), 1,
+SELECT t.TermId, n.i, n.i, CAST(strftime('%V', t.StartDate, '+' || (7 * (n.i - 1)) || ' days') AS INTEGER), 1,
        datetime(t.StartDate, '+' || (7 * (n.i - 1)) || ' days'), datetime(t.StartDate, '+' || (7 * (n.i - 1) + 6) || ' days')
 FROM "Term" t JOIN n ON n.i <= t.WeeksCount
 WHERE t.Weekly = 1 AND NOT EXISTS (SELECT 1 FROM "TermWeek" w WHERE w.TermId = t.TermId AND w.WeekStart = n.i);

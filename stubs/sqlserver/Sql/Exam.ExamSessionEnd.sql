@@ -1,6 +1,6 @@
 -- SQLite form of [Exam].[ExamSessionEnd] (stand-in for SQL Server).
 -- params: @ExamId, @EnrollmentId, @SessionId, @EndAuto, @EndType, @Score, @Status
-UPDATE "ExamSession" SET Status = @Status, EndDate = getdate(), EndAuto = @EndAuto, EndType = @EndType
+UPDATE "ExamSession" SET Status = 3, EndDate = getdate(), EndAuto = @EndAuto, EndType = @EndType
 WHERE SessionId = @SessionId AND EnrollmentId = @EnrollmentId AND ExamId = @ExamId;
 UPDATE "ExamSession" SET QCount = (SELECT COUNT(*) FROM "QuestionAnswer" a WHERE a.SessionId = "ExamSession".SessionId AND a.Canceled = 0),
     RCount = (SELECT COUNT(*) FROM "QuestionAnswer" a WHERE a.SessionId = "ExamSession".SessionId AND a.Canceled = 0 AND a.IsRight = 1),
@@ -9,4 +9,4 @@ UPDATE "ExamSession" SET QCount = (SELECT COUNT(*) FROM "QuestionAnswer" a WHERE
     Score = COALESCE((SELECT SUM(a.Score) FROM "QuestionAnswer" a WHERE a.SessionId = "ExamSession".SessionId AND a.Canceled = 0 AND a.IsRight = 1), 0), Scored = 1
 WHERE @Score = 1 AND SessionId = @SessionId AND EnrollmentId = @EnrollmentId AND ExamId = @ExamId;
 UPDATE "QuestionAnswer" SET Scored = 1 WHERE @Score = 1 AND SessionId = @SessionId AND Canceled = 0;
-UPDATE "ExamEnrollment" SET Status = @Status, SessionId = @SessionId, AttLast = getdate() WHERE EnrollmentId = @EnrollmentId AND ExamId = @ExamId;
+UPDATE "ExamEnrollment" SET Status = 3, SessionId = @SessionId, AttLast = getdate() WHERE EnrollmentId = @EnrollmentId AND ExamId = @ExamId;
