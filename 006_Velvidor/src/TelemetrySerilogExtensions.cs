@@ -8,7 +8,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.FileProviders;
 using Microsoft.Extensions.Hosting;
 
-using Velvidor.Diagnostics.Telemetry.Serilog;
 
 namespace Velvidor
 {

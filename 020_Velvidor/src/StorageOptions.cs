@@ -7,6 +7,7 @@ public class StorageOptions : TenancyOption
     public int StorageId { get; set; }
     public string Endpoint { get; set; }
     public string Path { get; set; }
+    public string RequestPath { get; set; }
 
 
     public StorageOptions()

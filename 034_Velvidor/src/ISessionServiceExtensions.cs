@@ -1,7 +1,6 @@
 using System.Security.Claims;
 using System.Security.Principal;
 using Velvidor.Web;
-using Velvidor.Middlewares;
 
 namespace Velvidor
 {

@@ -47,11 +47,11 @@ namespace Velvidor
                 // A per-signal endpoint wins; otherwise the shared OTLP endpoint is used. If both
                 // are empty, new Uri throws when the exporter is built.
                 if (options.MetricsEndpoint.IsNullOrEmpty()) options.MetricsEndpoint = options.OtlpEndpoint;
-                builder.WithMetrics(c => c
+                builder.WithMetrics(c => context.Services.ExecutePreConfiguredActions(c
                           .AddOtlpExporter(oltp => oltp.Endpoint = new Uri(options.MetricsEndpoint))
                 .AddRuntimeInstrumentation()
                 .AddProcessInstrumentation()
-                .AddHttpClientInstrumentation());
+                .AddHttpClientInstrumentation()));
             }
         }
 
@@ -71,7 +71,7 @@ namespace Velvidor
                     c.AddSource(options.ActivitySourceName)
                         .SetSampler(sampler)
                         .AddOtlpExporter(oltp => oltp.Endpoint = new Uri(options.TracingEndpoint))
-                        ;
+                        ; context.Services.ExecutePreConfiguredActions(c);
                 });
             }
         }

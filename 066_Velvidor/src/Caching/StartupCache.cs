@@ -1,8 +1,6 @@
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using Velvidor.Caching.Distributed;
-using Velvidor.Caching.Memory;
 
 namespace Velvidor.Caching;
 

@@ -24,8 +24,13 @@ public static class VelvidorServiceCollectionExtensions
     public static T GetRequiredService<T>(this IServiceCollection services)
         => services.BuildServiceProvider().GetRequiredService<T>();
 
+    /// <summary>The accessor of <typeparamref name="T"/>: the one already registered, or a new one.</summary>
     public static IObjectAccessor<T> AddObjectAccessor<T>(this IServiceCollection services)
     {
+        if (services.LastOrDefault(d => d.ServiceType == typeof(IObjectAccessor<T>))?.ImplementationInstance is IObjectAccessor<T> registered)
+        {
+            return registered;
+        }
         var accessor = new ObjectAccessor<T>();
         services.AddSingleton<IObjectAccessor<T>>(accessor);
         return accessor;

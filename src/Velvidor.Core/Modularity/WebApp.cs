@@ -13,7 +13,7 @@ public static class WebApp
     /// <summary>
     /// Loads the settings files, walks the [DependsOn] tree once in dependency order, runs every
     /// PreServices before any Services, builds the app, runs the data seeders and every OnInit,
-    /// then serves.
+    /// maps the endpoints the modules added, then serves.
     /// </summary>
     public static async Task StartAsync<TModule>(string[] args, params string[] configs) where TModule : VelvidorModule
     {
@@ -29,6 +29,7 @@ public static class WebApp
         services.Replace(ServiceDescriptor.Singleton<IConfiguration>(builder.Configuration));
         services.AddScoped<ILazyServiceProvider, LazyServiceProvider>();
         services.AddHttpContextAccessor();
+        services.AddSingleton<IVelvidorHostEnvironment>(new VelvidorHostEnvironment());
         var appAccessor = services.AddObjectAccessor<IApplicationBuilder>();
 
         var modules = Load(typeof(TModule));
@@ -72,6 +73,7 @@ public static class WebApp
             module.OnInit(init);
             logger.LogInformation("Module {Step}", $"{module.Name}: OnInit");
         }
+        app.MapVelvidorEndpoints();
         await app.RunAsync();
     }
 

@@ -14,7 +14,6 @@ using System;
 using Microsoft.Extensions.Configuration;
 using System.Data.Common;
 using Microsoft.AspNetCore.Http;
-using Velvidor.Diagnostics.Telemetry.Serilog;
 using System.Security.Claims;
 using Microsoft.Extensions.Primitives;
 using System.Linq;

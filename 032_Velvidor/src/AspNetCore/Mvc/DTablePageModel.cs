@@ -37,7 +37,7 @@ public class DTablePageModel<TPage, TSearch, TView> : VelvidorPageModel<TPage>, 
                   ? (string?)null
                   : new StringBuilder()
                     .Append(Columns[Order[0].Column].Data)
-                    .Append(Order[0].Dir == DTOrderDir.Desc ? $" {Order[0].Dir}" : string.Empty)
+                    .Append(Order[0].Dir == DTOrderDir.DESC ? $" {Order[0].Dir}" : string.Empty)
                     .ToString();
 
       return value;

@@ -1,4 +1,3 @@
-using Velvidor.Core.DependencyInjection;
 using Microsoft.AspNetCore.Mvc.RazorPages;
 using Microsoft.Extensions.Logging;
 using Velvidor;
