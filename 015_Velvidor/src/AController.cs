@@ -25,7 +25,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Serilog;
 using Velvidor.Services;
 using Velvidor.Services.Storage;
-using Menu = Velvidor.Menu.Models.Menu;
+using Menu = Velvidor.Data.Menu;
 using RouteData = Microsoft.AspNetCore.Routing.RouteData;
 
 

@@ -720,7 +720,7 @@ public abstract class AppStartup<TStartup> : IAppStartup
                 Expiration = TimeSpan.FromDays(1)
             };
         });
-        services.AddSingleton<ISessionService, SessionService>();
+        services.AddSingleton<ISessionService, Velvidor.AspNetCore.HttpSessionService>();
         //防止CSRF攻擊
         //Asp.Net Core的防止CSRF攻擊是基於Token Pattern的技術，也就是說是由「伺服器找一次性內容給用戶端，用戶端再回傳Token回來」的方式，達成User與Session的繫結，從而兌現防止CSRF的目的。
         services.AddAntiforgery(o =>

@@ -24,7 +24,7 @@ public interface IController
 
     IHttpContextAccessor HTA { get; }
     ITenancyService Tenancy { get; }
-    AutoMapper.IMapper Mapper { get; }
+    global::AutoMapper.IMapper Mapper { get; }
     ILogger Logger { get; }
 
     /// <summary>

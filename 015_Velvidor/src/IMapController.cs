@@ -5,5 +5,5 @@ namespace Velvidor;
 /// </summary>
 public interface IMapController
 {
-    AutoMapper.IMapper Mapper { get; }
+    global::AutoMapper.IMapper Mapper { get; }
 }

@@ -34,7 +34,7 @@ namespace Velvidor
         }
     }
 
-    public abstract class TController : 
+    public abstract partial class TController : 
         Controller, IController, IMapController, IFileController, IAlertController, INotifyController
     {
         public readonly WebServices Services;

@@ -16,7 +16,7 @@ namespace Velvidor
         public static SemaphoreSlim _lock = new SemaphoreSlim(1, 1);        
     }
     
-    public class TenancyOptionsFactory: ITenancyOptionsFactory
+    public partial class TenancyOptionsFactory: ITenancyOptionsFactory
     {
         private readonly Microsoft.Extensions.Logging.ILogger Logger;
         private readonly ITenancyService Tenancy;

@@ -14,6 +14,7 @@ namespace Velvidor.Extensions.Localization
         private readonly string Prefix;
         private Dictionary<string, string> resources;
 
+        public TStringLocalizer(IResourceService repo) : this(repo, "Shared", null, "shared") { }
         public TStringLocalizer(IResourceService repo, string context, string location, string prefix)
         {
             Repo = repo;

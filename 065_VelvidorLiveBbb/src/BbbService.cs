@@ -225,9 +225,8 @@ namespace Velvidor.Live.Bbb
                     var files = Db.VClassFile.Join(Db.StorageFile, vf => vf.FileId, f => f.FileId, (vf, f) => new { vf, f }).Where(q => q.vf.VClassId == v.VClassId && !q.vf.Deleted && !q.f.Deleted).Select(d => new { d.f.Url, d.f.Name }).ToList();
                     foreach (var f in files)
                     {
-                        // Files are keyed by Url, so two attached files with the same Url would
-                        // make Add throw, and that exception is caught below as a general failure.
-                        p.Files.Add(f.Url, f.Name);
+                        // Each attached file's Url goes to BBB as a presentation to preload.
+                        p.Files.Add(f.Url);
                     }
                     if (this.Options.LogoutEnable)
                     {

@@ -3,6 +3,7 @@ namespace Velvidor.Bbb.Client
     using System.Collections.Generic;
     using System.Threading.Tasks;
     using Refit;
+    using Velvidor.Bbb.ApiClient;
 
     /// <summary>
     /// Refit generates the implementation of this interface; each method maps to one GET or POST

@@ -14,7 +14,7 @@ namespace Velvidor.Campus.Sync
         void ItemUpdate(SyncObject sync);
         IEnumerable<FacultyCore> FacultyList(int? FacultyId);
         CalendarCore CalendarFind(int CalendarId);
-        IEnumerable<DepartmentCore> DepartmentList(int? FacultyId, int? DepartmentId);
+        IEnumerable<DepartmentCore> DepartmentList(int? FacultyId = null, int? DepartmentId = null);
         /// <summary>
         /// A null filter argument leaves that level unfiltered.
         /// </summary>

@@ -8,4 +8,6 @@ public enum LessonMapping
     CodeOnly = 1,
     NameOnly = 2,
     CodeAndName = 3,
+    Code = CodeOnly,
+    Name = NameOnly,
 }

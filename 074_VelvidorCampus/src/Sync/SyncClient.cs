@@ -5,7 +5,7 @@ using Velvidor.Campus.Models;
 
 namespace Velvidor.Campus.Sync;
 
-public class SyncClient : ISyncClient
+public partial class SyncClient : ISyncClient
 {
     protected readonly SyncOptions Options;
     protected readonly ISyncStore Store;

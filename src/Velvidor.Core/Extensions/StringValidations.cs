@@ -7,5 +7,7 @@ public static class StringValidations
 
     public static bool IsNullOrEmpty(string value) => string.IsNullOrEmpty(value);
 
+    public static bool IsNotNullOrEmpty(string value) => !string.IsNullOrEmpty(value);
+
     public static bool IsNullOrWhiteSpace(this string value) => string.IsNullOrWhiteSpace(value);
 }

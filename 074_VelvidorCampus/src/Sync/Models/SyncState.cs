@@ -15,5 +15,10 @@ public enum SyncState
     Completed,
     Archived,
     Archiving,
-    Error
+    Error,
+    // The names SyncHub uses for the same states.
+    CheckStarted = Checking,
+    CheckCompleted = Checked,
+    SyncStarted = Started,
+    SyncCompleted = Completed
 }

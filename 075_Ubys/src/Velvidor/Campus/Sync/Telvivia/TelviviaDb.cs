@@ -1,6 +1,6 @@
 using System;
 using Microsoft.EntityFrameworkCore;
-using Velvidor.Campus.Sync.Telvivia.Ubys;
+using Ubys;
 
 namespace Velvidor.Campus.Sync.Telvivia;
 

@@ -1,0 +1,3 @@
+// Namespaces that files of this folder import and that hold nothing these files use.
+namespace Velvidor.Platform.Models { }
+namespace Velvidor.Login.Services { }
