@@ -13,6 +13,7 @@ namespace Velvidor.Data
     [Index(nameof(MId), Name = "IX_BbbMeeting", IsUnique = true)]
     public class BbbMeeting
     {
+        public static class State { public const int Ended = 4, UploadError = 5, NotRecorded = 7, Uploaded = 8; } // status codes the record worker uses (4 = ended, 8 = published; 5, 7 a guess)
         public int CompanyId { get; set; }
         /// <summary>
         /// Nullable, so a meeting can have no provider, while VClassId is required.

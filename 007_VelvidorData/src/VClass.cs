@@ -7,6 +7,7 @@ namespace Velvidor.Data;
 [Table("VClass", Schema = "VClass")]
 public class VClass
 {
+    public static class State { public const int Uploaded = 3; } // 3 = recording published (Url set)
     [Key] public int VClassId { get; set; }
     public int Publish { get; set; }
     public bool Deleted { get; set; }

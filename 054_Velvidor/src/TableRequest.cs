@@ -13,6 +13,7 @@ namespace Velvidor
     /// <summary>A table request for rows of type T.</summary>
     public class TableRequest<T> : TableRequest
     {
+        public T DataModel { get; set; }
     }
 
     /// <summary>A column of the table: its name and the property it sorts on.</summary>

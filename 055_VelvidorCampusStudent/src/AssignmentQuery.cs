@@ -7,7 +7,7 @@ namespace Velvidor.Campus.Student
     /// <summary>
     /// Ödevler
     /// </summary>
-    public static class AssignmentQuery
+    public static partial class AssignmentQuery
     {
         /// <summary>
         /// Returns the assignment enrollment id for this user and course enrollment, creating the

@@ -8,7 +8,7 @@ namespace Velvidor.Campus.Student
     /// <summary>
     /// Eğitim Sorguları
     /// </summary>
-    public static class ContentQuery
+    public static partial class ContentQuery
     {
 
         /// <summary>

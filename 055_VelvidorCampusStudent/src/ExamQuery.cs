@@ -8,7 +8,7 @@ using Velvidor.Data;
 
 namespace Velvidor.Campus.Student
 {
-    public static class ExamQuery
+    public static partial class ExamQuery
     {
       
         /// <summary>

@@ -7,7 +7,7 @@ using Velvidor.Campus.Student.Models;
 
 namespace Velvidor.Campus.Student
 {
-    public static class VClassQuery
+    public static partial class VClassQuery
     {
         /// <summary>
         /// Sets StatusColor and StatusMessage on the given content from ContentStatus, timing and

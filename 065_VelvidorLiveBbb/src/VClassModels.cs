@@ -35,6 +35,7 @@ namespace Velvidor.Models
     public class VCJoined : TResult
     {
         public string Url { get; set; }
+        public Guid? ImportGuid { get; set; } public string Key { get; set; }
     }
 
     /// <summary>Result of a replay request: the playback link, or the recordings to choose from.</summary>

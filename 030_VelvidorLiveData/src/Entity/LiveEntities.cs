@@ -202,7 +202,7 @@ public class Server
     public bool? Enable { get; set; }
     public bool? Tracking { get; set; }
     public bool Shared { get; set; }
-    public int? Order { get; set; }
+    public int Order { get; set; }
     public Guid Licence { get; set; }
     public bool? UseApi { get; set; }
     public int? HookId { get; set; }
@@ -322,7 +322,7 @@ public class Service
 {
     [Key] public string ServiceId { get; set; }
     public bool? Enable { get; set; }
-    public int? Interval { get; set; }
+    public int Interval { get; set; }
     public int Delay { get; set; }
     public virtual ICollection<ServiceLog> ServiceLog { get; set; } = new HashSet<ServiceLog>();
 }
@@ -473,7 +473,7 @@ public class Tenant
     public int TenantId { get; set; }
     public int CompanyId { get; set; }
     public string Name { get; set; }
-    public int? Order { get; set; }
+    public int Order { get; set; }
     public virtual Company Company { get; set; }
     public virtual ICollection<Server> Server { get; set; } = new HashSet<Server>();
 }

@@ -115,7 +115,7 @@ public class AnswerController : Controller
                 "Oturum başlatırken hata oluştu",
                 IP(),
                 ClientAgent(),
-                exp: e
+                logError: e
             ));
             return Json(new { success = false, timelimit = true });
         }
@@ -180,7 +180,7 @@ public class AnswerController : Controller
         catch (Exception e)
         {
             Logger.LogError(e, "velvidor.exam.answer.error");
-            ExamLogger.AnswerLog(new Learning.ExamModule.EAnswerLog(_stopWatch, EnrollmentId, SessionId, AnswerId, answerIndex, answer, answerText, clientDate, clientDuration, false, "session.answer.error", "Beklenmedik bir hata oluştu", IP(), ClientAgent(), exp: e));
+            ExamLogger.AnswerLog(new Learning.ExamModule.EAnswerLog(_stopWatch, EnrollmentId, SessionId, AnswerId, answerIndex, answer, answerText, clientDate, clientDuration, false, "session.answer.error", "Beklenmedik bir hata oluştu", IP(), ClientAgent(), logError: e));
         }
         // Reached only after the catch block. Errors inside the try always return before this
         // line.
@@ -236,7 +236,7 @@ public class AnswerController : Controller
         catch (Exception e)
         {
             Logger.LogError(e, "velvidor.exam.answer.error");
-            ExamLogger.AnswerLog(new Learning.ExamModule.EAnswerLog(_stopWatch, EnrollmentId, SessionId, AnswerId, answerIndex, answer, answerText, clientDate, clientDuration, false, "session.answer.error", "Beklenmedik bir hata oluştu", IP(), ClientAgent(), exp: e));
+            ExamLogger.AnswerLog(new Learning.ExamModule.EAnswerLog(_stopWatch, EnrollmentId, SessionId, AnswerId, answerIndex, answer, answerText, clientDate, clientDuration, false, "session.answer.error", "Beklenmedik bir hata oluştu", IP(), ClientAgent(), logError: e));
         }
         return Json(new { success = false, butce = 3, timelimit = true, mesg = "Beklenmedik bir hata oluştu, lütfen kırmızı renkli soruları tekrar gönderin !" });
     }
@@ -302,7 +302,7 @@ public class AnswerController : Controller
         catch (Exception e)
         {
             Logger.LogError(e, "velvidor.exam.answer.error");
-            ExamLogger.AnswerLog(new Learning.ExamModule.EAnswerLog(_stopWatch, EnrollmentId, SessionId, AnswerId, answerIndex, answer, answerText, clientDate, clientDuration, false, "session.answer.error", "Beklenmedik bir hata oluştu", IP(), ClientAgent(), exp: e));
+            ExamLogger.AnswerLog(new Learning.ExamModule.EAnswerLog(_stopWatch, EnrollmentId, SessionId, AnswerId, answerIndex, answer, answerText, clientDate, clientDuration, false, "session.answer.error", "Beklenmedik bir hata oluştu", IP(), ClientAgent(), logError: e));
         }
         return Json(new { success = false, butce = 3, timelimit = true, mesg = "Beklenmedik bir hata oluştu, lütfen kırmızı renkli soruları tekrar gönderin !" });
     }

@@ -153,7 +153,7 @@ namespace Velvidor.Campus.Student.Controllers
                 else
                 {
                     var upload = Request.Form.Files[0];
-                    int? tid = Velvidor.Data.AssignmentQuery.FileTypeId(upload.FileName);
+                    int? tid = FileTypeId(upload.FileName);
                     if (!tid.HasValue)
                     {
                         result.Status = UploadStatus.Failed;

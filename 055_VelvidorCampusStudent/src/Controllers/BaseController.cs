@@ -16,7 +16,7 @@ namespace Velvidor.Campus.Student.Controllers
 
 		public BaseController(Velvidor.Services.WebServices<T> services, 
 			TDb db,
-			Velvidor.Extensions.Multitenancy.ITenancyOptions<ModuleOptions> modules)
+			Velvidor.ITenancyOptions<ModuleOptions> modules)
 			: base(services)
 		{
 			Db = db;

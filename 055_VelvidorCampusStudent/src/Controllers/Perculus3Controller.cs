@@ -13,12 +13,7 @@ using Velvidor.Services;
 
 namespace Velvidor.Campus.Student.Controllers
 {
-    [Authorize(Roles = nameof(User.Roles.Admin) + "," +
-                       nameof(User.Roles.Reseller) + "," +
-                       nameof(User.Roles.Manager) + "," +
-                       nameof(User.Roles.UManager) + "," +
-                       nameof(User.Roles.Supporter) + "," +
-                       nameof(User.Roles.Student))]
+    [Authorize(Roles = "Admin,Reseller,Manager,UManager,Supporter,Student")]
 
     public class Perculus3Controller : BaseController<Perculus3Controller>
     {

@@ -5,6 +5,7 @@ using System.Linq;
 using Velvidor.Bbb;
 using Velvidor.Bbb.ApiClient;
 using Velvidor.Bbb.Client;
+using BbbClient = Velvidor.Bbb.BbbClient;
 
 namespace Velvidor.Live.Manage
 {

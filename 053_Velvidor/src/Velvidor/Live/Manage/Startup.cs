@@ -48,7 +48,7 @@ namespace Velvidor.Live.Manage
 
 			if(HostingEnvironment.EnvironmentName != "Development") {
 
-				services.AddHostedService<LiveService>();
+				services.AddHostedService<Workers.LiveService>();
 				services.AddHostedService<RecordService>();
 				services.AddHostedService<ArchiveService>();
 				services.AddHostedService<StatsService>();

@@ -18,6 +18,8 @@ using Velvidor.Live.Models;
 using Velvidor.Live.Manage.ViewModels;
 using Velvidor.Bbb;
 using AutoMapper;
+using Server = Velvidor.Live.Data.Entity.Server;
+using ServerView = Velvidor.Live.Models.ServerView;
 
 namespace Velvidor.Live.Manage.Controllers
 {

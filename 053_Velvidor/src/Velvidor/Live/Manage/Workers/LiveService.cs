@@ -11,6 +11,8 @@ using Velvidor.Bbb;
 using Microsoft.EntityFrameworkCore;
 using Velvidor.Live.Manage.ViewModels;
 using Velvidor.Data;
+using Server = Velvidor.Live.Data.Entity.Server;
+using SessionStats = Velvidor.Live.Data.Entity.SessionStats;
 
 namespace Velvidor.Live.Manage.Workers
 {

@@ -1,0 +1,15 @@
+// Namespaces that files of this folder import and that hold nothing these files use.
+namespace Velvidor.Extensions.Multitenancy { }
+namespace Velvidor.Extensions.Jobs { }
+namespace Velvidor.Extensions.Logging { }
+namespace Velvidor.Web.Mvc { }
+namespace Velvidor.Web.DataTable { }
+namespace Velvidor.Data.DataTable { }
+namespace Velvidor.Data.Models { }
+namespace Velvidor.Diagnostics.Telemetry { }
+namespace Velvidor.Live.Manage.Services { }
+namespace Velvidor.Live.Bbb.Extensions { }
+namespace Velvidor.Bbb.Api { }
+namespace Velvidor.Bbb.Client.Models { }
+namespace Velvidor.Bbb.Models.ApiClient { }
+namespace Velvidor.Bbb.Services { }

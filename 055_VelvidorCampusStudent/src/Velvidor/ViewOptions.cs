@@ -1,0 +1,24 @@
+namespace Velvidor
+{
+    /// <summary>Per-tenant site texts ("Info"), injected into every view as Info; the footer shows Copyright.</summary>
+    public class InfoOptions : TenancyOption
+    {
+        public override string Name => "Info";
+        public override bool IsClientBase => false;
+        public string Copyright { get; set; }
+    }
+
+    /// <summary>Per-tenant theme settings ("Theme"), injected into every view as Theme.</summary>
+    public class ThemeOptions : TenancyOption
+    {
+        public override string Name => "Theme";
+        public override bool IsClientBase => false;
+    }
+
+    /// <summary>Per-tenant layout settings ("Layout"), injected into every view as LayoutOptions.</summary>
+    public class LayoutOptions : TenancyOption
+    {
+        public override string Name => "Layout";
+        public override bool IsClientBase => false;
+    }
+}
