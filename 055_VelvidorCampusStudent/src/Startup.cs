@@ -30,7 +30,7 @@ public class Startup : AppStartup<Startup>
         services.AddScoped<ITenancyOptions<AssignmentOptions>, TenancyOptions<AssignmentOptions>>();
         services.AddScoped<ITenancyOptions<BbbOptions>, TenancyOptions<BbbOptions>>();
         services.AddScoped<ITenancyOptions<VClassOptions>, TenancyOptions<VClassOptions>>();
-        services.AddScoped<ITenancyOptions<ThemeOptions>, TenancyOptions<ThemeOptions>>();
+        services.AddThemeServices();
         services.AddScoped<ITenancyOptions<InfoOptions>, TenancyOptions<InfoOptions>>();
         services.AddScoped<ITenancyOptions<LayoutOptions>, TenancyOptions<LayoutOptions>>();
     }

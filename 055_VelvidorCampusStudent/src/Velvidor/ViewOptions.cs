@@ -8,13 +8,6 @@ namespace Velvidor
         public string Copyright { get; set; }
     }
 
-    /// <summary>Per-tenant theme settings ("Theme"), injected into every view as Theme.</summary>
-    public class ThemeOptions : TenancyOption
-    {
-        public override string Name => "Theme";
-        public override bool IsClientBase => false;
-    }
-
     /// <summary>Per-tenant layout settings ("Layout"), injected into every view as LayoutOptions.</summary>
     public class LayoutOptions : TenancyOption
     {

@@ -6,7 +6,7 @@ namespace Velvidor;
 public static class DataExportHelper
 {
     const string On = "Açık", Off = "Kapalı", Active = "Aktif", Pasive = "Pasif";
-    static readonly CultureInfo Tr = new("tr-TR");
+    internal static readonly CultureInfo Tr = new("tr-TR");
 
     public static string ToOnOff(this bool value) => value ? On : Off;
     public static string ToActivePasive(this bool value) => value ? Active : Pasive;
@@ -25,13 +25,7 @@ public static class DaysHelper
 
     public static byte? DaysKey(string name)
     {
-        var i = Array.FindIndex(Days, d => string.Compare(d, name?.Trim(), new CultureInfo("tr-TR"), CompareOptions.IgnoreCase) == 0);
+        var i = Array.FindIndex(Days, d => string.Compare(d, name?.Trim(), DataExportHelper.Tr, CompareOptions.IgnoreCase) == 0);
         return i < 0 ? null : (byte)(i + 1);
     }
-}
-
-/// <summary>The name under which the import rows call <see cref="DateFormatExtensions.ToFDate(DateTime, bool)"/>.</summary>
-public static class VelvidorDateTimeExtensions
-{
-    public static string ToFDate(DateTime date, bool time = true) => date.ToFDate(time);
 }
