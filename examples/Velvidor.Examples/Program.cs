@@ -1,0 +1,12 @@
+// Each example does a library caller's part: its name is the first argument.
+var examples = new Dictionary<string, Func<string[], Task>>(StringComparer.OrdinalIgnoreCase)
+{
+};
+
+if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))
+{
+    Console.WriteLine("examples: " + string.Join(", ", examples.Keys));
+    return 1;
+}
+await run(args.Skip(1).ToArray());
+return 0;
