@@ -13,3 +13,14 @@ namespace Velvidor.Bbb.Api { }
 namespace Velvidor.Bbb.Client.Models { }
 namespace Velvidor.Bbb.Models.ApiClient { }
 namespace Velvidor.Bbb.Services { }
+// Imported by the views (_ViewImports, Server/Logs).
+namespace Velvidor.Web.Extensions { }
+namespace Velvidor.Platform.Models { }
+namespace Velvidor.Platform.Data { }
+namespace Velvidor.Platform.Extensions { }
+namespace Velvidor.Platform.ViewModels { }
+namespace Velvidor.Services.Storage.Abstractions { }
+namespace Velvidor.Live.Manage.TagHelpers { }
+namespace Velvidor.Bbb.Meeting.Models { }
+namespace Velvidor.Notifications { }
+namespace Velvidor.Widgets { }
