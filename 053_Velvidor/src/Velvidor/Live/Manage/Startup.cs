@@ -71,6 +71,14 @@ namespace Velvidor.Live.Manage
             base.AddMapperServices(services,profiles, typeof(Startup));
         }
 
+		public override void Configure(IApplicationBuilder app, IWebHostEnvironment env, ILoggerFactory factory)
+		{
+			// The live database is made and seeded when it is missing; the campus database follows in the base.
+			using (var scope = app.ApplicationServices.CreateScope())
+				LiveDbInit.Initialize(scope.ServiceProvider);
+			base.Configure(app, env, factory);
+		}
+
 		public override void UseMvc(IApplicationBuilder app)
 		{
 

@@ -1,0 +1,49 @@
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Velvidor.Live.Data;
+
+/// <summary>Makes LiveDb at start when it is missing, as TDbInit does for the campus database.</summary>
+public static class LiveDbInit
+{
+    /// <summary>The configuration rows of LiveDb (the workers' Service rows): Seed/live.json beside the app.</summary>
+    public static string SeedPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Seed", "live.json");
+
+    /// <summary>Startup entry point: LiveDb must be registered in the given provider.</summary>
+    public static void Initialize(IServiceProvider serviceProvider)
+    {
+        var context = serviceProvider.GetRequiredService<LiveDb>();
+        // The tables come from the model; the view and procedures from the scripts in Sql/.
+        context.Database.EnsureCreated();
+        CreateObjects(context);
+        CreateRows(context);
+    }
+
+    /// <summary>Creates the views and then the procedures from the T-SQL scripts shipped in Sql/.</summary>
+    public static void CreateObjects(LiveDb db)
+    {
+        var assembly = typeof(LiveDbInit).Assembly;
+        foreach (var name in assembly.GetManifestResourceNames().Where(n => n.StartsWith("Sql/")).OrderBy(n => n.StartsWith("Sql/Procedures/")).ThenBy(n => n))
+        {
+            using var reader = new StreamReader(assembly.GetManifestResourceStream(name));
+            db.Database.ExecuteSqlRaw(reader.ReadToEnd());
+        }
+    }
+
+    /// <summary>Adds the seed's rows of each table that has none yet.</summary>
+    public static void CreateRows(LiveDb db)
+    {
+        foreach (var (set, rows) in JsonNode.Parse(File.ReadAllText(SeedPath)).AsObject())
+        {
+            var property = typeof(LiveDb).GetProperty(set);
+            var query = (IQueryable<object>)property.GetValue(db);
+            if (query.Any()) continue;
+            var type = property.PropertyType.GetGenericArguments()[0];
+            foreach (var row in rows.AsArray())
+                db.Add(row.Deserialize(type));
+            db.SaveChanges();
+        }
+    }
+}
