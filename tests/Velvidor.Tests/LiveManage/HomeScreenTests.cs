@@ -1,0 +1,77 @@
+using System.Net;
+
+namespace Velvidor.Tests.LiveManage;
+
+/// <summary>P3's frame: the screens of HomeControllerBase and the dashboard, through the program's own start.</summary>
+[Collection(nameof(LiveManageCollection))]
+public class HomeScreenTests(LiveManageHost host)
+{
+    [Fact]
+    public async Task Unknown_path_gives_the_404_page_once()
+    {
+        var client = host.SignedIn();
+        var missing = await client.GetAsync("/Nothing/Here");
+        Assert.Equal(HttpStatusCode.Redirect, missing.StatusCode);
+        Assert.Equal("/error/404", missing.Headers.Location?.OriginalString);
+        var page = await client.GetAsync(missing.Headers.Location);
+        Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+        Assert.Contains("404 - Sayfa bulunamadı", await Html(page));
+    }
+
+    [Fact]
+    public async Task Error_403_page_is_served_without_sign_in()
+    {
+        var page = await host.Client().GetAsync("/error/403");
+        Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+        Assert.Contains("403 - Erişim engellendi", await Html(page));
+    }
+
+    [Fact]
+    public async Task An_exception_gives_the_error_page()
+    {
+        var page = await host.Client().GetAsync("/Home/ThrowException");
+        Assert.Equal(HttpStatusCode.InternalServerError, page.StatusCode);
+        var html = await Html(page);
+        Assert.Contains("Bir hata oluştu", html);
+        Assert.Contains("İstek:", html);
+    }
+
+    [Fact]
+    public async Task ClaimsUI_lists_the_signed_in_users_claims()
+    {
+        var page = await host.SignedIn(7, "Deneme Yönetici", "Manager").GetAsync("/Home/ClaimsUI");
+        Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+        var html = await Html(page);
+        Assert.Contains("<td>sub</td><td>7</td>", html);
+        Assert.Contains("<td>role</td><td>Manager</td>", html);
+    }
+
+    [Theory]
+    [InlineData("About", "id=\"about\"")]
+    [InlineData("Licence", "id=\"licence\"")]
+    [InlineData("Docs", "id=\"docs\"")]
+    [InlineData("Help", "id=\"help\"")]
+    public async Task Information_pages_are_shown_in_the_layout(string action, string mark)
+    {
+        var page = await host.SignedIn().GetAsync("/Home/" + action);
+        Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+        var html = await Html(page);
+        Assert.Contains(mark, html);
+        Assert.Contains("<ol class=\"breadcrumb\">", html);
+        Assert.Contains("Sistem Yöneticisi", html);
+    }
+
+    [Fact]
+    public async Task Signed_in_root_gives_the_dashboard()
+    {
+        var page = await host.SignedIn().GetAsync("/");
+        Assert.Equal(HttpStatusCode.OK, page.StatusCode);
+        var html = await Html(page);
+        Assert.Contains("id=\"liveApp\"", html);
+        Assert.Contains("/lib/signalr/signalr.js", html);
+        Assert.DoesNotContain("<ol class=\"breadcrumb\">", html);
+    }
+
+    /// <summary>The page's text with its character references decoded (Razor encodes the non-ASCII letters).</summary>
+    private static async Task<string> Html(HttpResponseMessage page) => WebUtility.HtmlDecode(await page.Content.ReadAsStringAsync());
+}

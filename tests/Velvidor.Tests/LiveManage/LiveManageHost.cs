@@ -1,0 +1,138 @@
+using System.Net.Http.Headers;
+using System.Security.Claims;
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore;
+using Microsoft.AspNetCore.Authentication;
+using Microsoft.AspNetCore.Authentication.Cookies;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing.Handlers;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Options;
+using Velvidor.Data;
+using Velvidor.Live.Data;
+using Velvidor.Live.Manage;
+
+#pragma warning disable ASPDEPR008 // P3's Program builds on WebHost; its test host does the same.
+
+namespace Velvidor.Tests.LiveManage;
+
+/// <summary>
+/// P3 (Live.Manage, 053) started through its own Startup as its Program does (WebHost, Serilog), in the test host, on
+/// databases its own start makes (TDbInit and LiveDbInit) in a temporary folder. Its settings are its appsettings.json
+/// with the test's database files, keys and authority, given as the {environment}-settings.json that AppStartup reads
+/// from its settings folder (../../Settings beside the test's working folder); each host has its own environment
+/// name, so hosts do not share settings. The four workers are taken out unless asked for (Workers lists them).
+/// </summary>
+public class LiveManageHost : IAsyncLifetime
+{
+    public string Folder { get; } = Directory.CreateTempSubdirectory("velvidor-p3-").FullName;
+    public string Environment { get; } = "LiveManageTest" + Guid.NewGuid().ToString("N")[..8];
+    public string SettingsFile => Path.Combine(SettingsFolder, Environment + "-settings.json");
+    /// <summary>The folder AppStartup.Builder opens: ../../Settings from the working folder.</summary>
+    public static string SettingsFolder => Path.GetFullPath("../../Settings/");
+    /// <summary>The program's folder (053_Velvidor): its appsettings.json and content root.</summary>
+    public static string AppFolder { get; } = Path.Combine(Repo(), "053_Velvidor");
+    public string Authority { get; set; } = "https://127.0.0.1:5001";
+    /// <summary>Keeps the program's workers (LiveService, RecordService, ArchiveService, StatsService) running.</summary>
+    public bool KeepWorkers { get; init; }
+    public List<string> Workers { get; } = new();
+    public TestServer Server { get; private set; }
+    public IServiceProvider Services => Server.Services;
+
+    /// <summary>Further settings (key "Section:Key") written over appsettings.json before the start.</summary>
+    public Dictionary<string, string> Settings { get; } = new();
+
+    public virtual Task InitializeAsync()
+    {
+        Directory.CreateDirectory(SettingsFolder);
+        var settings = JsonNode.Parse(File.ReadAllText(Path.Combine(AppFolder, "appsettings.json"))).AsObject();
+        var values = new Dictionary<string, string>
+        {
+            ["ConnectionStrings:TDb"] = $"Data Source={Path.Combine(Folder, "Velvidor.db")}",
+            ["ConnectionStrings:TLive"] = $"Data Source={Path.Combine(Folder, "VelvidorLive.db")}",
+            ["App:DataProtectionPath"] = Path.Combine(Folder, "Keys"),
+            ["App:Authority"] = Authority,
+        };
+        foreach (var (k, v) in Settings) values[k] = v;
+        foreach (var (key, value) in values)
+        {
+            var node = settings;
+            var parts = key.Split(':');
+            foreach (var part in parts[..^1])
+                node = (node[part] ??= new JsonObject()).AsObject();
+            node[parts[^1]] = value;
+        }
+        File.WriteAllText(SettingsFile, settings.ToJsonString());
+
+        var builder = WebHost.CreateDefaultBuilder().UseStartup<Startup>().UseTelemetryLogger()
+            .UseEnvironment(Environment).UseContentRoot(AppFolder)
+            .ConfigureTestServices(services =>
+            {
+                ConfigureServices(services);
+                if (KeepWorkers) return;
+                foreach (var worker in services.Where(d => d.ServiceType == typeof(IHostedService) && d.ImplementationType?.Assembly == typeof(Startup).Assembly).ToList())
+                {
+                    Workers.Add(worker.ImplementationType.Name);
+                    services.Remove(worker);
+                }
+            });
+        Server = new TestServer(builder);
+        return Task.CompletedTask;
+    }
+
+    /// <summary>Test services over the program's own (e.g. the sign-in stand-in's backchannel).</summary>
+    protected virtual void ConfigureServices(IServiceCollection services) { }
+
+    /// <summary>A browser-like client: https://localhost (the seed's host row, so the seed's company), cookies kept, redirects not followed.</summary>
+    public HttpClient Client() => new(new CookieContainerHandler { InnerHandler = Server.CreateHandler() }) { BaseAddress = new Uri("https://localhost") };
+
+    /// <summary>
+    /// A client carrying the app's sign-in cookie for a seed user, protected with the app's own key ring
+    /// (until the sign-in stand-in's test helper is in the tree).
+    /// </summary>
+    public HttpClient SignedIn(int userId = 1, string name = "Sistem Yöneticisi", params string[] roles)
+    {
+        var identity = new ClaimsIdentity("oidc", "name", "role");
+        identity.AddClaim(new Claim("sub", userId.ToString()));
+        identity.AddClaim(new Claim("name", name));
+        foreach (var role in roles.Length == 0 ? ["Admin"] : roles) identity.AddClaim(new Claim("role", role));
+        var options = Services.GetRequiredService<IOptionsMonitor<CookieAuthenticationOptions>>().Get("Cookies");
+        var ticket = new AuthenticationTicket(new ClaimsPrincipal(identity), new AuthenticationProperties { IssuedUtc = DateTimeOffset.UtcNow, ExpiresUtc = DateTimeOffset.UtcNow.AddHours(1) }, "Cookies");
+        var client = Client();
+        client.DefaultRequestHeaders.Add("Cookie", $"{options.Cookie.Name}={options.TicketDataFormat.Protect(ticket)}");
+        return client;
+    }
+
+    public IServiceScope Scope() => Services.CreateScope();
+
+    public T Live<T>(Func<LiveDb, T> read)
+    {
+        using var scope = Scope();
+        return read(scope.ServiceProvider.GetRequiredService<LiveDb>());
+    }
+
+    public T Campus<T>(Func<TDb, T> read)
+    {
+        using var scope = Scope();
+        return read(scope.ServiceProvider.GetRequiredService<TDb>());
+    }
+
+    public virtual Task DisposeAsync()
+    {
+        Server?.Dispose();
+        File.Delete(SettingsFile);
+        return Task.CompletedTask;
+    }
+
+    private static string Repo()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Velvidor.slnx"))) dir = dir.Parent;
+        return dir?.FullName ?? throw new DirectoryNotFoundException("Velvidor.slnx above " + AppContext.BaseDirectory);
+    }
+}
+
+[CollectionDefinition(nameof(LiveManageCollection))]
+public class LiveManageCollection : ICollectionFixture<LiveManageHost>;
