@@ -7,7 +7,10 @@ using Velvidor.Live.Models;
 namespace Velvidor.Live.Manage.ViewModels
 {
 	// Screen models of the admin site; members are those the controllers, hub and BbbProfile use.
-	public class HomeIndex { public List<SessionLogView> Logs { get; set; } }
+	public class HomeIndex
+	{
+		public List<SessionLogView> Logs { get; set; }
+	}
 	public class SettingsIndex { }
 	public class PerformanceIndex { }
 
@@ -34,9 +37,28 @@ namespace Velvidor.Live.Manage.ViewModels
 		public int SessionCount { get; set; }
 	}
 
-	public class DepartmentView { public int DepartmentId { get; set; } public string DepartmentName { get; set; } public bool? Enable { get; set; } }
-	public class UnitView { public int UnitId { get; set; } public int? DepartmentId { get; set; } public string UnitName { get; set; } public string DepartmentName { get; set; } public bool? Enable { get; set; } }
-	public class CourseView { public int CourseId { get; set; } public string CourseName { get; set; } public string DepartmentName { get; set; } public string UnitName { get; set; } public bool Enable { get; set; } }
+	public class DepartmentView
+	{
+		public int DepartmentId { get; set; }
+		public string DepartmentName { get; set; }
+		public bool? Enable { get; set; }
+	}
+	public class UnitView
+	{
+		public int UnitId { get; set; }
+		public int? DepartmentId { get; set; }
+		public string UnitName { get; set; }
+		public string DepartmentName { get; set; }
+		public bool? Enable { get; set; }
+	}
+	public class CourseView
+	{
+		public int CourseId { get; set; }
+		public string CourseName { get; set; }
+		public string DepartmentName { get; set; }
+		public string UnitName { get; set; }
+		public bool Enable { get; set; }
+	}
 	public class MeetingView
 	{
 		public int MeetingId { get; set; }
@@ -70,11 +92,23 @@ namespace Velvidor.Live.Manage.ViewModels
 		public string ServerUrl { get; set; }
 		public string Moderators { get; set; }
 	}
-	public class SessionDetails : SessionView { public Velvidor.Bbb.MeetingDetails Data { get; set; } }
-	public class RecordDetails : SessionView { public List<SessionLog> Logs { get; set; } }
+	public class SessionDetails : SessionView
+	{
+		public Velvidor.Bbb.MeetingDetails Data { get; set; }
+	}
+	public class RecordDetails : SessionView
+	{
+		public List<SessionLog> Logs { get; set; }
+	}
 	public class RecordPlay : SessionView { }
-	public class RecordCommands : SessionView { public List<InfoItem> Items { get; set; } }
-	public class SessionApi : RecordCommands { public string ServerSecret { get; set; } }
+	public class RecordCommands : SessionView
+	{
+		public List<InfoItem> Items { get; set; }
+	}
+	public class SessionApi : RecordCommands
+	{
+		public string ServerSecret { get; set; }
+	}
 	public class RecordApi : SessionApi { }
 	public class RecordApiMate : SessionApi { }
 	public class SessionAdd
@@ -84,12 +118,32 @@ namespace Velvidor.Live.Manage.ViewModels
 		public string SessionKey { get; set; }
 		public string Name { get; set; }
 	}
-	public class SessionServer { public int ServerId { get; set; } public string ServerName { get; set; } }
-	public class RecordingServer { public int ServerId { get; set; } public string ServerName { get; set; } }
+	public class SessionServer
+	{
+		public int ServerId { get; set; }
+		public string ServerName { get; set; }
+	}
+	public class RecordingServer
+	{
+		public int ServerId { get; set; }
+		public string ServerName { get; set; }
+	}
 
-	public class DepartmentIndex : FilterIndex<DepartmentView> { public DepartmentIndex() { DataModel = new DepartmentView(); } public override string BatchTitle => "Bölümler"; }
-	public class UnitIndex : FilterIndex<UnitView> { public UnitIndex() { DataModel = new UnitView(); } public override string BatchTitle => "Birimler"; }
-	public class CourseIndex : FilterIndex<CourseView> { public CourseIndex() { DataModel = new CourseView(); } public override string BatchTitle => "Dersler"; }
+	public class DepartmentIndex : FilterIndex<DepartmentView>
+	{
+		public DepartmentIndex() { DataModel = new DepartmentView(); }
+		public override string BatchTitle => "Bölümler";
+	}
+	public class UnitIndex : FilterIndex<UnitView>
+	{
+		public UnitIndex() { DataModel = new UnitView(); }
+		public override string BatchTitle => "Birimler";
+	}
+	public class CourseIndex : FilterIndex<CourseView>
+	{
+		public CourseIndex() { DataModel = new CourseView(); }
+		public override string BatchTitle => "Dersler";
+	}
 	public class MeetingIndex : FilterIndex<MeetingView>
 	{
 		public MeetingIndex() { DataModel = new MeetingView(); }
@@ -104,9 +158,15 @@ namespace Velvidor.Live.Manage.ViewModels
 		public SelectList StatusList { get; set; }
 		public int? Status { get; set; }
 	}
-	public class RecordIndex : SessionIndex { public override string BatchTitle => "Kayıtlar"; }
+	public class RecordIndex : SessionIndex
+	{
+		public override string BatchTitle => "Kayıtlar";
+	}
 
-	public class ServerIndex { public List<ServerView> Items { get; set; } }
+	public class ServerIndex
+	{
+		public List<ServerView> Items { get; set; }
+	}
 	/// <summary>The server fields the server screens show (no secret).</summary>
 	public class ServerItem
 	{
@@ -123,13 +183,37 @@ namespace Velvidor.Live.Manage.ViewModels
 		public int Order { get; set; }
 		public bool? UseApi { get; set; }
 	}
-	public class ServerDetailsVM : ServerItem { public ServerStats Stats { get; set; } public ServerLive Live { get; set; } }
-	public class ServerEdit : ServerItem { public SelectList CompanyList { get; set; } public SelectList TenantList { get; set; } }
-	public class ServerCreate : ServerEdit { public string Secret { get; set; } public bool UseFrame { get; set; } }
-	public class ServerCommands : ServerItem { public List<InfoItem> Items { get; set; } }
-	public class ServerFiles : ServerCommands { public string FileKey { get; set; } }
-	public class ServerApi : ServerCommands { public string Secret { get; set; } }
-	public class ServerApiMate : ServerItem { public string Secret { get; set; } }
+	public class ServerDetailsVM : ServerItem
+	{
+		public ServerStats Stats { get; set; }
+		public ServerLive Live { get; set; }
+	}
+	public class ServerEdit : ServerItem
+	{
+		public SelectList CompanyList { get; set; }
+		public SelectList TenantList { get; set; }
+	}
+	public class ServerCreate : ServerEdit
+	{
+		public string Secret { get; set; }
+		public bool UseFrame { get; set; }
+	}
+	public class ServerCommands : ServerItem
+	{
+		public List<InfoItem> Items { get; set; }
+	}
+	public class ServerFiles : ServerCommands
+	{
+		public string FileKey { get; set; }
+	}
+	public class ServerApi : ServerCommands
+	{
+		public string Secret { get; set; }
+	}
+	public class ServerApiMate : ServerItem
+	{
+		public string Secret { get; set; }
+	}
 	public class ServerLogs : ServerItem { }
 	public class ServerReports : ServerItem { }
 	public class ServerStatsView : ServerItem { }
