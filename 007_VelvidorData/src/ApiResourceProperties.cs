@@ -2,14 +2,16 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("ApiResourceProperties", Schema = "Identity")]
-public class ApiResourceProperties
+namespace Velvidor.Data
 {
-    [Key] public int Id { get; set; }
-    public int ApiResourceId { get; set; }
-    public string Key { get; set; }
-    public string Value { get; set; }
-    public virtual ApiResources ApiResource { get; set; }
+    [Table("ApiResourceProperties", Schema = "Identity")]
+    public class ApiResourceProperties
+    {
+        [Key]
+        public int Id { get; set; }
+        public int ApiResourceId { get; set; }
+        public string Key { get; set; }
+        public string Value { get; set; }
+        public virtual ApiResources ApiResource { get; set; }
+    }
 }

@@ -2,14 +2,16 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("ClientClaims", Schema = "Identity")]
-public class ClientClaims
+namespace Velvidor.Data
 {
-    [Key] public int Id { get; set; }
-    public int ClientId { get; set; }
-    public string Type { get; set; }
-    public string Value { get; set; }
-    public virtual Clients Client { get; set; }
+    [Table("ClientClaims", Schema = "Identity")]
+    public class ClientClaims
+    {
+        [Key]
+        public int Id { get; set; }
+        public int ClientId { get; set; }
+        public string Type { get; set; }
+        public string Value { get; set; }
+        public virtual Clients Client { get; set; }
+    }
 }

@@ -2,13 +2,15 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("ClientRedirectUris", Schema = "Identity")]
-public class ClientRedirectUris
+namespace Velvidor.Data
 {
-    [Key] public int Id { get; set; }
-    public int ClientId { get; set; }
-    public string RedirectUri { get; set; }
-    public virtual Clients Client { get; set; }
+    [Table("ClientRedirectUris", Schema = "Identity")]
+    public class ClientRedirectUris
+    {
+        [Key]
+        public int Id { get; set; }
+        public int ClientId { get; set; }
+        public string RedirectUri { get; set; }
+        public virtual Clients Client { get; set; }
+    }
 }

@@ -2,13 +2,15 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("ClientSecrets", Schema = "Identity")]
-public class ClientSecrets
+namespace Velvidor.Data
 {
-    [Key] public int Id { get; set; }
-    public int ClientId { get; set; }
-    public string Value { get; set; }
-    public virtual Clients Client { get; set; }
+    [Table("ClientSecrets", Schema = "Identity")]
+    public class ClientSecrets
+    {
+        [Key]
+        public int Id { get; set; }
+        public int ClientId { get; set; }
+        public string Value { get; set; }
+        public virtual Clients Client { get; set; }
+    }
 }

@@ -2,16 +2,17 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("CompanySetting", Schema = "App")]
-[PrimaryKey(nameof(CompanyId), nameof(GroupKey), nameof(SettingKey))]
-public class CompanySetting
+namespace Velvidor.Data
 {
-    public int CompanyId { get; set; }
-    public string GroupKey { get; set; }
-    public string SettingKey { get; set; }
-    public int SettingType { get; set; }
-    public string SettingValue { get; set; }
-    public virtual Company Company { get; set; }
+    [Table("CompanySetting", Schema = "App")]
+    [PrimaryKey(nameof(CompanyId), nameof(GroupKey), nameof(SettingKey))]
+    public class CompanySetting
+    {
+        public int CompanyId { get; set; }
+        public string GroupKey { get; set; }
+        public string SettingKey { get; set; }
+        public int SettingType { get; set; }
+        public string SettingValue { get; set; }
+        public virtual Company Company { get; set; }
+    }
 }

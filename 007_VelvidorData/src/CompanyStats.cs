@@ -2,12 +2,15 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("CompanyStats", Schema = "Stats")]
-public class CompanyStats
+namespace Velvidor.Data
 {
-    [Key] public int CompanyId { get; set; }
-    public int ProfitTotal { get; set; }
-    [ForeignKey("CompanyId")] public virtual Company Company { get; set; }
+    [Table("CompanyStats", Schema = "Stats")]
+    public class CompanyStats
+    {
+        [Key]
+        public int CompanyId { get; set; }
+        public int ProfitTotal { get; set; }
+        [ForeignKey("CompanyId")]
+        public virtual Company Company { get; set; }
+    }
 }

@@ -2,11 +2,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("CompanyStatsLive", Schema = "Stats")]
-public class CompanyStatsLive
+namespace Velvidor.Data
 {
-    [Key] public int CompanyId { get; set; }
-    [ForeignKey("CompanyId")] public virtual Company Company { get; set; }
+    [Table("CompanyStatsLive", Schema = "Stats")]
+    public class CompanyStatsLive
+    {
+        [Key]
+        public int CompanyId { get; set; }
+        [ForeignKey("CompanyId")]
+        public virtual Company Company { get; set; }
+    }
 }

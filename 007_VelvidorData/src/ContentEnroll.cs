@@ -2,15 +2,16 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Keyless]
-public class ContentEnroll
+namespace Velvidor.Data
 {
-    public int CEnrollmentId { get; set; }
-    public int ContentId { get; set; }
-    public int UserId { get; set; }
-    public int CourseId { get; set; }
-    public int? EnrollmentId { get; set; }
-    public int GroupId { get; set; }
+    [Keyless]
+    public class ContentEnroll
+    {
+        public int CEnrollmentId { get; set; }
+        public int ContentId { get; set; }
+        public int UserId { get; set; }
+        public int CourseId { get; set; }
+        public int? EnrollmentId { get; set; }
+        public int GroupId { get; set; }
+    }
 }

@@ -2,11 +2,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("ContentStats", Schema = "Content")]
-public class ContentStats
+namespace Velvidor.Data
 {
-    [Key] public int ContentId { get; set; }
-    [ForeignKey("ContentId")] public virtual Content Content { get; set; }
+    [Table("ContentStats", Schema = "Content")]
+    public class ContentStats
+    {
+        [Key]
+        public int ContentId { get; set; }
+        [ForeignKey("ContentId")]
+        public virtual Content Content { get; set; }
+    }
 }

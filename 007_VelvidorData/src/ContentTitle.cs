@@ -2,13 +2,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("ContentTitle", Schema = "Content")]
-[PrimaryKey(nameof(ContentId), nameof(TitleId))]
-public class ContentTitle
+namespace Velvidor.Data
 {
-    public int ContentId { get; set; }
-    public int TitleId { get; set; }
-    public virtual Content Content { get; set; }
+    [Table("ContentTitle", Schema = "Content")]
+    [PrimaryKey(nameof(ContentId), nameof(TitleId))]
+    public class ContentTitle
+    {
+        public int ContentId { get; set; }
+        public int TitleId { get; set; }
+        public virtual Content Content { get; set; }
+    }
 }

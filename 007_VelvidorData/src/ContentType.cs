@@ -2,15 +2,23 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("ContentType", Schema = "App")]
-public class ContentType
+namespace Velvidor.Data
 {
-    [Key] public int TypeId { get; set; }
-    public int TypeGroup { get; set; }
-    public bool Upload { get; set; }
-    public bool Progress { get; set; }
-    public virtual ICollection<Content> Content { get; set; } = new HashSet<Content>();
-    public virtual ICollection<ContentFile> ContentFile { get; set; } = new HashSet<ContentFile>();
+    [Table("ContentType", Schema = "App")]
+    public class ContentType
+    {
+        public ContentType()
+        {
+            Content = new HashSet<Content>();
+            ContentFile = new HashSet<ContentFile>();
+        }
+
+        [Key]
+        public int TypeId { get; set; }
+        public int TypeGroup { get; set; }
+        public bool Upload { get; set; }
+        public bool Progress { get; set; }
+        public virtual ICollection<Content> Content { get; set; }
+        public virtual ICollection<ContentFile> ContentFile { get; set; }
+    }
 }

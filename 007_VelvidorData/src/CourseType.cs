@@ -2,11 +2,18 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("CourseType", Schema = "App")]
-public class CourseType
+namespace Velvidor.Data
 {
-    [Key] public int CTypeId { get; set; }
-    public virtual ICollection<Course> Course { get; set; } = new HashSet<Course>();
+    [Table("CourseType", Schema = "App")]
+    public class CourseType
+    {
+        public CourseType()
+        {
+            Course = new HashSet<Course>();
+        }
+
+        [Key]
+        public int CTypeId { get; set; }
+        public virtual ICollection<Course> Course { get; set; }
+    }
 }

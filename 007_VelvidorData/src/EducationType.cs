@@ -2,10 +2,12 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("EducationType", Schema = "App")]
-public class EducationType
+namespace Velvidor.Data
 {
-    [Key] public int EducationTypeId { get; set; }
+    [Table("EducationType", Schema = "App")]
+    public class EducationType
+    {
+        [Key]
+        public int EducationTypeId { get; set; }
+    }
 }

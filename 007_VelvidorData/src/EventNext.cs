@@ -2,13 +2,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("EventNext", Schema = "Stats")]
-[PrimaryKey(nameof(UserId), nameof(EventType), nameof(EventId))]
-public class EventNext
+namespace Velvidor.Data
 {
-    public int UserId { get; set; }
-    public int EventType { get; set; }
-    public int EventId { get; set; }
+    [Table("EventNext", Schema = "Stats")]
+    [PrimaryKey(nameof(UserId), nameof(EventType), nameof(EventId))]
+    public class EventNext
+    {
+        public int UserId { get; set; }
+        public int EventType { get; set; }
+        public int EventId { get; set; }
+    }
 }

@@ -2,15 +2,17 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("Faq", Schema = "App")]
-public class Faq
+namespace Velvidor.Data
 {
-    [Key] public int FaqId { get; set; }
-    public int CompanyId { get; set; }
-    public int FaqIndex { get; set; }
-    public int CategoryId { get; set; }
-    public virtual SupportCategory Category { get; set; }
-    public virtual Company Company { get; set; }
+    [Table("Faq", Schema = "App")]
+    public class Faq
+    {
+        [Key]
+        public int FaqId { get; set; }
+        public int CompanyId { get; set; }
+        public int FaqIndex { get; set; }
+        public int CategoryId { get; set; }
+        public virtual SupportCategory Category { get; set; }
+        public virtual Company Company { get; set; }
+    }
 }

@@ -2,10 +2,12 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("GroupWeekScore", Schema = "Course")]
-public class GroupWeekScore
+namespace Velvidor.Data
 {
-    [Key] public int GroupWeekScoreId { get; set; }
+    [Table("GroupWeekScore", Schema = "Course")]
+    public class GroupWeekScore
+    {
+        [Key]
+        public int GroupWeekScoreId { get; set; }
+    }
 }

@@ -2,12 +2,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("Host", Schema = "App")]
-public class Host
+namespace Velvidor.Data
 {
-    [Key] public string HostName { get; set; }
-    public int CompanyId { get; set; }
-    public virtual Company Company { get; set; }
+    [Table("Host", Schema = "App")]
+    public class Host
+    {
+        [Key]
+        public string HostName { get; set; }
+        public int CompanyId { get; set; }
+        public virtual Company Company { get; set; }
+    }
 }

@@ -2,14 +2,16 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("IdentityResourceProperties", Schema = "Identity")]
-public class IdentityResourceProperties
+namespace Velvidor.Data
 {
-    [Key] public int Id { get; set; }
-    public int IdentityResourceId { get; set; }
-    public string Key { get; set; }
-    public string Value { get; set; }
-    public virtual IdentityResources IdentityResource { get; set; }
+    [Table("IdentityResourceProperties", Schema = "Identity")]
+    public class IdentityResourceProperties
+    {
+        [Key]
+        public int Id { get; set; }
+        public int IdentityResourceId { get; set; }
+        public string Key { get; set; }
+        public string Value { get; set; }
+        public virtual IdentityResources IdentityResource { get; set; }
+    }
 }

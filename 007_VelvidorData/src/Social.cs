@@ -2,13 +2,15 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("Social", Schema = "App")]
-public class Social
+namespace Velvidor.Data
 {
-    [Key] public int SocialId { get; set; }
-    public bool Enable { get; set; }
-    public int CompanyId { get; set; }
-    public virtual Company Company { get; set; }
+    [Table("Social", Schema = "App")]
+    public class Social
+    {
+        [Key]
+        public int SocialId { get; set; }
+        public bool Enable { get; set; }
+        public int CompanyId { get; set; }
+        public virtual Company Company { get; set; }
+    }
 }

@@ -1,9 +1,10 @@
-namespace Velvidor;
-
-/// <summary>Values written as T-SQL literals in procedure calls.</summary>
-public static class TParameterExtensions
+namespace Velvidor
 {
-    public static string TParam(this int? value) => value.HasValue ? value.Value.ToString() : "NULL";
+    /// <summary>Values written as T-SQL literals in procedure calls.</summary>
+    public static class TParameterExtensions
+    {
+        public static string TParam(this int? value) => value.HasValue ? value.Value.ToString() : "NULL";
 
-    public static string TParam(this bool value) => value ? "1" : "0";
+        public static string TParam(this bool value) => value ? "1" : "0";
+    }
 }

@@ -2,11 +2,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("TermStats", Schema = "Stats")]
-public class TermStats
+namespace Velvidor.Data
 {
-    [Key] public int TermId { get; set; }
-    [ForeignKey("TermId")] public virtual Term Term { get; set; }
+    [Table("TermStats", Schema = "Stats")]
+    public class TermStats
+    {
+        [Key]
+        public int TermId { get; set; }
+        [ForeignKey("TermId")]
+        public virtual Term Term { get; set; }
+    }
 }

@@ -2,11 +2,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("TermWeekStats", Schema = "Stats")]
-public class TermWeekStats
+namespace Velvidor.Data
 {
-    [Key] public int WeekId { get; set; }
-    [ForeignKey("WeekId")] public virtual TermWeek Week { get; set; }
+    [Table("TermWeekStats", Schema = "Stats")]
+    public class TermWeekStats
+    {
+        [Key]
+        public int WeekId { get; set; }
+        [ForeignKey("WeekId")]
+        public virtual TermWeek Week { get; set; }
+    }
 }

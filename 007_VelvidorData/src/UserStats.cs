@@ -2,11 +2,14 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("UserStats", Schema = "Us")]
-public class UserStats
+namespace Velvidor.Data
 {
-    [Key] public int UserId { get; set; }
-    [ForeignKey("UserId")] public virtual User User { get; set; }
+    [Table("UserStats", Schema = "Us")]
+    public class UserStats
+    {
+        [Key]
+        public int UserId { get; set; }
+        [ForeignKey("UserId")]
+        public virtual User User { get; set; }
+    }
 }

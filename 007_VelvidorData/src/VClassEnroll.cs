@@ -2,16 +2,17 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Keyless]
-public class VClassEnroll
+namespace Velvidor.Data
 {
-    public int CEnrollmentId { get; set; }
-    public int UserId { get; set; }
-    public int VClassId { get; set; }
-    public int CourseId { get; set; }
-    public int? EnrollmentId { get; set; }
-    public int GroupId { get; set; }
-    public string PKey { get; set; }
+    [Keyless]
+    public class VClassEnroll
+    {
+        public int CEnrollmentId { get; set; }
+        public int UserId { get; set; }
+        public int VClassId { get; set; }
+        public int CourseId { get; set; }
+        public int? EnrollmentId { get; set; }
+        public int GroupId { get; set; }
+        public string PKey { get; set; }
+    }
 }

@@ -2,10 +2,12 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("VClassMessage", Schema = "VClass")]
-public class VClassMessage
+namespace Velvidor.Data
 {
-    [Key] public int MessageId { get; set; }
+    [Table("VClassMessage", Schema = "VClass")]
+    public class VClassMessage
+    {
+        [Key]
+        public int MessageId { get; set; }
+    }
 }

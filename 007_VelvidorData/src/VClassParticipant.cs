@@ -2,11 +2,13 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("VClassParticipant", Schema = "VClass")]
-public class VClassParticipant
+namespace Velvidor.Data
 {
-    [Key] public int ParticipantId { get; set; }
-    public virtual User User { get; set; }
+    [Table("VClassParticipant", Schema = "VClass")]
+    public class VClassParticipant
+    {
+        [Key]
+        public int ParticipantId { get; set; }
+        public virtual User User { get; set; }
+    }
 }

@@ -2,10 +2,12 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Microsoft.EntityFrameworkCore;
 
-namespace Velvidor.Data;
-
-[Table("VClassProviderUnits", Schema = "VClass")]
-public class VClassProviderUnits
+namespace Velvidor.Data
 {
-    [Key] public int VClassProviderUnitsId { get; set; }
+    [Table("VClassProviderUnits", Schema = "VClass")]
+    public class VClassProviderUnits
+    {
+        [Key]
+        public int VClassProviderUnitsId { get; set; }
+    }
 }

@@ -1,13 +1,14 @@
-namespace Velvidor.Services;
-
-public partial class TenancyService
+namespace Velvidor.Services
 {
-    /// <summary>The "Client" options come from the client tables, the "Menu" options from the app settings.</summary>
-    public T OptionsLoadCustom<T>(T instance, int CompanyId, AppConfiguration config) where T : TenancyOption
-        => instance.Name switch
-        {
-            "Client" => ClientFind(CompanyId, config) as T ?? instance,
-            "Menu" => MenuFind(CompanyId, config) as T,
-            _ => instance
-        };
+    public partial class TenancyService
+    {
+        /// <summary>The "Client" options come from the client tables, the "Menu" options from the app settings.</summary>
+        public T OptionsLoadCustom<T>(T instance, int CompanyId, AppConfiguration config) where T : TenancyOption
+            => instance.Name switch
+            {
+                "Client" => ClientFind(CompanyId, config) as T ?? instance,
+                "Menu" => MenuFind(CompanyId, config) as T,
+                _ => instance
+            };
+    }
 }

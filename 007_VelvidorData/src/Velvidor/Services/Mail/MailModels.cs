@@ -1,15 +1,16 @@
-namespace Velvidor.Services.Mail;
-
-public interface IMailService
+namespace Velvidor.Services.Mail
 {
-    MailTemplateView? MailTemplate(string template);
-}
+    public interface IMailService
+    {
+        MailTemplateView? MailTemplate(string template);
+    }
 
-public class MailTemplateView
-{
-    public int TemplateId { get; set; }
-    public string Name { get; set; }
-    public string Subject { get; set; }
-    public string Body { get; set; }
-    public int Type { get; set; }
+    public class MailTemplateView
+    {
+        public int TemplateId { get; set; }
+        public string Name { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public int Type { get; set; }
+    }
 }
