@@ -24,7 +24,7 @@ namespace Velvidor
 	/// <summary>
 	/// Extension hooks that put Serilog behind the web host's logging.
 	/// </summary>
-	public static class VelvidorLogger
+	public static partial class VelvidorLogger
 	{
 		public static List<Type> ExludeExceptions;
 
