@@ -18,8 +18,3 @@ public static class TResultSetExtensions
 
     public static void SetError(this TResult result, Exception exception) => result.OnError(exception);
 }
-
-/// <summary>Marks a service that works for the current tenant (company) and user.</summary>
-public interface ITenantService
-{
-}
