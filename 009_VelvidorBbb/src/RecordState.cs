@@ -1,8 +1,9 @@
 namespace Velvidor.Bbb
 {
     /// <summary>
-    /// Processing stage of a recording; the lower-case name of each stage is its folder under
-    /// recording/status. None, Init and Any are one value: no stage, which as a filter means any.
+    /// Processing stage of a recording; its folder under recording/status is the lower-case name of
+    /// the stage, except Raw ("ended") and Recording ("recorded"). None, Init and Any are one value:
+    /// no stage, which as a filter means any.
     /// </summary>
     public enum RecordState
     {

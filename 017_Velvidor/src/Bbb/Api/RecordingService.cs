@@ -27,6 +27,7 @@ namespace Velvidor.Bbb.Api
         {
             this.Configuration = configuration;
             this.Settings = settings.Value;
+            this.Interval = Settings.RecordingInterval;
             this.Logger = logger;
             // The manager lives as long as the service, so its loaded Data is kept across every
             // scan.

@@ -7,7 +7,7 @@ namespace Velvidor.Bbb.Api
 {
     /// <summary>
     /// Every ScanInterval seconds: the state of each recording into Record, from the marker files of
-    /// {bigbluebutton}/recording/status/{state}/ (the latest stage wins) and the folders of published/presentation/.
+    /// {bigbluebutton}/recording/status/{ended,recorded,archived,sanity,processed,published}/ (the latest stage wins) and the folders of published/presentation/.
     /// </summary>
     public class ScanService : BackgroundService
     {
@@ -30,7 +30,7 @@ namespace Velvidor.Bbb.Api
             var found = new Dictionary<string, (RecordState State, StateStatus Status)>();
             foreach (var state in Stages)
             {
-                var dir = new DirectoryInfo(PathService.PathFind("/recording/status/" + state.ToString().ToLower()));
+                var dir = new DirectoryInfo(PathService.PathFind("/recording/status/" + state switch { RecordState.Raw => "ended", RecordState.Recording => "recorded", _ => state.ToString().ToLower() }));
                 if (!dir.Exists) continue;
                 foreach (var file in dir.GetFiles())
                 {
