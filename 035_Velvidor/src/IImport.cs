@@ -6,7 +6,7 @@ namespace Velvidor
 	/// Outcome of importing one row; Invalid is separate from Error so failed validation can be
 	/// told apart from an exception.
 	/// </summary>
-	public enum ImportMode { None, Exist, Added, Updated, Deleted, Error, Invalid, Add, Update, Same, Say, Warn, Warning, SKIP, Validate }
+	public enum ImportMode { None, Exist, Added, Updated, Deleted, Error, Invalid, Same, Say, Warning, SKIP, Validate, Add = Added, Update = Updated, Warn = Warning }
 	public interface IImport
     {
         /// <summary>
