@@ -199,8 +199,8 @@ namespace Velvidor.Bbb.Entity
             metric.RecordRecorded = result.Count(t => t.State == RecordState.Recording);
             metric.RecordArchived = result.Count(t => t.State == RecordState.Archived);
             metric.RecordSanity = result.Count(t => t.State == RecordState.Sanity);
-            // RecordProcessing counts only running Processed records, while RecordProcessed
-            // counts every Processed record whatever its status. For example, 3 running and 2
+            // RecordProcessing counts only the Processed records still running (status Process),
+            // while RecordProcessed counts every Processed record whatever its status. For example, 3 running and 2
             // done give 3 and 5. The same applies to the publishing pair.
             metric.RecordProcessing = result.Count(t => t.State == RecordState.Processed && t.Status == StateStatus.Process);
             metric.RecordProcessed = result.Count(t => t.State == RecordState.Processed);

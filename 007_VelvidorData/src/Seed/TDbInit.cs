@@ -33,8 +33,9 @@ namespace Velvidor.Data.Seed
         }
 
         /// <summary>
-        /// This call chain runs company, then organization, then user, then dashboard. Only
-        /// CreateUser writes data.
+        /// This call chain runs company, then organization, then user, then dashboard. Company,
+        /// organization and user each write their rows only while their table is still empty;
+        /// the dashboard writes nothing.
         /// </summary>
         public static void CreateCompany(TDb db)
         {
@@ -84,6 +85,10 @@ namespace Velvidor.Data.Seed
         }
         
 
+        /// <summary>
+        /// Seeds the platform rows (roles, file types, calendar, course and content types) from the
+        /// seed's Platform section while no role exists; the Info table is only looked at.
+        /// </summary>
         public static void CreateInfo(TDb db)
         {
             var test = db.Info.Any();

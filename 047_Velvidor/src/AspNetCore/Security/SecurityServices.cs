@@ -21,7 +21,7 @@ namespace Velvidor.AspNetCore.Security.Claims
 
 namespace Velvidor.SecurityLog
 {
-    /// <summary>Keeps the security log (sign-ins and the like); registered for the web by AspNetCoreSecurityLogManager.</summary>
+    /// <summary>The security log manager that VelvidorAspNetCore registers; it holds nothing, as no caller asks it for a member.</summary>
     public class DefaultSecurityLogManager
     {
     }
@@ -29,7 +29,7 @@ namespace Velvidor.SecurityLog
 
 namespace Velvidor.AspNetCore.SecurityLog
 {
-    /// <summary>The security log manager of web programs.</summary>
+    /// <summary>The web programs' form of DefaultSecurityLogManager, registered in its place; it holds nothing either.</summary>
     public class AspNetCoreSecurityLogManager : Velvidor.SecurityLog.DefaultSecurityLogManager
     {
     }
