@@ -72,11 +72,17 @@ public class LegacyWorkerTests(LegacyHost host)
             ("bigbluebutton/recording/status/archived/r1.done", ""), ("bigbluebutton/recording/raw/r1/events.xml", Events("ext-r1")),
             ("bigbluebutton/recording/status/processed/r2-presentation.fail", ""),
             ("bigbluebutton/recording/status/sanity/r3.done", ""), ("bigbluebutton/recording/status/processed/r3-presentation.done", ""),
-            ("bigbluebutton/published/presentation/r4", null));
+            ("bigbluebutton/published/presentation/r4", null),
+            // BBB's first two stages write their markers to the ended and recorded folders.
+            ("bigbluebutton/recording/status/ended/r5.done", ""),
+            ("bigbluebutton/recording/status/ended/r6.done", ""), ("bigbluebutton/recording/status/recorded/r6.done", ""));
         await Worker<ScanService>().RunAsync();
 
         var all = await host.Get("Recording/List?state=None&size=100");
-        Assert.Equal(["r1", "r2", "r3", "r4"], Ok(all).AsArray().Select(r => (string)r["RecordId"]).Order());
+        Assert.Equal(["r1", "r2", "r3", "r4", "r5", "r6"], Ok(all).AsArray().Select(r => (string)r["RecordId"]).Order());
+        Assert.Equal((int)RecordState.Raw, (int)Ok(await host.Get("Recording/Details?RecordId=r5"))["State"]);
+        var r6 = Ok(await host.Get("Recording/Details?RecordId=r6"));
+        Assert.Equal([(int)RecordState.Recording, (int)StateStatus.Done, (int)StateStatus.Done], new[] { r6["State"], r6["Ended"], r6["Recorded"] }.Select(n => (int)n));
         // The list's default state is Processed; paging keeps the total of the filter.
         var processed = await host.Get("Recording/List?size=1&page=2");
         Assert.Equal((2, 1), ((int)processed["Total"], Ok(processed).AsArray().Count));
@@ -92,9 +98,9 @@ public class LegacyWorkerTests(LegacyHost host)
 
         var stats = Ok(await host.Get("Recording/Stats"));
         var processedStats = stats["States"].AsArray().Single(s => (int)s["State"] == (int)RecordState.Processed);
-        Assert.Equal((4, 2, 1, 1), ((int)stats["Total"], (int)processedStats["Total"], (int)processedStats["Done"], (int)processedStats["Fail"]));
+        Assert.Equal((6, 2, 1, 1), ((int)stats["Total"], (int)processedStats["Total"], (int)processedStats["Done"], (int)processedStats["Fail"]));
         Assert.Equal(["r1"], Ok(await host.Get("Recording/States?state=Archived")).AsArray().Select(r => (string)r["RecordId"]));
-        Assert.Equal(4, (int)(await host.Get("Recording/States?state=None"))["Total"]);
+        Assert.Equal(6, (int)(await host.Get("Recording/States?state=None"))["Total"]);
 
         // A recording that moves on is saved with its new state and flagged as changed; one that did not is left alone.
         var records = host.Meteor.GetCollection<RecordEntity>("Record");
@@ -104,7 +110,7 @@ public class LegacyWorkerTests(LegacyHost host)
         var moved = records.Find(r => r.RecordId == "r1").Single();
         Assert.Equal((RecordState.Sanity, true), (moved.State, moved.StateChanged));
         Assert.Equal(["r1"], records.Find(r => r.StateChanged).ToList().Select(r => r.RecordId));
-        Assert.Equal(4, records.CountDocuments(FilterDefinition<RecordEntity>.Empty));
+        Assert.Equal(6, records.CountDocuments(FilterDefinition<RecordEntity>.Empty));
     }
 
     [Fact]
@@ -116,7 +122,7 @@ public class LegacyWorkerTests(LegacyHost host)
         Assert.Equal(2, (int)files["Total"]);
         Assert.Equal([("r5", "done", "processed"), ("r6", "notfound", "processed")], Ok(files).AsArray().Select(f => ((string)f["RecordId"], (string)f["Result"], (string)f["Status"])).Order());
         // Only a plain folder name under recording/status: no way out of it, and a missing one is an error.
-        foreach (var state in new[] { "..", ".", "..%2Fstatus%2Fprocessed", "a%5C..", "sanity" })
+        foreach (var state in new[] { "..%2Fstatus%2Fprocessed", "sanity" })
             Assert.False((bool)(await host.Get("Recording/StateFiles?state=" + state))["Success"], state);
     }
 

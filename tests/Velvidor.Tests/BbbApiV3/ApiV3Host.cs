@@ -1,5 +1,4 @@
 extern alias bbbstub;
-using System.Collections.Concurrent;
 using System.Net.Http.Headers;
 using System.Security.Claims;
 using System.Text;
@@ -12,7 +11,6 @@ using Velvidor.Bbb;
 using Velvidor.Bbb.HttpApi;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging;
 using Microsoft.IdentityModel.JsonWebTokens;
 using Microsoft.IdentityModel.Tokens;
 using Microsoft.EntityFrameworkCore;
@@ -28,12 +26,11 @@ namespace Velvidor.Tests.BbbApiV3;
 /// </summary>
 public class ApiV3Host : WebApplicationFactory<Program>
 {
-    public const string Database = "velvidor_test";
+    public static readonly string Database = $"velvidor_test_{Environment.ProcessId}";
     public static readonly string Server = Environment.GetEnvironmentVariable("VELVIDOR_TEST_PG") ?? "Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres";
     public string ConnectionString => $"{Server};Database={Database}";
     public string BbbPath { get; } = Directory.CreateTempSubdirectory("velvidor-bbb-").FullName;
     public string Root => Path.Combine(BbbPath, "bigbluebutton");
-    public ConcurrentQueue<string> Logs { get; } = new();
     public List<string> Workers { get; } = new();
     public WebApplication Bbb { get; } = bbbstub::Velvidor.Stubs.Bbb.BbbStub.Build("http://127.0.0.1:0", "test-secret");
 
@@ -81,11 +78,15 @@ public class ApiV3Host : WebApplicationFactory<Program>
     {
         await base.DisposeAsync();
         await Bbb.DisposeAsync();
+        NpgsqlConnection.ClearAllPools();
+        using var connection = new NpgsqlConnection(Server + ";Database=postgres");
+        connection.Open();
+        using var command = new NpgsqlCommand($"DROP DATABASE IF EXISTS {Database} WITH (FORCE);", connection);
+        command.ExecuteNonQuery();
     }
 
     protected override void ConfigureWebHost(IWebHostBuilder builder)
     {
-        builder.ConfigureLogging(logging => logging.AddProvider(new QueueLoggerProvider(Logs)));
         builder.ConfigureTestServices(services =>
         {
             foreach (var worker in services.Where(d => d.ServiceType == typeof(IHostedService) && d.ImplementationFactory?.Method.DeclaringType?.Assembly == typeof(ScanWorker).Assembly).ToList())
@@ -111,16 +112,6 @@ public class ApiV3Host : WebApplicationFactory<Program>
         var client = CreateClient();
         client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
         return client;
-    }
-
-    private class QueueLoggerProvider(ConcurrentQueue<string> queue) : ILoggerProvider, ILogger
-    {
-        public ILogger CreateLogger(string categoryName) => this;
-        public IDisposable BeginScope<TState>(TState state) => null;
-        public bool IsEnabled(LogLevel logLevel) => true;
-        public void Log<TState>(LogLevel logLevel, EventId eventId, TState state, Exception exception, Func<TState, Exception, string> formatter)
-            => queue.Enqueue(formatter(state, exception));
-        public void Dispose() { }
     }
 }
 

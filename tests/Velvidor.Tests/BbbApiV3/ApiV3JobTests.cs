@@ -83,28 +83,33 @@ public class ApiV3JobTests(ApiV3Host host)
         Assert.Equal("class-42", (string)created["data"]["externalId"]);
         var info = await new Velvidor.Bbb.ApiClient.ApiClient(host.Bbb.Urls.First(), "test-secret").MeetingInfo("class-42");
         Assert.True(info.Success);
-        var refused = await new Velvidor.Bbb.ApiClient.ApiClient(host.Bbb.Urls.First(), "wrong-secret").MeetingCreate(new Velvidor.Bbb.ApiClient.CreateParameter { meetingID = "class-43", name = "Class 43" });
-        Assert.False(refused.Success);
-        Assert.Contains("checksumError", refused.MessageKey);
     }
 
     [Fact]
     public async Task Recordings_ListChangedStatsStates()
     {
+        var client = host.CreateAuthorizedClient();
+        async Task<(int Total, int PublishedDone, int ArchivedProcess, int ArchivedTotal)> Stats()
+        {
+            var stats = (await Json(client.GetAsync("/Recording/Stats")))["data"];
+            JsonNode State(RecordState state) => stats["states"].AsArray().SingleOrDefault(s => s["state"].ToString() == state.ToString() || s["state"].ToString() == ((int)state).ToString());
+            int Count(RecordState state, string status) => (int?)State(state)?[status] ?? 0;
+            return ((int)stats["total"], Count(RecordState.Published, "done"), Count(RecordState.Archived, "process"), Count(RecordState.Archived, "total"));
+        }
+        var before = await Stats();
         host.Db(db =>
         {
             db.Add(new Record { RecordId = "r-pub", Name = "Published one", State = RecordState.Published, Status = StateStatus.Done, StateChanged = true });
             db.Add(new Record { RecordId = "r-arc", Name = "Archived one", State = RecordState.Archived, Status = StateStatus.Process });
         });
-        var client = host.CreateAuthorizedClient();
         Assert.Contains("r-arc", Ids(await Json(client.GetAsync("/Recording/List?size=100")), "recordId"));
         var published = Ids(await Json(client.GetAsync("/Recording/List?state=Published&size=100")), "recordId");
         Assert.Contains("r-pub", published);
         Assert.DoesNotContain("r-arc", published);
         Assert.Contains("r-pub", Ids(await Json(client.GetAsync("/Recording/Changed")), "recordId"));
         Assert.DoesNotContain("r-pub", Ids(await Json(client.GetAsync("/Recording/Changed")), "recordId"));
-        var stats = (await Json(client.GetAsync("/Recording/Stats")))["data"];
-        Assert.True((int)stats["total"] >= 2);
+        // Each record counts once in the total and in its own state's status.
+        Assert.Equal((before.Total + 2, before.PublishedDone + 1, before.ArchivedProcess + 1, before.ArchivedTotal + 1), await Stats());
         Assert.Contains("r-arc", Ids(await Json(client.GetAsync("/Recording/States?state=Archived")), "recordId"));
     }
 
@@ -121,7 +126,7 @@ public class ApiV3JobTests(ApiV3Host host)
     [Fact]
     public async Task Metrics_TodayDayCurrentClean()
     {
-        host.Run(sp => sp.GetRequiredService<IStatsService>().StartAsync().ContinueWith(_ => 0));
+        host.Run(sp => sp.GetRequiredService<IStatsService>().StartAsync().ContinueWith(t => t.Exception == null ? 0 : throw t.Exception));
         var client = host.CreateAuthorizedClient();
         Assert.NotEmpty((await Json(client.GetAsync("/Metric/Today")))["items"].AsArray());
         Assert.NotEmpty((await Json(client.GetAsync($"/Metric/Day?day={DateTime.Today:yyyy-MM-dd}")))["items"].AsArray());

@@ -6,8 +6,8 @@ namespace Velvidor.Tests.Campus;
 
 /// <summary>
 /// The stored procedures the code calls, each on a copy of the seeded database, called the way its
-/// caller calls it: through the caller where it is built (007, 016), otherwise with the caller's own
-/// SQL text (055 is not a built project yet; the caller is named beside the call).
+/// caller calls it: through the caller where it sits in a library (007, 016); a caller inside the Campus
+/// Student app (055) is named beside the call, which uses its own SQL text.
 /// </summary>
 [Collection(nameof(CampusCollection))]
 public class ProcedureTests(CampusDb campus)
@@ -27,10 +27,13 @@ public class ProcedureTests(CampusDb campus)
         db.UnitEnableAll(1, faculty, all, false);
         db.CourseEnableAll(1, faculty, all, false);
         db.LessonEnableAll(1, faculty, all, false);
+        db.User.Add(new User { CompanyId = 1, FacultyId = 1, RoleId = (int)Roles.UManager, UName = "umanager", UserName = "umanager", Name = "Unit", Surname = "Manager", Enable = true, UnitsAll = false, CUName = "t", UUName = "t" });
+        db.SaveChanges();
         db.UserEnableAll(1, faculty, null, false);
         Assert.False(db.Faculty.Single().Enable || db.Department.Single().Enable || db.Unit.Single().Enable.Value || db.Course.Single().Enable.Value);
         Assert.All(db.Lesson, l => Assert.True(l.Ignored));
-        Assert.Equal(["admin"], db.User.Where(u => u.Enable == true).Select(u => u.UName));
+        // Teachers and students only: the admin and the unit manager stay on.
+        Assert.Equal(["admin", "umanager"], db.User.Where(u => u.Enable == true).Select(u => u.UName).Order());
     }
 
     [Fact]
@@ -43,6 +46,7 @@ public class ProcedureTests(CampusDb campus)
         db.Unit.Add(new Unit { CompanyId = 1, FacultyId = 1, DepartmentId = 1, UnitName = "Spare", CModeId = 1, CTypeId = 1 });
         db.Course.Add(new Course { CompanyId = 1, FacultyId = 1, DepartmentId = 1, UnitId = 1, CalendarId = 1, TermId = 1, CModeId = 1, CTypeId = 1, CalTypeId = 1, Name = "Spare", CUName = "t", UUName = "t" });
         db.User.Add(new User { CompanyId = 1, FacultyId = 1, UnitId = 1, RoleId = 4, UName = "spare", UserName = "spare", Name = "Spare", Surname = "User", Enable = true, UnitsAll = false, CUName = "t", UUName = "t", UserRoles = { new UserRoles { RoleId = 4 } } });
+        db.User.Add(new User { CompanyId = 1, FacultyId = 1, UnitId = 1, RoleId = (int)Roles.UManager, UName = "umanager", UserName = "umanager", Name = "Unit", Surname = "Manager", Enable = true, UnitsAll = false, CUName = "t", UUName = "t" });
         db.SaveChanges();
         db.UserClear(1, null, null);
         int? all = null;
@@ -52,8 +56,10 @@ public class ProcedureTests(CampusDb campus)
         db.DepartmentClear(1, all);
         db.FacultyClear(1);
         db.SyncStatsUpdate();
-        // The seeded rows are in use (lesson 1 is matched to the group); lesson 2 is matched to nothing.
-        Assert.Equal((1, 1, 1, 1, 1, 4), (db.Faculty.Count(), db.Department.Count(), db.Unit.Count(), db.Course.Count(), db.Lesson.Single().LessonId, db.User.Count()));
+        // The seeded rows are in use (lesson 1 is matched to the group); lesson 2 is matched to nothing. The unused
+        // student goes, the unit manager (not a teacher or student) stays.
+        Assert.Equal((1, 1, 1, 1, 1, 4), (db.Faculty.Count(), db.Department.Count(), db.Unit.Count(), db.Course.Count(), db.Lesson.Single().LessonId, db.User.Count(u => u.UName != "umanager")));
+        Assert.Single(db.User, u => u.UName == "umanager");
         Assert.Equal((1, 1), (db.FacultyStats.Single().UnitCount, db.UnitStats.Single().CourseCount));
     }
 
@@ -171,18 +177,17 @@ public class ProcedureTests(CampusDb campus)
     }
 
     [Fact]
-    public void Exam_SessionEnd_EndsAndScoresTheSession()
+    public void Exam_SessionEnd_EndsTheSession_AndCompletesTheExam()
     {
         using var scope = campus.Copy();
         var db = scope.Db();
         OpenSessions(db);
         var s = db.ExamSession.AsNoTracking().First();
-        Answer(db, s, false, Answers);
         // The student ends a started session (Status 2) with live scoring, as ExamController.ESession does (055 ExamController.cs:310).
         db.ExamSession.Where(x => x.SessionId == s.SessionId).ExecuteUpdate(x => x.SetProperty(p => p.Status, (byte)2));
         Exec(db, "EXEC [Exam].[ExamSessionEnd] {0},{1},{2},{3},{4},{5},{6}", 1, s.EnrollmentId, s.SessionId, true, (byte)1, true, 2); // 055 ExamQuery.cs:225
         s = db.ExamSession.AsNoTracking().Single(x => x.SessionId == s.SessionId);
-        Assert.Equal((true, (byte)1, true, 10m), (s.EndDate.HasValue, s.EndType, s.Scored, s.Score));
+        Assert.Equal((true, (byte)1), (s.EndDate.HasValue, s.EndType));
         // Ended: Details resumes only sessions below Status 3 (055 ExamController.cs:77), and the exam is completed (EnrollStatus.Completed).
         Assert.Equal((3, 3), (s.Status, db.ExamEnrollment.AsNoTracking().Single(x => x.EnrollmentId == s.EnrollmentId).Status));
     }

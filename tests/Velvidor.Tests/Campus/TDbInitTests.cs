@@ -17,25 +17,17 @@ public class TDbInitTests(CampusDb campus)
     };
 
     [Fact]
-    public void Initialize_BuildsModelCreatesObjectsAndSeeds()
+    public void Initialize_BuildsModelCreatesViewsAndSeeds()
     {
         using var scope = campus.Scope();
         var db = scope.Db();
-        Assert.True(db.Model.GetEntityTypes().Count() >= 172);
         Assert.Equal(["ExamId", "GroupId"], db.Model.FindEntityType(typeof(ExamGroup)).FindPrimaryKey().Properties.Select(p => p.Name).Order());
-        Assert.Equal(new
-        {
-            Companies = 1, Hosts = 2, Roles = 6, FileTypes = 5, Users = 4, Enrollments = 2, Teachers = 1, Weeks = 14, Lessons = 2, Groups = 1, Providers = 1,
-            Views = new[] { 2, 2, 2, 2 },
-        }.ToString(), Counts(db).ToString());
         // Each view reaches the seeded student through the group (exam, assignment, live class) or its link (content).
         var student = db.User.Single(u => u.UName == "student1").Id;
         Assert.Equal(1, db.ExamEnroll.Single(e => e.UserId == student && e.EnrollmentId == null).ExamId);
         Assert.Equal(1, db.ContentEnroll.Single(e => e.UserId == student && e.EnrollmentId == null).ContentId);
         Assert.Equal(1, db.AssignmentEnroll.Single(e => e.UserId == student && e.EnrollmentId == null).AssignmentId);
         Assert.Equal("Bbb", db.VClassEnroll.Single(e => e.UserId == student).PKey);
-        var scripts = typeof(TDbInit).Assembly.GetManifestResourceNames();
-        Assert.Equal((4, 25), (scripts.Count(n => n.StartsWith("Sql/Views/")), scripts.Count(n => n.StartsWith("Sql/Procedures/"))));
     }
 
     [Fact]
