@@ -299,6 +299,8 @@ public abstract class AppStartup<TStartup> : IAppStartup
                 NameClaimType = "name",
                 RoleClaimType = "role"
             };
+            // The handler now validates with JsonWebTokenHandler, which the cleared JwtSecurityTokenHandler map does not reach.
+            o.MapInboundClaims = false;
             o.Scope.Clear();
             foreach (var s in websettings.Scopes) o.Scope.Add(s);
             o.ClaimActions.MapJsonKey("role", "role", "role");
