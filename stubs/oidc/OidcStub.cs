@@ -35,8 +35,13 @@ public static class OidcStub
         app.MapPost("/connect/token", server.Token).DisableAntiforgery();
         app.MapMethods("/connect/userinfo", ["GET", "POST"], server.UserInfo);
         app.MapGet("/connect/endsession", server.EndSession);
+        // The sign-in service's home page, where the apps send users they do not let in and, after LogOut?refresh=true, everyone.
+        app.MapGet("/", Home);
+        app.MapGet("/Home/Index", Home);
         return app;
     }
+
+    static IResult Home() => Results.Content("<!DOCTYPE html><html><body><p>Velvidor sign-in (stand-in).</p></body></html>", "text/html");
 }
 
 /// <summary>The endpoints and in-memory state of one stand-in sign-in service.</summary>
