@@ -14,7 +14,13 @@ namespace Velvidor.Tests.SignIn;
 /// <summary>
 /// Test helper: stubs/oidc started in-process on a free HTTPS loopback port (the development certificate), and the
 /// browser's part of a sign-in against an app in the test host: challenge, the stand-in's form, form_post to
-/// /signin-oidc, cookie. Apply points an app's "oidc" scheme at it.
+/// /signin-oidc, cookie. Apply points an app's "oidc" scheme at it. With a WebApplicationFactory:
+/// <code>
+/// await using var oidc = await OidcStandIn.StartAsync();
+/// var app = factory.WithWebHostBuilder(b => b.ConfigureTestServices(oidc.Apply));
+/// using var client = OidcStandIn.AppClient(app.Server.CreateHandler());
+/// await oidc.SignInAsync(client, "admin", "admin");   // client now holds the app's sign-in cookie
+/// </code>
 /// </summary>
 public sealed partial class OidcStandIn : IAsyncDisposable
 {
