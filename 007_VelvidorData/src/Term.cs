@@ -19,6 +19,7 @@ public class Term
     public int CUId { get; set; }
     public string CUName { get; set; }
     [Column(TypeName = "datetime")] public DateTime StartDate { get; set; }
+    [Column(TypeName = "datetime")] public DateTime EndDate { get; set; }
     public int TermNo { get; set; }
     [Column(TypeName = "datetime")] public DateTime UDate { get; set; }
     public int UUId { get; set; }

@@ -29,4 +29,3 @@ namespace Velvidor.Services.Menu.Abstractions { }
 namespace Velvidor.Services.Search.Abstractions { }
 namespace Velvidor.Services.Storage.Abstractions { }
 namespace Velvidor.Platform.Attributes { }
-namespace Velvidor.Web.TagHelpers.Bootstrap4 { }
