@@ -9,6 +9,8 @@ public static class Program
     public static void Main(string[] args)
     {
         Log.Logger = new LoggerConfiguration().WriteTo.Console().CreateLogger();
-        WebHost.CreateDefaultBuilder(args).UseStartup<Startup>().UseTelemetryLogger().Build().Run();
+        CreateWebHostBuilder(args).Build().Run();
     }
+
+    public static IWebHostBuilder CreateWebHostBuilder(string[] args) => WebHost.CreateDefaultBuilder(args).UseStartup<Startup>().UseTelemetryLogger();
 }
