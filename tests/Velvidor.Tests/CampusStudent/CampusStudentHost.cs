@@ -1,0 +1,79 @@
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.DependencyInjection;
+using Velvidor.Data;
+using Velvidor.Tests.SignIn;
+
+namespace Velvidor.Tests.CampusStudent;
+
+/// <summary>
+/// Campus Student (P4) started through its own Program/Startup in the test host, as in Production, on a settings
+/// folder of its own: 055's appsettings.json with the database file, files and keys folders under a temporary
+/// folder and the authority of stubs/oidc (started in-process). The app makes and seeds TDb at its start.
+/// Signed-in clients come from the stand-in's form, as a browser's would.
+/// </summary>
+public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.Campus.Student.Startup>
+{
+    public string Root { get; } = Directory.CreateTempSubdirectory("velvidor-p4-").FullName;
+    public string FilesPath => Path.Combine(Root, "files");
+    public OidcStandIn Oidc { get; } = OidcStandIn.StartAsync().GetAwaiter().GetResult();
+
+    public CampusStudentHost()
+    {
+        Directory.CreateDirectory(FilesPath);
+        var settings = JsonNode.Parse(File.ReadAllText(Path.Combine(RepoRoot(), "055_VelvidorCampusStudent", "appsettings.json")));
+        settings["ConnectionStrings"]["TDb"] = "Data Source=" + Path.Combine(Root, "tdb.db");
+        settings["App"]["Authority"] = Oidc.Authority;
+        settings["App"]["FilesPath"] = FilesPath;
+        settings["App"]["DataProtectionPath"] = Path.Combine(Root, "keys");
+        File.WriteAllText(Path.Combine(Root, "appsettings.json"), settings.ToJsonString());
+    }
+
+    static string RepoRoot()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "Velvidor.slnx"))) dir = dir.Parent;
+        return dir.FullName;
+    }
+
+    protected override void ConfigureWebHost(IWebHostBuilder builder)
+    {
+        builder.UseEnvironment("Production").UseContentRoot(Root);
+        builder.ConfigureTestServices(Oidc.Apply);
+    }
+
+    /// <summary>A client that keeps cookies and follows no redirects, not signed in.</summary>
+    public HttpClient Anonymous() => OidcStandIn.AppClient(Server.CreateHandler());
+
+    /// <summary>A client signed in through the stand-in's form (student1 is TDb user 3, student2 user 4).</summary>
+    public async Task<HttpClient> SignInAsync(string user = "student1")
+    {
+        var client = Anonymous();
+        var callback = await Oidc.SignInAsync(client, user, user);
+        if (callback.StatusCode != System.Net.HttpStatusCode.Redirect)
+            throw new InvalidOperationException($"Sign-in of {user} ended with {(int)callback.StatusCode}.");
+        return client;
+    }
+
+    /// <summary>Reads or changes the app's database in a scope of its own services.</summary>
+    public T Db<T>(Func<TDb, T> work)
+    {
+        using var scope = Services.CreateScope();
+        var db = scope.ServiceProvider.GetRequiredService<TDb>();
+        var result = work(db);
+        db.SaveChanges();
+        return result;
+    }
+
+    public override async ValueTask DisposeAsync()
+    {
+        await base.DisposeAsync();
+        await Oidc.DisposeAsync();
+        try { Directory.Delete(Root, true); } catch (IOException) { }
+    }
+}
+
+[CollectionDefinition(nameof(CampusStudentCollection))]
+public class CampusStudentCollection : ICollectionFixture<CampusStudentHost>;
