@@ -38,6 +38,8 @@ namespace Velvidor.Data
         [Column(TypeName = "datetime")]
         public DateTime DateStart { get; set; }
         public int RepeatMax { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
         public virtual ICollection<AssignmentExport> AssignmentExport { get; set; }
         public virtual Container Container { get; set; }
         public virtual Course Course { get; set; }

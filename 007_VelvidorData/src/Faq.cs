@@ -12,6 +12,8 @@ namespace Velvidor.Data
         public int CompanyId { get; set; }
         public int FaqIndex { get; set; }
         public int CategoryId { get; set; }
+        public string Question { get; set; }
+        public string Answer { get; set; }
         public virtual SupportCategory Category { get; set; }
         public virtual Company Company { get; set; }
     }

@@ -77,7 +77,7 @@ namespace Velvidor.Campus.Student
                 orderby a.DateStart
                 select new StudentActivity
                 {
-                    ActivityId = a.AssignmentId, CourseId = v.CourseId, GroupId = v.GroupId, DateStart = a.DateStart, DateEnd = a.DateEnd,
+                    ActivityId = a.AssignmentId, Name = a.Name, Description = a.Description, CourseId = v.CourseId, GroupId = v.GroupId, DateStart = a.DateStart, DateEnd = a.DateEnd,
                     RepeatMax = a.RepeatMax, AttCount = e != null ? e.AttCount : 0, AttFirst = e.AttFirst, AttLast = e.AttLast,
                     Status = e != null ? e.Status : 0, Score = e.Score, ScoreDesc = e.ScoreDesc, Publish = (byte)(a.Publish ? 1 : 0),
                     Url = "/Assignment/Enroll/" + a.AssignmentId + "?ceid=" + v.CEnrollmentId
@@ -88,7 +88,7 @@ namespace Velvidor.Campus.Student
             => Db.AssignmentEnrollment.Where(e => e.EnrollmentId == EnrollmentId && e.UserId == UserId && !e.Assignment.Deleted)
                 .Select(e => new AssignmentDetails
                 {
-                    CEId = e.CEId, AssignmentId = e.AssignmentId, EnrollmentId = e.EnrollmentId, SessionId = e.SessionId,
+                    CEId = e.CEId, AssignmentId = e.AssignmentId, Name = e.Assignment.Name, Description = e.Assignment.Description, EnrollmentId = e.EnrollmentId, SessionId = e.SessionId,
                     CourseId = e.Assignment.CourseId, CourseName = e.Assignment.Course.Name, GroupId = e.GroupId, GroupName = e.Group.Name,
                     DateLimit = e.Assignment.DateLimit, DateStart = e.Assignment.DateStart, DateEnd = e.Assignment.DateEnd,
                     UploadType = e.Assignment.UploadType, UploadSize = e.Assignment.UploadSize, Repeat = e.Assignment.Repeat, RepeatMax = e.Assignment.RepeatMax,
@@ -99,7 +99,7 @@ namespace Velvidor.Campus.Student
 
     public static partial class ContentQuery
     {
-        /// <summary>The contents of one course enrollment; with a current week, only those starting by that week (guess).</summary>
+        /// <summary>The contents of one course enrollment; with a current week, only those starting by that week.</summary>
         public static List<StudentContent> StudentContents(this TDb Db, int UserId, int ceid, int CourseId, int? GroupId, int? WeekEnd)
             => (from v in Db.ContentEnroll
                 join c in Db.Content on v.ContentId equals c.ContentId
@@ -119,9 +119,9 @@ namespace Velvidor.Campus.Student
                     Url = "/Content/Enroll/" + c.ContentId + "?ceid=" + v.CEnrollmentId + "&GroupId=" + v.GroupId
                 }).ToList();
 
-        /// <summary>The contents beside an open content: the week limit applies only to weekly terms.</summary>
+        /// <summary>The contents beside an open content: the week limit applies only to weekly terms with a current week (0: none).</summary>
         public static List<StudentContent> StudentContents(this TDb Db, int UserId, int CourseId, int? GroupId, int ceid, bool weekly, int week)
-            => Db.StudentContents(UserId, ceid, CourseId, GroupId, weekly ? week : null);
+            => Db.StudentContents(UserId, ceid, CourseId, GroupId, weekly && week > 0 ? week : null);
     }
 
     public static partial class VClassQuery

@@ -269,7 +269,7 @@ namespace Velvidor.Campus.Student.Controllers
                                 foreach (var invalid in invalids) fname = fname.Replace(invalid, '_');
 
                                 var rpath = $"~/Files/Uploads/{Company.CompanyKey}/AssignmentSession/{id}/{session.SessionId}/";
-                                var apath = $"{Config.FilesPath}{rpath.Replace("~/Files", "").Replace("/", @"\")}";
+                                var apath = $"{Config.FilesPath}{rpath.Replace("~/Files", "").Replace('/', Path.DirectorySeparatorChar)}";
                                 if (!Directory.Exists(apath))
                                 {
                                     Directory.CreateDirectory(apath);

@@ -22,7 +22,7 @@ namespace Velvidor.Campus.Student.Controllers
         }
         public IActionResult Index()
         {
-            return RedirectIndex(null);
+            return RedirectIndex("Home");
         }
         public IActionResult Details(int id)
         {

@@ -17,7 +17,7 @@ namespace Velvidor.Campus.Student.Controllers
 
         public IActionResult Index()
         {
-            return this.RedirectIndex();
+            return this.RedirectIndex("Home");
         }
         /// <summary>
         /// Repeated calls never duplicate the attendance record once EnrollmentId is set; they just

@@ -77,3 +77,19 @@ public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.C
 
 [CollectionDefinition(nameof(CampusStudentCollection))]
 public class CampusStudentCollection : ICollectionFixture<CampusStudentHost>;
+
+public static class CampusStudentClientExtensions
+{
+    /// <summary>The page at path as text, HTML entities decoded (the views encode non-ASCII letters).</summary>
+    public static async Task<string> PageAsync(this HttpClient client, string path)
+        => System.Net.WebUtility.HtmlDecode(await client.GetStringAsync(path));
+
+    /// <summary>Posts a form with the antiforgery token of the form page at formPath (its cookie is kept by the client).</summary>
+    public static async Task<HttpResponseMessage> PostFormAsync(this HttpClient client, string formPath, string action, Dictionary<string, string> fields)
+    {
+        var page = await client.GetStringAsync(formPath);
+        var token = System.Text.RegularExpressions.Regex.Match(page, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+        fields["__RequestVerificationToken"] = token;
+        return await client.PostAsync(action, new FormUrlEncodedContent(fields));
+    }
+}
