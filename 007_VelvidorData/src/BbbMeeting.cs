@@ -13,7 +13,10 @@ namespace Velvidor.Data
     [Index(nameof(MId), Name = "IX_BbbMeeting", IsUnique = true)]
     public class BbbMeeting
     {
-        public static class State { public const int Ended = 4, UploadError = 5, NotRecorded = 7, Uploaded = 8; } // status codes the record worker uses (4 = ended, 8 = published; 5, 7 a guess)
+        // Status codes the record worker uses. The callers write 3 (running), 4 (ended), 8 (published), 9 (archived) and
+        // 10 (deleted), and give a playback link to a status above 4; a class with no meeting counts as 2 in the audit
+        // export. So no recording is 2, and a failed upload 5 (as VClass status 5 is a failed packing).
+        public static class State { public const int Ended = 4, UploadError = 5, NotRecorded = 2, Uploaded = 8; }
         public int CompanyId { get; set; }
         /// <summary>
         /// Nullable, so a meeting can have no provider, while VClassId is required.

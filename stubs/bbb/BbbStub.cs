@@ -15,7 +15,7 @@ public static class BbbStub
     /// <summary>Builds the stand-in for url and secret; the caller runs it (await app.StartAsync()).</summary>
     public static WebApplication Build(string url, string secret) => Build(["--urls", url, "--Secret", secret]);
 
-    /// <summary>Builds the stand-in from command-line style settings: --urls and --Secret (or the same configuration keys).</summary>
+    /// <summary>Builds the stand-in from command-line style settings: --urls, --Secret and --Files (or the same configuration keys).</summary>
     public static WebApplication Build(string[] args)
     {
         var builder = WebApplication.CreateBuilder(args);
@@ -25,6 +25,11 @@ public static class BbbStub
         app.MapGet("/bigbluebutton/api/{**call}", (HttpContext ctx, string call) => server.Handle(ctx, call ?? ""));
         // Where a join with redirect sends the browser (the HTML5 client on a real server).
         app.MapGet("/html5client/{**rest}", () => Results.Content("<html><body>BigBlueButton stand-in: joined.</body></html>", "text/html"));
+        // The server's published recordings as its web server hands them out: --Files is the BBB folder tree
+        // (/var/bigbluebutton), its published/presentation folder is served at /presentation (metadata.xml, velvidor/events.xml).
+        if (app.Configuration["Files"] is { Length: > 0 } files)
+            app.UseStaticFiles(new StaticFileOptions { RequestPath = "/presentation", ServeUnknownFileTypes = true,
+                FileProvider = new Microsoft.Extensions.FileProviders.PhysicalFileProvider(Directory.CreateDirectory(Path.Combine(files, "published", "presentation")).FullName) });
         return app;
     }
 }

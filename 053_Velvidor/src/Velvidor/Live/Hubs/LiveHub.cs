@@ -1,5 +1,6 @@
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.SignalR;
 using Velvidor.Live.Data;
 using Velvidor.Live.Data.Entity;
@@ -17,12 +18,16 @@ namespace Velvidor.Live.Hubs
 	{
 		private LiveDb Db;
 		private IMapper Mapper;
-		private CompanyModel Company;
+		private ITenancyOptions<CompanyModel> Tenancy;
+		private IHttpContextAccessor Accessor;
+		// Read when a method runs: over long polling no request is current then, so the connection's own request is made current.
+		private CompanyModel Company { get { Accessor.HttpContext ??= Context.GetHttpContext(); return Tenancy.Value; } }
 
-		public LiveHub(IMapper mapper, ITenancyOptions<CompanyModel> company, LiveDb db)
+		public LiveHub(IMapper mapper, ITenancyOptions<CompanyModel> company, LiveDb db, IHttpContextAccessor accessor)
 		{
 			Mapper = mapper;
-			Company = company.Value;
+			Tenancy = company;
+			Accessor = accessor;
 			Db = db;
 		}
 
@@ -39,7 +44,7 @@ namespace Velvidor.Live.Hubs
 				await Clients.Caller.SendAsync("LiveLoad", LiveData());
 			}
 
-			if (services.Any(t => t == "Recordservice" || t == "ArchiveService")) {
+			if (services.Any(t => t == "RecordService" || t == "ArchiveService")) {
 				await Clients.Caller.SendAsync("LogsLoad", LogsData());
 			}
 

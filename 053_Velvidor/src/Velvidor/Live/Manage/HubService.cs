@@ -9,7 +9,7 @@ using Velvidor.Live.Hubs;
 
 namespace Velvidor.Live.Manage
 {
-    public abstract class HubService<TService, THub> : BaseService<TService>
+    public abstract class HubService<TService, THub> : BaseService<TService>, IHubService
         where THub : Hub
     {
         protected readonly IHubContext<THub> Hub;

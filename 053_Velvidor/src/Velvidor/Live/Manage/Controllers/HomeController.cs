@@ -48,6 +48,8 @@ namespace Velvidor.Live.Manage.Controllers
         public async System.Threading.Tasks.Task<IActionResult> RunService(string service)
         {
             var srv = HubServices.FirstOrDefault(t => t.Name == service);
+            if (srv != null)
+                await srv.RunAsync();
             return await System.Threading.Tasks.Task.FromResult(Ok());
         }
 

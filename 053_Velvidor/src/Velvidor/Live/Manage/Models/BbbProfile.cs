@@ -89,6 +89,8 @@ namespace Velvidor.Live.Manage.Models
             CreateMap<Server, ServerReports>();
             CreateMap<Server, ServerApiMate>();
             CreateMap<Server, ServerStatsView>();
+            // The hub's server list: each server's live row, as LiveService last wrote it.
+            CreateMap<Server, ServerLive>().ConvertUsing(src => src.ServerLive);
 
             // 提供给 Session 模块的服务器选项
             // 提供给 Recording 模块的服务器选项

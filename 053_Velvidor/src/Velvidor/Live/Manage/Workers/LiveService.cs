@@ -130,7 +130,7 @@ namespace Velvidor.Live.Manage.Workers
                         s.SessionStats.PresentationCount = m.PresentationCount;
                         s.SessionStats.MessageCount = m.MessageCount;
                         s.SessionStats.PollCount = m.PollCount;
-                        s.SessionStats.ScreenCount = m.ScreenCount;
+                        s.SessionStats.ModeratorsCount = m.ModeratorsCount;
                     }
                 }
                 live.SessionCount = res.Data.Count;

@@ -170,7 +170,7 @@ namespace Velvidor.Live.Manage.Workers
             m.PresentationCount = stat.PresentationCount;
 
 
-            var dataPath = $@"{App.FilesPath}\Uploads\{CompanyKey}\LiveStorage\{server}\published\\presentation\{m.Session.MeetingId}\velvidor\";
+            var dataPath = $"{App.FilesPath}/Uploads/{CompanyKey}/LiveStorage/{server}/published/presentation/{m.Session.MeetingId}/velvidor/";
             if (!Directory.Exists(dataPath))
             {
                 Directory.CreateDirectory(dataPath);
