@@ -147,8 +147,7 @@ namespace Velvidor.Live.Manage.Workers
             live.Checked = res.Success;
             live.CheckedDate = DateTime.Now;
             live.CheckedMessage = res.Message;
-            // Saved before the log row is built. The ServerLog added below stays unsaved until the
-            // next SaveChanges on this context.
+            // Saved before the log row is built, which copies the saved counts.
             await ADb.SaveChangesAsync();
             var log = new ServerLog
             {
@@ -170,6 +169,7 @@ namespace Velvidor.Live.Manage.Workers
                 VoiceCount = live.VoiceCount
             };
             ADb.ServerLog.Add(log);
+            await ADb.SaveChangesAsync();
             return live.SessionCount;
         }
 
