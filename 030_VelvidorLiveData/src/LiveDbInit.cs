@@ -12,9 +12,11 @@ public static class LiveDbInit
     public static string SeedPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Seed", "live.json");
 
     /// <summary>Startup entry point: LiveDb must be registered in the given provider.</summary>
-    public static void Initialize(IServiceProvider serviceProvider)
+    public static void Initialize(IServiceProvider serviceProvider) => Initialize(serviceProvider.GetRequiredService<LiveDb>());
+
+    /// <summary>Makes the tables, the view and procedures, then the configuration rows.</summary>
+    public static void Initialize(LiveDb context)
     {
-        var context = serviceProvider.GetRequiredService<LiveDb>();
         // The tables come from the model; the view and procedures from the scripts in Sql/.
         context.Database.EnsureCreated();
         CreateObjects(context);
