@@ -19,7 +19,7 @@ namespace Velvidor.Live.Manage.Controllers
 
         /// <summary>
         /// On success the server's hook list is returned as JSON. If the server is not found or the
-        /// call fails, a warning is queued and the user is redirected to Hook Index.
+        /// call fails, a warning is queued and the user is redirected to the server list.
         /// </summary>
         public async System.Threading.Tasks.Task<IActionResult> List(int ServerId)
         {
@@ -38,7 +38,7 @@ namespace Velvidor.Live.Manage.Controllers
             {
                 this.MessageWarning("server.notfound", "Sunucu bulunamadı !");
             }
-            return RedirectToAction("Index", "Hook");
+            return RedirectToAction("Index", "Server");
         }
         public async System.Threading.Tasks.Task<IActionResult> Create(int ServerId)
         {

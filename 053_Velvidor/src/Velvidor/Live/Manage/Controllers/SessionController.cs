@@ -148,7 +148,7 @@ namespace Velvidor.Live.Manage.Controllers
 
             MessageWarning("server.notfound", "Server not found!");
 
-            return RedirectToAction("Server", "Session", new { ServerId });
+            return RedirectToAction("Index", "Session", new { ServerId });
         }
 
         [HttpPost]
@@ -183,8 +183,12 @@ namespace Velvidor.Live.Manage.Controllers
                     if (response.Success)
                     {
                         MessageSuccess(response.MessageKey, response.Message);
+                        // The new meeting is listed with the sessions: its row carries BBB's internal id as ImportKey, which the live worker matches.
+                        Db.Session.Add(new Session { SessionId = (Db.Session.Max(t => (int?)t.SessionId) ?? 0) + 1, CompanyId = server.CompanyId, ServerId = server.ServerId,
+                            SessionName = model.Name, SessionKey = Guid.Parse(model.SessionKey), ImportKey = response.Data.MeetingId, StartDate = DateTime.Now, Status = 1 });
+                        await Db.SaveChangesAsync();
 
-                        return RedirectToAction("Server", "Session", new { model.ServerId });
+                        return RedirectToAction("Index", "Session", new { model.ServerId });
                     }
                     else
                         MessageWarning(response.MessageKey, response.Message);
@@ -207,12 +211,12 @@ namespace Velvidor.Live.Manage.Controllers
                 var response = await client.MeetingEnd(MeetingId.ToLower());
                 this.MessageResponse(response);
 
-                return RedirectToAction("Server", "Session", new { ServerId });
+                return RedirectToAction("Index", "Session", new { ServerId });
             }
 
             MessageWarning("server.notfound", "Server not found!");
 
-            return RedirectToAction("Server", "Session", new { ServerId });
+            return RedirectToAction("Index", "Session", new { ServerId });
         }
 
         public async Task<IActionResult> Join(int ServerId, string MeetingId)
@@ -297,6 +301,7 @@ namespace Velvidor.Live.Manage.Controllers
         }
 
         [HttpGet]
+        [AllowAnonymous]
         public IActionResult Ended(Guid SessionKey, int MeetingId)
         {
             try

@@ -343,17 +343,17 @@ namespace Velvidor.Live.Manage.Models
                 {
                     fv.MapFrom(src => src.Server.Url);
                 })
-                .ForMember(f => f.Moderators, fv => fv.MapFrom(src => src.SessionStats.Moderators))
-                .ForMember(f => f.ModeratorsCount, fv => fv.MapFrom(src => src.SessionStats.ModeratorsCount))
-                .ForMember(f => f.ListenerCount, fv => fv.MapFrom(src => src.SessionStats.ListenerCount))
-                .ForMember(f => f.ViewerCount, fv => fv.MapFrom(src => src.SessionStats.ViewerCount))
-                .ForMember(f => f.CamCount, fv => fv.MapFrom(src => src.SessionStats.CamCount))
-                .ForMember(f => f.ScreenCount, fv => fv.MapFrom(src => src.SessionStats.ScreenCount))
-                .ForMember(f => f.VoiceCount, fv => fv.MapFrom(src => src.SessionStats.VoiceCount))
-                .ForMember(f => f.MessageCount, fv => fv.MapFrom(src => src.SessionStats.MessageCount))
-                .ForMember(f => f.PollCount, fv => fv.MapFrom(src => src.SessionStats.PollCount))
-                .ForMember(f => f.PresentationCount, fv => fv.MapFrom(src => src.SessionStats.PresentationCount))
-                .ForMember(f => f.MediaCount, fv => fv.MapFrom(src => src.SessionStats.MediaCount));
+                .ForMember(f => f.Moderators, fv => fv.MapFrom(src => src.SessionStats == null ? null : src.SessionStats.Moderators))
+                .ForMember(f => f.ModeratorsCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.ModeratorsCount))
+                .ForMember(f => f.ListenerCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.ListenerCount))
+                .ForMember(f => f.ViewerCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.ViewerCount))
+                .ForMember(f => f.CamCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.CamCount))
+                .ForMember(f => f.ScreenCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.ScreenCount))
+                .ForMember(f => f.VoiceCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.VoiceCount))
+                .ForMember(f => f.MessageCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.MessageCount))
+                .ForMember(f => f.PollCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.PollCount))
+                .ForMember(f => f.PresentationCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.PresentationCount))
+                .ForMember(f => f.MediaCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.MediaCount));
         }
     }
 }
