@@ -193,6 +193,7 @@ namespace Velvidor.Live.Manage.Models
                     // but not the secret.
                     fv.MapFrom(src => src.Server.Url);
                 })
+                .ForMember(f => f.CDate, fv => fv.MapFrom(src => src.SessionStats == null ? null : src.SessionStats.SDateStart))
                 .ForMember(f => f.Moderators, fv => fv.MapFrom(src => src.SessionStats == null ? null : src.SessionStats.Moderators))
                 .ForMember(f => f.ModeratorsCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.ModeratorsCount))
                 .ForMember(f => f.ListenerCount, fv => fv.MapFrom(src => src.SessionStats == null ? 0 : src.SessionStats.ListenerCount))

@@ -69,6 +69,14 @@ namespace Velvidor.Live.Manage.ViewModels
 		public string ServerName { get; set; }
 		public string ServerUrl { get; set; }
 		public string Moderators { get; set; }
+		/// <summary>When the live worker first saw the session running.</summary>
+		public DateTime? CDate { get; set; }
+		public string CUName { get; set; }
+		public string DateFormat => StartDate.ToString("dd.MM.yyyy HH:mm");
+		public string CDateFormat => CDate?.ToString("dd.MM.yyyy HH:mm") ?? "";
+		/// <summary>Minutes until the planned end, 0 once it has passed.</summary>
+		public int DurationLeft => Math.Max(0, (int)(StartDate.AddMinutes(Duration) - DateTime.Now).TotalMinutes);
+		public int ParticipantCount => ModeratorsCount + ViewerCount + ListenerCount;
 	}
 	public class SessionDetails : SessionView { public Velvidor.Bbb.MeetingDetails Data { get; set; } }
 	public class RecordDetails : SessionView { public List<SessionLog> Logs { get; set; } }
