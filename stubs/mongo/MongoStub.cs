@@ -1,5 +1,5 @@
 // Stand-in for a MongoDB server: wire protocol (OP_QUERY handshake, OP_MSG) and the commands that MongoDB.Driver 2.x
-// sends (hello, find, aggregate, count, distinct, insert, update, delete, findAndModify, collection and index admin),
+// sends (hello, find, aggregate, count, distinct, insert, update, delete, findAndModify, collection and index admin, compact and repairDatabase),
 // with every database kept in memory. Query, aggregation and update work is in Query.cs.
 using System.Net;
 using System.Net.Sockets;
@@ -161,6 +161,12 @@ public sealed class MongoStub : IDisposable
                 return Ok();
             case "drop":
                 if (Databases.TryGetValue(db, out var dbs)) dbs.Remove(arg.AsString);
+                return Ok();
+            case "compact":
+                if (!Databases.TryGetValue(db, out var cdb) || !cdb.ContainsKey(arg.AsString))
+                    return new BsonDocument { { "ok", 0.0 }, { "errmsg", $"collection does not exist: {db}.{arg}" }, { "code", 26 }, { "codeName", "NamespaceNotFound" } };
+                return Ok(new BsonDocument("bytesFreed", 0));
+            case "repairdatabase":
                 return Ok();
             case "listdatabases":
                 return Ok(new BsonDocument { { "databases", new BsonArray(Databases.Keys.Select(k => new BsonDocument { { "name", k }, { "sizeOnDisk", 0 }, { "empty", false } })) }, { "totalSize", 0 } });
