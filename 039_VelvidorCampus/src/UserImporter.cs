@@ -276,6 +276,7 @@ namespace Velvidor.Campus
 
                 Deleted = false,
                 Enable = true,
+                UnitsAll = false,
 
                 EmailConfirmed = true,
                 TwoFactorEnabled = false,

@@ -481,6 +481,7 @@ namespace Velvidor.Campus.Sync
                 Status = 0,
                 Deleted = false,
                 Enable = true,
+                UnitsAll = false,
                 EmailConfirmed = true,
                 TwoFactorEnabled = false,
                 LockoutEnabled = true,
@@ -584,7 +585,8 @@ namespace Velvidor.Campus.Sync
 
         public void EnrollmentBackup(int SyncId, Velvidor.Campus.Sync.Models.SEnrollment item)
         {
-            var enrollment = Db.Enrollment.FirstOrDefault(t => t.EnrollmentId == item.EnrollmentId);
+            var enrollment = Db.Enrollment.Include(t => t.ExamEnrollment).Include(t => t.VClassEnrollment).Include(t => t.ContentEnrollment)
+                .FirstOrDefault(t => t.EnrollmentId == item.EnrollmentId);
 
             if (enrollment != null)
             {
@@ -605,12 +607,12 @@ namespace Velvidor.Campus.Sync
                 // collections and stored by the second save.
                 enrollment.ExamEnrollment.ForEach(ee =>
                 {
-                    ee.GroupId = item.GroupId;
-                    ee.ExamSession.ForEach(es => { ee.GroupId = item.GroupId; });
-                    ee.QuestionAnswer.ForEach(es => { ee.GroupId = item.GroupId; });
+                    ee.GroupId = item.ChangedGroupId.Value;
+                    ee.ExamSession.ForEach(es => { ee.GroupId = item.ChangedGroupId.Value; });
+                    ee.QuestionAnswer.ForEach(es => { ee.GroupId = item.ChangedGroupId.Value; });
                 });
-                enrollment.VClassEnrollment.ForEach(ee => { ee.GroupId = item.GroupId; });
-                enrollment.ContentEnrollment.ForEach(ee => { ee.GroupId = item.GroupId; });
+                enrollment.VClassEnrollment.ForEach(ee => { ee.GroupId = item.ChangedGroupId.Value; });
+                enrollment.ContentEnrollment.ForEach(ee => { ee.GroupId = item.ChangedGroupId.Value; });
 
                 Db.SaveChanges();
             }
@@ -828,6 +830,7 @@ namespace Velvidor.Campus.Sync
                 Status = 0,
                 Deleted = false,
                 Enable = true,
+                UnitsAll = false,
                 EmailConfirmed = true,
                 TwoFactorEnabled = false,
                 LockoutEnabled = true,

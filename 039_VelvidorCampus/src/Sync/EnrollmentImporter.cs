@@ -452,6 +452,7 @@ public class EnrollmentImporter : CampusDataImporter<EnrollmentIR, EnrollmentIV>
             Status = (int)Campus.Account.AccountStatus.Init,
             Deleted = false,
             Enable = true,
+            UnitsAll = false,
             EmailConfirmed = true,
             TwoFactorEnabled = false,
             LockoutEnabled = true,

@@ -621,6 +621,7 @@ namespace Velvidor.Campus.Sync
                 Status = 0,
                 Deleted = false,
                 Enable = true,
+                UnitsAll = false,
                 EmailConfirmed = true,
                 TwoFactorEnabled = false,
                 LockoutEnabled = true,
