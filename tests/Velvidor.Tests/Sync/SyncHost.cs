@@ -54,6 +54,7 @@ public sealed class SyncRun : IDisposable
     private readonly SyncHost host;
     private readonly string root = Directory.CreateTempSubdirectory("velvidor-p5-").FullName;
     public string Connection { get; }
+    public string ImportsDatabase { get; } = $"velvidor_imports_{Guid.NewGuid():N}";
     public TestServer Server { get; }
 
     public SyncRun(SyncHost host, int provider)
@@ -82,7 +83,7 @@ public sealed class SyncRun : IDisposable
                 ["Name"] = "velvidor.campus.sync", ["Authority"] = "https://127.0.0.1:5001", ["ClientHost"] = "https://localhost",
                 ["FilesPath"] = Path.Combine(root, "files"), ["DataProtectionType"] = "FileSystem", ["DataProtectionPath"] = Path.Combine(root, "files"),
             },
-            ["ImportsSettings"] = new JsonObject { ["Provider"] = "MongoDb", ["Database"] = "velvidor_imports", ["Connection"] = host.Mongo.ConnectionString },
+            ["ImportsSettings"] = new JsonObject { ["Provider"] = "MongoDb", ["Database"] = ImportsDatabase, ["Connection"] = host.Mongo.ConnectionString },
         }.ToJsonString());
         Server = new TestServer(WebHost.CreateDefaultBuilder().UseEnvironment("Development").UseContentRoot(root).UseStartup<SignedInStartup>().UseTelemetryLogger());
         Server.BaseAddress = new Uri("https://localhost/");
