@@ -633,9 +633,6 @@ public abstract class AppStartup<TStartup> : IAppStartup
     public virtual void Configure(IApplicationBuilder app, IWebHostEnvironment env, ILoggerFactory factory)
     {
         var appSettings = app.ApplicationServices.GetRequiredService<IOptions<AppConfiguration>>().Value;
-        // The campus database is made and seeded when it is missing (TDbInit, the startup entry point of 007).
-        using (var scope = app.ApplicationServices.CreateScope())
-            Velvidor.Data.Seed.TDbInit.Initialize(scope.ServiceProvider);
         UseDevelopment(app, env);
         UseWebServices(app);
         UseSecurityHeaders(app, appSettings.AllowCps);

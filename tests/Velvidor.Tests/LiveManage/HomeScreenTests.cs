@@ -7,9 +7,20 @@ namespace Velvidor.Tests.LiveManage;
 public class HomeScreenTests(LiveManageHost host)
 {
     [Fact]
+    public async Task Without_sign_in_the_root_challenges_to_the_authority()
+    {
+        var answer = await host.Client().GetAsync("/");
+        Assert.Equal(HttpStatusCode.Redirect, answer.StatusCode);
+        var location = WebUtility.UrlDecode(answer.Headers.Location!.ToString());
+        Assert.StartsWith(host.Oidc.Authority + "/connect/authorize", location);
+        Assert.Contains("client_id=velvidor.live.manage", location);
+        Assert.Contains("response_type=code id_token", location);
+    }
+
+    [Fact]
     public async Task Unknown_path_gives_the_404_page_once()
     {
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         var missing = await client.GetAsync("/Nothing/Here");
         Assert.Equal(HttpStatusCode.Redirect, missing.StatusCode);
         Assert.Equal("/error/404", missing.Headers.Location?.OriginalString);
@@ -39,11 +50,11 @@ public class HomeScreenTests(LiveManageHost host)
     [Fact]
     public async Task ClaimsUI_lists_the_signed_in_users_claims()
     {
-        var page = await host.SignedIn(7, "Deneme Yönetici", "Manager").GetAsync("/Home/ClaimsUI");
+        var page = await (await host.SignInAsync("teacher")).GetAsync("/Home/ClaimsUI");
         Assert.Equal(HttpStatusCode.OK, page.StatusCode);
         var html = await Html(page);
-        Assert.Contains("<td>sub</td><td>7</td>", html);
-        Assert.Contains("<td>role</td><td>Manager</td>", html);
+        Assert.Contains("<td>sub</td><td>2</td>", html);
+        Assert.Contains("<td>role</td><td>Teacher</td>", html);
     }
 
     [Theory]
@@ -53,7 +64,7 @@ public class HomeScreenTests(LiveManageHost host)
     [InlineData("Help", "id=\"help\"")]
     public async Task Information_pages_are_shown_in_the_layout(string action, string mark)
     {
-        var page = await host.SignedIn().GetAsync("/Home/" + action);
+        var page = await (await host.SignInAsync()).GetAsync("/Home/" + action);
         Assert.Equal(HttpStatusCode.OK, page.StatusCode);
         var html = await Html(page);
         Assert.Contains(mark, html);
@@ -64,7 +75,7 @@ public class HomeScreenTests(LiveManageHost host)
     [Fact]
     public async Task Signed_in_root_gives_the_dashboard()
     {
-        var page = await host.SignedIn().GetAsync("/");
+        var page = await (await host.SignInAsync()).GetAsync("/");
         Assert.Equal(HttpStatusCode.OK, page.StatusCode);
         var html = await Html(page);
         Assert.Contains("id=\"liveApp\"", html);

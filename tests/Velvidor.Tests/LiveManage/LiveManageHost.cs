@@ -13,6 +13,7 @@ using Microsoft.Extensions.Options;
 using Velvidor.Data;
 using Velvidor.Live.Data;
 using Velvidor.Live.Manage;
+using Velvidor.Tests.SignIn;
 
 #pragma warning disable ASPDEPR008 // P3's Program builds on WebHost; its test host does the same.
 
@@ -23,7 +24,8 @@ namespace Velvidor.Tests.LiveManage;
 /// databases its own start makes (TDbInit and LiveDbInit) in a temporary folder. Its settings are its appsettings.json
 /// with the test's database files, keys and authority, given as the {environment}-settings.json that AppStartup reads
 /// from its settings folder (../../Settings beside the test's working folder); each host has its own environment
-/// name, so hosts do not share settings. The four workers are taken out unless asked for (Workers lists them).
+/// name, so hosts do not share settings. The sign-in stand-in (stubs/oidc) runs in-process as the authority. The four
+/// workers are taken out unless asked for (Workers lists them).
 /// </summary>
 public class LiveManageHost : IAsyncLifetime
 {
@@ -34,7 +36,7 @@ public class LiveManageHost : IAsyncLifetime
     public static string SettingsFolder => Path.GetFullPath("../../Settings/");
     /// <summary>The program's folder (053_Velvidor): its appsettings.json and content root.</summary>
     public static string AppFolder { get; } = Path.Combine(Repo(), "053_Velvidor");
-    public string Authority { get; set; } = "https://127.0.0.1:5001";
+    public OidcStandIn Oidc { get; private set; }
     /// <summary>Keeps the program's workers (LiveService, RecordService, ArchiveService, StatsService) running.</summary>
     public bool KeepWorkers { get; init; }
     public List<string> Workers { get; } = new();
@@ -44,8 +46,9 @@ public class LiveManageHost : IAsyncLifetime
     /// <summary>Further settings (key "Section:Key") written over appsettings.json before the start.</summary>
     public Dictionary<string, string> Settings { get; } = new();
 
-    public virtual Task InitializeAsync()
+    public virtual async Task InitializeAsync()
     {
+        Oidc = await OidcStandIn.StartAsync();
         Directory.CreateDirectory(SettingsFolder);
         var settings = JsonNode.Parse(File.ReadAllText(Path.Combine(AppFolder, "appsettings.json"))).AsObject();
         var values = new Dictionary<string, string>
@@ -53,7 +56,7 @@ public class LiveManageHost : IAsyncLifetime
             ["ConnectionStrings:TDb"] = $"Data Source={Path.Combine(Folder, "Velvidor.db")}",
             ["ConnectionStrings:TLive"] = $"Data Source={Path.Combine(Folder, "VelvidorLive.db")}",
             ["App:DataProtectionPath"] = Path.Combine(Folder, "Keys"),
-            ["App:Authority"] = Authority,
+            ["App:Authority"] = Oidc.Authority,
         };
         foreach (var (k, v) in Settings) values[k] = v;
         foreach (var (key, value) in values)
@@ -70,6 +73,7 @@ public class LiveManageHost : IAsyncLifetime
             .UseEnvironment(Environment).UseContentRoot(AppFolder)
             .ConfigureTestServices(services =>
             {
+                Oidc.Apply(services);
                 ConfigureServices(services);
                 if (KeepWorkers) return;
                 foreach (var worker in services.Where(d => d.ServiceType == typeof(IHostedService) && d.ImplementationType?.Assembly == typeof(Startup).Assembly).ToList())
@@ -79,18 +83,27 @@ public class LiveManageHost : IAsyncLifetime
                 }
             });
         Server = new TestServer(builder);
-        return Task.CompletedTask;
     }
 
-    /// <summary>Test services over the program's own (e.g. the sign-in stand-in's backchannel).</summary>
+    /// <summary>Test services over the program's own.</summary>
     protected virtual void ConfigureServices(IServiceCollection services) { }
 
     /// <summary>A browser-like client: https://localhost (the seed's host row, so the seed's company), cookies kept, redirects not followed.</summary>
-    public HttpClient Client() => new(new CookieContainerHandler { InnerHandler = Server.CreateHandler() }) { BaseAddress = new Uri("https://localhost") };
+    public HttpClient Client() => OidcStandIn.AppClient(Server.CreateHandler());
+
+    /// <summary>A client signed in as a browser is: the challenge, the stand-in's form with the seed user's name and password, the callback.</summary>
+    public async Task<HttpClient> SignInAsync(string user = "admin", string password = null)
+    {
+        var client = Client();
+        var callback = await Oidc.SignInAsync(client, user, password ?? user);
+        if (callback.StatusCode != System.Net.HttpStatusCode.Redirect)
+            throw new InvalidOperationException($"Sign-in of {user} ended with {(int)callback.StatusCode}.");
+        return client;
+    }
 
     /// <summary>
-    /// A client carrying the app's sign-in cookie for a seed user, protected with the app's own key ring
-    /// (until the sign-in stand-in's test helper is in the tree).
+    /// A shortcut for screen tests: a client carrying a sign-in cookie with the given claims, protected with the app's
+    /// own key ring, without the round trip through the stand-in (SignInAsync is the real path).
     /// </summary>
     public HttpClient SignedIn(int userId = 1, string name = "Sistem Yöneticisi", params string[] roles)
     {
@@ -119,11 +132,12 @@ public class LiveManageHost : IAsyncLifetime
         return read(scope.ServiceProvider.GetRequiredService<TDb>());
     }
 
-    public virtual Task DisposeAsync()
+    public virtual async Task DisposeAsync()
     {
         Server?.Dispose();
+        if (Oidc != null) await Oidc.DisposeAsync();
         File.Delete(SettingsFile);
-        return Task.CompletedTask;
+        try { Directory.Delete(Folder, true); } catch (IOException) { }
     }
 
     private static string Repo()

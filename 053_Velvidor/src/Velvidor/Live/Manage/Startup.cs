@@ -73,9 +73,12 @@ namespace Velvidor.Live.Manage
 
 		public override void Configure(IApplicationBuilder app, IWebHostEnvironment env, ILoggerFactory factory)
 		{
-			// The live database is made and seeded when it is missing; the campus database follows in the base.
+			// The campus and live databases are made and seeded when they are missing.
 			using (var scope = app.ApplicationServices.CreateScope())
+			{
+				Velvidor.Data.Seed.TDbInit.Initialize(scope.ServiceProvider);
 				LiveDbInit.Initialize(scope.ServiceProvider);
+			}
 			base.Configure(app, env, factory);
 		}
 
