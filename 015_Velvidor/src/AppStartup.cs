@@ -159,9 +159,12 @@ public abstract class AppStartup<TStartup> : IAppStartup
         app.UseStaticFiles();
         if (!string.IsNullOrEmpty(filesPath))
         {
+            // The files folder is made when missing; a relative path is taken from the working folder, as the
+            // controllers and workers that write there take it.
+            var root = Directory.CreateDirectory(Path.GetFullPath(filesPath)).FullName;
             app.UseStaticFiles(new StaticFileOptions
             {
-                FileProvider = new PhysicalFileProvider(filesPath),
+                FileProvider = new PhysicalFileProvider(root),
                 RequestPath = "/Files"
             });
         }

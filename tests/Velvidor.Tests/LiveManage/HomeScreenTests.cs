@@ -18,6 +18,17 @@ public class HomeScreenTests(LiveManageHost host)
     }
 
     [Fact]
+    public async Task The_files_folder_is_made_at_start_and_served_under_Files()
+    {
+        var folder = Path.Combine(host.Folder, "files");
+        Assert.True(Directory.Exists(folder));
+        File.WriteAllText(Path.Combine(folder, "note.txt"), "kayıt");
+        var file = await host.Client().GetAsync("/Files/note.txt");
+        Assert.Equal(HttpStatusCode.OK, file.StatusCode);
+        Assert.Equal("kayıt", await file.Content.ReadAsStringAsync());
+    }
+
+    [Fact]
     public async Task Unknown_path_gives_the_404_page_once()
     {
         var client = await host.SignInAsync();

@@ -56,6 +56,7 @@ public class LiveManageHost : IAsyncLifetime
             ["ConnectionStrings:TDb"] = $"Data Source={Path.Combine(Folder, "Velvidor.db")}",
             ["ConnectionStrings:TLive"] = $"Data Source={Path.Combine(Folder, "VelvidorLive.db")}",
             ["App:DataProtectionPath"] = Path.Combine(Folder, "Keys"),
+            ["App:FilesPath"] = Path.Combine(Folder, "files"),
             ["App:Authority"] = Oidc.Authority,
         };
         foreach (var (k, v) in Settings) values[k] = v;
