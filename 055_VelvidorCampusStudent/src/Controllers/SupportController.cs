@@ -74,7 +74,7 @@ namespace Velvidor.Campus.Student.Controllers
             {
                 // Looks the title up by id alone; when it is missing the user is warned and sent
                 // back to the list.
-                var title = Db.SupportTitle.FirstOrDefault(t => t.TitleId == id);
+                var title = Db.SupportTitle.Include(t => t.Category).FirstOrDefault(t => t.TitleId == id);
 
                 if(title != null)
                 {

@@ -32,10 +32,12 @@ public class AssignmentTests(CampusStudentHost host)
         return int.Parse(answer.Headers.Location.ToString().Split('/').Last());
     }
 
+    /// <summary>The upload's answer: its message, with "success: " in front when it was taken.</summary>
     static async Task<string> Upload(HttpClient client, int enrollmentId, string fileName, byte[] bytes)
     {
         var form = new MultipartFormDataContent { { new ByteArrayContent(bytes), "file", fileName } };
-        return await (await client.PostAsync($"/Assignment/FileUpload/{enrollmentId}", form)).Content.ReadAsStringAsync();
+        var result = System.Text.Json.JsonDocument.Parse(await (await client.PostAsync($"/Assignment/FileUpload/{enrollmentId}", form)).Content.ReadAsStringAsync()).RootElement;
+        return (result.GetProperty("IsSuccess").GetBoolean() ? "success: " : "") + result.GetProperty("Message").GetString();
     }
 
     [Fact]
@@ -47,13 +49,13 @@ public class AssignmentTests(CampusStudentHost host)
         var page = await client.PageAsync($"/Assignment/Details/{id}");
         Assert.Contains("1. Ödev", page);
         Assert.Contains("Giriş haftasının ödevi", page);
+        Assert.Contains("Sadece yazı", await Upload(client, id, "odev.pdf", [1, 2, 3]));
 
         var first = await client.PostFormAsync($"/Assignment/Details/{id}", "/Assignment/SessionAdd", new() { ["EnrollmentId"] = id.ToString(), ["SessionBody"] = "İlk teslim" });
         Assert.Equal(HttpStatusCode.Redirect, first.StatusCode);
         Assert.Contains("İlk teslim", await client.PageAsync($"/Assignment/Details/{id}"));
         await client.PostFormAsync($"/Assignment/Details/{id}", "/Assignment/SessionAdd", new() { ["EnrollmentId"] = id.ToString(), ["SessionBody"] = "İkinci teslim" });
         Assert.Contains("Yükleme hakkınız kalmadı", await client.PageAsync($"/Assignment/Details/{id}"));
-        Assert.Contains("Sadece yazı", await Upload(client, id, "odev.pdf", [1, 2, 3]));
 
         Assert.Equal(["İlk teslim"], host.Db(db => db.AssignmentSession.Where(s => s.EnrollmentId == id).Select(s => s.SessionBody).ToList()));
     }
@@ -65,7 +67,7 @@ public class AssignmentTests(CampusStudentHost host)
         var id = await Enroll(client, NewAssignment("Dosya ödevi", 2, 2, DateTime.Now.AddDays(-1), DateTime.Now.AddDays(1)), 3);
         byte[] bytes = [37, 80, 68, 70, 1, 2, 3];
 
-        Assert.Contains("\"IsSuccess\":true", await Upload(client, id, "Rapor 1.pdf", bytes));
+        Assert.Equal("success: Ödeviniz teslim edildi", await Upload(client, id, "Rapor 1.pdf", bytes));
 
         var file = host.Db(db => db.AssignmentSession.Single(s => s.EnrollmentId == id).SessionFile);
         Assert.StartsWith($"~/Files/Uploads/velvidor/AssignmentSession/{id}/", file);
