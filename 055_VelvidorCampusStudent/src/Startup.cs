@@ -1,7 +1,6 @@
 using System.IdentityModel.Tokens.Jwt;
 using Velvidor.Learning.ExamModule;
 using Velvidor.Live.Perculus3;
-using Velvidor.Data.Seed;
 
 namespace Velvidor.Campus.Student;
 
@@ -43,14 +42,6 @@ public class Startup : AppStartup<Startup>
         services.AddScoped<IPerculus3Service, Perculus3Service>();
         // The answer endpoints ask for "StudentCookie": the student's sign-in cookie under that name.
         services.AddAuthentication().AddPolicyScheme("StudentCookie", null, o => o.ForwardDefault = "Cookies");
-    }
-
-    /// <summary>Makes TDb (tables, views, procedures, seed) when it is missing, then serves.</summary>
-    public override void Configure(IApplicationBuilder app, IWebHostEnvironment env, ILoggerFactory factory)
-    {
-        using (var scope = app.ApplicationServices.CreateScope())
-            TDbInit.Initialize(scope.ServiceProvider);
-        base.Configure(app, env, factory);
     }
 
     public override void AddMapperServices(IServiceCollection services) => AddMapperServices(services, CoreProfile.Profiles, typeof(Startup));
