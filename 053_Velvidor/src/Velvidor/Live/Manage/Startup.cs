@@ -73,12 +73,9 @@ namespace Velvidor.Live.Manage
 
 		public override void Configure(IApplicationBuilder app, IWebHostEnvironment env, ILoggerFactory factory)
 		{
-			// The campus and live databases are made and seeded when they are missing.
+			// The live database is made and seeded when it is missing; the campus database follows in the base.
 			using (var scope = app.ApplicationServices.CreateScope())
-			{
-				Velvidor.Data.Seed.TDbInit.Initialize(scope.ServiceProvider);
 				LiveDbInit.Initialize(scope.ServiceProvider);
-			}
 			base.Configure(app, env, factory);
 		}
 
