@@ -38,6 +38,8 @@ namespace Velvidor.Data
         public string CUName { get; set; }
         [Column(TypeName = "datetime")]
         public DateTime StartDate { get; set; }
+        [Column(TypeName = "datetime")]
+        public DateTime EndDate { get; set; }
         public int TermNo { get; set; }
         [Column(TypeName = "datetime")]
         public DateTime UDate { get; set; }
