@@ -19,7 +19,7 @@ public sealed class ScreenAgent : IDisposable
 
     public ScreenAgent()
     {
-        var builder = WebApplication.CreateSlimBuilder();
+        var builder = WebApplication.CreateSlimBuilder(new WebApplicationOptions { ContentRootPath = Legacy.Tree });
         builder.WebHost.UseUrls("http://127.0.0.1:0");
         Front = builder.Build();
         var bbb = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri(Legacy.Bbb.Urls.First()) };
