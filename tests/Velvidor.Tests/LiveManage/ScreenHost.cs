@@ -58,7 +58,7 @@ public sealed class ScreenHost : LiveManageHost
         return JsonNode.Parse(await response.Content.ReadAsStringAsync());
     }
 
-    public static string[] Names(JsonNode table, string member) => table["Data"].AsArray().Select(r => (string)r[member]).ToArray();
+    public static string[] Names(JsonNode table, string member) => table["Data"].AsArray().Select(r => r[member]?.ToString()).ToArray();
 
     /// <summary>The page's markup with its character references decoded.</summary>
     public static async Task<string> Page(HttpClient client, string url)

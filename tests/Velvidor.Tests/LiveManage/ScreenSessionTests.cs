@@ -3,7 +3,9 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.WebUtilities;
+using Microsoft.Extensions.DependencyInjection;
 using MongoDB.Bson;
+using Velvidor.Live.Manage.Workers;
 using Velvidor.Bbb.ApiClient;
 using static Velvidor.Tests.LiveManage.ScreenHost;
 
@@ -36,6 +38,10 @@ public class ScreenSessionTests(ScreenHost host)
         host.Agent.Legacy.Meteor.GetCollection<BsonDocument>("users").InsertOne(new { _id = "add-u-" + id, meetingId, userId = "w-ayse", name = "Ayşe Hoca",
             role = "MODERATOR", connectionStatus = "online", clientType = "HTML5", presenter = true }.ToBsonDocument());
         Assert.Contains("<td>Ayşe Hoca</td><td>MODERATOR</td>", await Page(client, $"/Session/Details/{id}"));
+        // The live worker finds the meeting in the agent's list by the row's ImportKey and lists the session as running.
+        var live = ActivatorUtilities.CreateInstance<LiveService>(host.Services);
+        await live.UpdateServer(DateTime.Now, live.ADb.Server.Single(s => s.ServerId == 1));
+        Assert.Equal([id.ToString()], Names(await Table(client, "/Session/IndexData", ("Status", "3"), ("SearchBox", "Deneme")), "SessionId"));
 
         var info = Regex.Match(await Page(client, $"/Session/Api/{id}"), "href=\"([^\"]+getMeetingInfo[^\"]+)\"").Groups[1].Value;
         Assert.Contains("<returncode>SUCCESS</returncode>", await browser.GetStringAsync(info));
