@@ -33,6 +33,8 @@ public sealed class SisStub : IAsyncDisposable
     {
         this.data = data;
         var builder = WebApplication.CreateSlimBuilder();
+        // Only the data file and the port given here: no settings file of the folder it runs in.
+        builder.Configuration.Sources.Clear();
         builder.Logging.ClearProviders();
         builder.WebHost.UseKestrel(o => o.Listen(System.Net.IPAddress.Loopback, port));
         app = builder.Build();
