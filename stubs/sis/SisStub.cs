@@ -157,7 +157,7 @@ public sealed class SisStub : IAsyncDisposable
     {
         context.Response.ContentType = "text/html; charset=utf-8";
         var body = string.Concat(rows.Select(r => $"{Text(r["KEY"])}#{Text(r["NAME"])}<br>\n"));
-        return context.Response.WriteAsync($"<html><head><title>webServis</title></head><body>\n{body}</body></html>");
+        return context.Response.WriteAsync($"<html><head><title>webServis</title></head>\n{body}</html>");
     }
 
     static Task JsonOrNone(HttpContext context, List<JsonNode> rows, string none)
