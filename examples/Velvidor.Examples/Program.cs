@@ -1,6 +1,9 @@
 // Each example does a library caller's part: its name is the first argument.
 var examples = new Dictionary<string, Func<string[], Task>>(StringComparer.OrdinalIgnoreCase)
 {
+    ["sync-pulls"] = Velvidor.Examples.Sync.SyncPulls.Run,
+    ["sync-import"] = Velvidor.Examples.Sync.SyncImports.Run,
+    ["sync-history"] = Velvidor.Examples.Sync.SyncHistory.Run,
 };
 
 if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))
