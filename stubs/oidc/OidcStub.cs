@@ -24,6 +24,10 @@ public static class OidcStub
     public static WebApplication Build(string[] args)
     {
         var builder = WebApplication.CreateBuilder(args);
+        // Its settings are the command line and oidc.json: an appsettings.json of the folder it runs in (a test's output
+        // holds the web apps' files) would bind it to that app's Kestrel endpoints.
+        foreach (var json in builder.Configuration.Sources.OfType<Microsoft.Extensions.Configuration.Json.JsonConfigurationSource>().ToList())
+            builder.Configuration.Sources.Remove(json);
         builder.Logging.SetMinimumLevel(LogLevel.Warning);
         var app = builder.Build();
         var path = app.Configuration["Settings"] ?? Path.Combine(AppContext.BaseDirectory, "oidc.json");

@@ -1,20 +1,18 @@
 extern alias mongostub;
 extern alias sisstub;
-using System.Security.Claims;
-using System.Text.Encodings.Web;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore;
-using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http.Connections;
+using Microsoft.AspNetCore.Mvc.Testing.Handlers;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging;
-using Microsoft.Extensions.Options;
+using Velvidor.Campus.Sync.Host;
 using Velvidor.Data;
 using Velvidor.Tests.Campus;
+using Velvidor.Tests.SignIn;
 
 #pragma warning disable ASPDEPR008 // P5's Program builds on WebHost; its test host does the same.
 
@@ -23,13 +21,14 @@ namespace Velvidor.Tests.Sync;
 /// <summary>
 /// P5 (the sync program in 011) through its Startup in the test host, against stubs/mongo (sync history, import log) and
 /// stubs/sis (the university systems, from stubs/sis/sis.json), each on a free port, and a copy of the seeded campus
-/// database per run. Sign-in is a test scheme in place of the OpenID Connect one.
+/// database per run; users sign in through stubs/oidc.
 /// </summary>
 public sealed class SyncHost : IDisposable
 {
     public mongostub::Velvidor.Stubs.Mongo.MongoStub Mongo { get; } = mongostub::Velvidor.Stubs.Mongo.MongoStub.Start(0);
     public sisstub::Velvidor.Stubs.Sis.SisStub Sis { get; } = sisstub::Velvidor.Stubs.Sis.SisStub.Start(Repo("stubs/sis/sis.json"));
     public CampusDb Campus { get; } = new();
+    public OidcStandIn Oidc { get; } = OidcStandIn.StartAsync().GetAwaiter().GetResult();
 
     public static string Repo(string path)
     {
@@ -45,6 +44,7 @@ public sealed class SyncHost : IDisposable
     {
         Mongo.Dispose();
         Sis.DisposeAsync().AsTask().GetAwaiter().GetResult();
+        Oidc.DisposeAsync().AsTask().GetAwaiter().GetResult();
         Campus.Dispose();
     }
 }
@@ -80,12 +80,14 @@ public sealed class SyncRun : IDisposable
             ["ConnectionStrings"] = new JsonObject { ["TDb"] = Connection },
             ["App"] = new JsonObject
             {
-                ["Name"] = "velvidor.campus.sync", ["Authority"] = "https://127.0.0.1:5001", ["ClientHost"] = "https://localhost",
+                ["Name"] = "velvidor.campus.sync", ["Authority"] = host.Oidc.Authority, ["ClientHost"] = "https://localhost",
+                ["ClientKey"] = "velvidor.campus.sync", ["ClientSecret"] = "change-this-client-secret", ["Scopes"] = new JsonArray("openid", "profile"),
                 ["FilesPath"] = Path.Combine(root, "files"), ["DataProtectionType"] = "FileSystem", ["DataProtectionPath"] = Path.Combine(root, "files"),
             },
             ["ImportsSettings"] = new JsonObject { ["Provider"] = "MongoDb", ["Database"] = ImportsDatabase, ["Connection"] = host.Mongo.ConnectionString },
         }.ToJsonString());
-        Server = new TestServer(WebHost.CreateDefaultBuilder().UseEnvironment("Development").UseContentRoot(root).UseStartup<SignedInStartup>().UseTelemetryLogger());
+        Server = new TestServer(WebHost.CreateDefaultBuilder().UseEnvironment("Development").UseContentRoot(root).UseStartup<Startup>().UseTelemetryLogger()
+            .ConfigureTestServices(host.Oidc.Apply));
         Server.BaseAddress = new Uri("https://localhost/");
     }
 
@@ -108,11 +110,15 @@ public sealed class SyncRun : IDisposable
         return scope;
     }
 
-    /// <summary>A signed-in SignalR connection to a hub of the program, over WebSockets through the test server.</summary>
-    public HubConnection Hub(string path)
+    /// <summary>A SignalR connection to a hub of the program over WebSockets through the test server, after the user signed in through stubs/oidc.</summary>
+    public async Task<HubConnection> Hub(string path, string user = "admin", string password = "admin")
     {
+        var cookies = new CookieContainerHandler { InnerHandler = Server.CreateHandler() };
+        using (var browser = new HttpClient(cookies) { BaseAddress = Server.BaseAddress })
+            await host.Oidc.SignInAsync(browser, user, password, "/" + path);
+        var cookie = cookies.Container.GetCookieHeader(Server.BaseAddress);
         var sockets = Server.CreateWebSocketClient();
-        sockets.ConfigureRequest = r => r.Headers["X-Test-User"] = "admin";
+        sockets.ConfigureRequest = r => r.Headers["Cookie"] = cookie;
         return new HubConnectionBuilder().WithUrl(new Uri(Server.BaseAddress, path), o =>
         {
             o.Transports = HttpTransportType.WebSockets;
@@ -125,28 +131,5 @@ public sealed class SyncRun : IDisposable
     {
         Server.Dispose();
         Directory.Delete(root, true);
-    }
-}
-
-/// <summary>The program's Startup with a test sign-in in place of OpenID Connect: a request with X-Test-User is the admin.</summary>
-public class SignedInStartup : Velvidor.Campus.Sync.Host.Startup
-{
-    public SignedInStartup(IWebHostEnvironment env, ILoggerFactory factory) : base(env, factory) { }
-
-    public override void AddAuthentication(IServiceCollection services)
-    {
-        services.AddAuthentication("Test").AddScheme<AuthenticationSchemeOptions, TestSignIn>("Test", null);
-        services.AddAuthorization();
-    }
-}
-
-public class TestSignIn(IOptionsMonitor<AuthenticationSchemeOptions> options, ILoggerFactory logger, UrlEncoder encoder)
-    : AuthenticationHandler<AuthenticationSchemeOptions>(options, logger, encoder)
-{
-    protected override Task<AuthenticateResult> HandleAuthenticateAsync()
-    {
-        if (!Request.Headers.TryGetValue("X-Test-User", out var user)) return Task.FromResult(AuthenticateResult.NoResult());
-        var identity = new ClaimsIdentity(new[] { new Claim("name", user.ToString()), new Claim("sub", "1"), new Claim("role", "Admin") }, "Test", "name", "role");
-        return Task.FromResult(AuthenticateResult.Success(new AuthenticationTicket(new ClaimsPrincipal(identity), "Test")));
     }
 }

@@ -57,7 +57,7 @@ public class SyncHubTests : IClassFixture<SyncHost>
         var states = new ConcurrentQueue<int>();
         var progress = new ConcurrentQueue<int>();
         var paused = new TaskCompletionSource();
-        await using var connection = run.Hub(hub);
+        await using var connection = await run.Hub(hub);
         connection.On<int>("StateChanged", s => states.Enqueue(s));
         connection.On<System.Text.Json.JsonElement>("CourseProgress", c => progress.Enqueue(c.GetProperty("progress").GetInt32()));
         connection.On<System.Text.Json.JsonElement>("Paused", _ => paused.TrySetResult());
@@ -91,6 +91,16 @@ public class SyncHubTests : IClassFixture<SyncHost>
         var history = new MongoClient(host.Mongo.ConnectionString).GetDatabase("velvidor_sync");
         Assert.Equal(1, history.GetCollection<BsonDocument>("Sync").CountDocuments(new BsonDocument("SyncId", syncId)));
         Assert.Equal(1, history.GetCollection<BsonDocument>("Courses").CountDocuments(new BsonDocument { { "SyncId", syncId }, { "Completed", true } }));
+    }
+
+    [Fact]
+    public async Task A_hub_sends_a_caller_who_has_not_signed_in_to_the_sign_in_service()
+    {
+        using var run = host.Start(3);
+        var response = await run.Server.CreateClient().GetAsync("sync/zenronia");
+
+        Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+        Assert.StartsWith(host.Oidc.Authority + "/connect/authorize", response.Headers.Location.ToString());
     }
 
     private static User Student(TDb db, string uname, string number, bool canceled)
