@@ -5,4 +5,4 @@ using Velvidor.Stubs.Sis;
 var port = args.Length > 1 ? int.Parse(args[1]) : 5104;
 await using var stub = SisStub.Start(args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "sis.json"), port);
 Console.WriteLine($"University systems stand-in listening on {stub.Url}");
-await Task.Delay(Timeout.Infinite);
+await stub.WaitForShutdownAsync();

@@ -46,6 +46,9 @@ public sealed class SisStub : IAsyncDisposable
     /// <summary>Starts the stand-in on 127.0.0.1 (port 0 picks a free one) with the rows of the given data file.</summary>
     public static SisStub Start(string dataFile, int port = 0) => new((JsonObject)JsonNode.Parse(File.ReadAllText(dataFile)), port);
 
+    /// <summary>Completes when the process is asked to stop (Ctrl+C, SIGTERM).</summary>
+    public Task WaitForShutdownAsync() => app.WaitForShutdownAsync();
+
     public ValueTask DisposeAsync() => app.DisposeAsync();
 
     Task Handle(HttpContext context)
