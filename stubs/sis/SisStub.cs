@@ -33,6 +33,8 @@ public sealed class SisStub : IAsyncDisposable
     {
         this.data = data;
         var builder = WebApplication.CreateSlimBuilder();
+        // Only the data file and the port given here: no settings file of the folder it runs in.
+        builder.Configuration.Sources.Clear();
         builder.Logging.ClearProviders();
         builder.WebHost.UseKestrel(o => o.Listen(System.Net.IPAddress.Loopback, port));
         app = builder.Build();
@@ -43,6 +45,9 @@ public sealed class SisStub : IAsyncDisposable
 
     /// <summary>Starts the stand-in on 127.0.0.1 (port 0 picks a free one) with the rows of the given data file.</summary>
     public static SisStub Start(string dataFile, int port = 0) => new((JsonObject)JsonNode.Parse(File.ReadAllText(dataFile)), port);
+
+    /// <summary>Completes when the process is asked to stop (Ctrl+C, SIGTERM).</summary>
+    public Task WaitForShutdownAsync() => app.WaitForShutdownAsync();
 
     public ValueTask DisposeAsync() => app.DisposeAsync();
 
@@ -155,7 +160,7 @@ public sealed class SisStub : IAsyncDisposable
     {
         context.Response.ContentType = "text/html; charset=utf-8";
         var body = string.Concat(rows.Select(r => $"{Text(r["KEY"])}#{Text(r["NAME"])}<br>\n"));
-        return context.Response.WriteAsync($"<html><head><title>webServis</title></head><body>\n{body}</body></html>");
+        return context.Response.WriteAsync($"<html><head><title>webServis</title></head>\n{body}</html>");
     }
 
     static Task JsonOrNone(HttpContext context, List<JsonNode> rows, string none)
