@@ -54,8 +54,7 @@ public class VelvidorAspNetCoreOpenTelemetry : VelvidorModule
         {
             metrics.AddAspNetCoreInstrumentation()
                 .AddHttpClientInstrumentation();
-            // The Prometheus exporter only registers the scrape exporter; the endpoint itself
-            // still has to be mapped on the app.
+            // The Prometheus exporter only registers the scrape exporter; OnInit maps its endpoint.
             if (options.UsePrometheusExporter)
             {
                 metrics.AddPrometheusExporter();
@@ -106,6 +105,10 @@ public class VelvidorAspNetCoreOpenTelemetry : VelvidorModule
         if (configuration.GetValue<bool>("OpenTelemetry:UseHttpLogging"))
         {
             app.UseHttpLogging();
+        }
+        if (configuration.GetValue<bool>("OpenTelemetry:MetricsEnabled") && configuration.GetValue<bool>("OpenTelemetry:UsePrometheusExporter"))
+        {
+            app.UseOpenTelemetryPrometheusScrapingEndpoint();
         }
         // Serilog request logging emits one completion event per request; the properties set here
         // are added to that event.

@@ -1,5 +1,6 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
 using Microsoft.Extensions.Options;
 using Velvidor.Tasking;
 
@@ -20,6 +21,8 @@ public class VelvidorTasking : VelvidorModule
 
         // The manager is scoped, so each scope gets its own current user and tenant.
         context.Services.AddScoped<ITaskManager, TaskManager>();
+        // The file store is the one store there is; a host may register another first.
+        context.Services.TryAddScoped<ITaskResultStore, FileTaskResultStore>();
 
         var options = configuration.GetSection("VelvidorTaskingOptions").Get<VelvidorTaskingOptions>();
     }

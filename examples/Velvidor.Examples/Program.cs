@@ -1,6 +1,7 @@
 // Each example does a library caller's part: its name is the first argument.
 var examples = new Dictionary<string, Func<string[], Task>>(StringComparer.OrdinalIgnoreCase)
 {
+    ["host"] = Velvidor.Examples.Host.ExampleHost.RunAsync,
 };
 
 if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))

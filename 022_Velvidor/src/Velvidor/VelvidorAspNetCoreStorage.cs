@@ -13,9 +13,10 @@ public class VelvidorAspNetCoreStorage : VelvidorModule
     {
         var configuration = context.Services.GetConfiguration();
         Configure<StorageOptions>(configuration.GetSection("StorageOptions"));
-        context.Services.AddSingleton<HttpFileService>();
-        context.Services.AddSingleton<IFileService>(sp => sp.GetRequiredService<HttpFileService>());
-        context.Services.AddSingleton<IHttpFileService>(sp => sp.GetRequiredService<HttpFileService>());
+        // Scoped, as the current tenant and user it takes are.
+        context.Services.AddScoped<HttpFileService>();
+        context.Services.AddScoped<IFileService>(sp => sp.GetRequiredService<HttpFileService>());
+        context.Services.AddScoped<IHttpFileService>(sp => sp.GetRequiredService<HttpFileService>());
     }
 
 

@@ -66,6 +66,11 @@ public static class StartupCache
             // Every distributed store is served through the same IDistributedCache-backed service.
             services.AddSingleton<ICacheService, DistributedCacheService>();
         }
+        else if (option.CacheType == CacheType.Lazy)
+        {
+            services.AddSingleton<LazyCache.IAppCache>(_ => new LazyCache.CachingService());
+            services.AddSingleton<ICacheService, Lazy.LazyCacheService>();
+        }
         else
         {
             services.AddSingleton<ICacheService, MemoryCacheService>();

@@ -27,7 +27,7 @@ public class FileTaskResultStore:ITaskResultStore
         var result = new TaskResult<T>();
         try
         {
-            var file =  Path.Combine(Options.Value.LogPath, $"{id}.json");
+            var file = Directory.GetFiles(Options.Value.LogPath, $"{id}.json", SearchOption.AllDirectories).First();
             var json = await File.ReadAllTextAsync(file);
             var task = JsonSerializer.Deserialize<TaskResult<T>>(json);
             return  task;
@@ -52,9 +52,9 @@ public class FileTaskResultStore:ITaskResultStore
         var result = new SearchResult<TaskResult>();
         try
         {
-             // Only files directly in the log path are read; every matching file is loaded and
+             // The files of every task folder are read; every matching file is loaded and
              // deserialized in full, so cost grows with the number of stored results.
-             var files = Directory.GetFiles(Options.Value.LogPath, "*.json");
+             var files = Directory.GetFiles(Options.Value.LogPath, "*.json", SearchOption.AllDirectories);
              foreach (var log in files)
              {
                  var json = await File.ReadAllTextAsync(log);
@@ -101,8 +101,8 @@ public class FileTaskResultStore:ITaskResultStore
                 Directory.CreateDirectory(Options.Value.LogPath);
 
             var json = JsonSerializer.Serialize(result, new JsonSerializerOptions { WriteIndented = true });
-            // Results are written under a subfolder named after the task, while the lookup by id
-            // and the search read only the top level of the log path.
+            // Results are written under a subfolder named after the task; the lookup by id and the
+            // search read every subfolder.
             var file = Path.Combine(Options.Value.LogPath,result.Name,$"{result.Id}.json");
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             await File.WriteAllTextAsync(file, json);

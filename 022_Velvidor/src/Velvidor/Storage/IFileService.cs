@@ -37,8 +37,8 @@ public static class FileServiceExtensions
     public static string FileName(this IFileService service, string path, string fileName)
     {
         var name = fileName;
-        // The same path form the service writes to (folder + "\" + name).
-        for (var i = 1; File.Exists(path + "\\" + name); i++)
+        // The same path the service writes to.
+        for (var i = 1; File.Exists(System.IO.Path.Combine(path, name)); i++)
             name = $"{System.IO.Path.GetFileNameWithoutExtension(fileName)} ({i}){System.IO.Path.GetExtension(fileName)}";
         return name;
     }

@@ -21,11 +21,11 @@ public class HttpFileService : IHttpFileService
         Tenant = tenant;
         User = user;
     }
-    public string Download => Options.Value.Endpoint + "/file/download/{0}&token{1}";
+    public string Download => Options.Value.Endpoint + "/file/download/{0}?token={1}";
 
     public string DownladUrl(string id ) => string.Format(Download, id, Guid.NewGuid());
 
-    public string Preview => Options.Value.Endpoint + "/file/preview/{0}&token={1}";
+    public string Preview => Options.Value.Endpoint + "/file/preview/{0}?token={1}";
 
     public string PreviewUrl(string id) => string.Format(Preview, id, Guid.NewGuid());
 
@@ -33,7 +33,7 @@ public class HttpFileService : IHttpFileService
 
 
 
-    public string UploadPath =>  Options.Value.Path +"\\Uploads\\" + (Tenant.Name.HasValue() ? Tenant.Name.ToString() : "host")+ "\\";
+    public string UploadPath => Path.Combine(Options.Value.Path, "Uploads", Tenant.Name.HasValue() ? Tenant.Name.ToString() : "host") + Path.DirectorySeparatorChar;
 
 
     public string UploadUrl => Options.Value.Endpoint + Options.Value.RequestPath +"/Uploads/"+ (Tenant.Name.HasValue() ? Tenant.Name.ToString() : "host")+"/";
@@ -70,7 +70,7 @@ public class HttpFileService : IHttpFileService
             string userpath = Format(Container);
             string path = UploadPath + Relative(userpath);
             upload.FileName = this.FileName(path, upload.FileName);
-            upload.FilePath = path + "\\" + upload.FileName;
+            upload.FilePath = Path.Combine(path, upload.FileName);
             upload.FileUrl = UploadUrl + userpath + "/" + upload.FileName;
             upload.IsSuccess = true;
 
