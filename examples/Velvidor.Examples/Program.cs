@@ -2,6 +2,9 @@
 var examples = new Dictionary<string, Func<string[], Task>>(StringComparer.OrdinalIgnoreCase)
 {
     ["host"] = Velvidor.Examples.Host.ExampleHost.RunAsync,
+    ["logging"] = Velvidor.Examples.Libraries.LoggingExample.RunAsync,
+    ["excel"] = Velvidor.Examples.Libraries.ExcelExample.RunAsync,
+    ["templates"] = Velvidor.Examples.Libraries.TemplateExample.RunAsync,
 };
 
 if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))

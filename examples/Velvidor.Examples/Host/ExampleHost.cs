@@ -30,6 +30,8 @@ public class ExampleHost : VelvidorModule
     public override void Services(ServiceContext context)
     {
         context.AddApiDefaults();
+        // Views for the chart model's view, compiled into 073.
+        context.Services.AddControllersWithViews().AddApplicationPart(typeof(Velvidor.Charts.PieModel).Assembly);
         // The task the tasks hub runs, handed in as a library's caller does.
         context.Services.AddScoped<ITask, CountTask>();
     }

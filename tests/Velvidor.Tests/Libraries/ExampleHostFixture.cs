@@ -40,8 +40,11 @@ public class ExampleHostFixture : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
+        // A content root of its own: the test folder holds other programs' appsettings.json.
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "examples.json"), Path.Combine(Folder, "examples.json"));
         string[] args =
         [
+            $"--contentRoot={Folder}",
             $"--urls={Url}",
             $"--ConnectionStrings:DefaultConnection={ConnectionString}",
             $"--StorageOptions:Path={StoragePath}",
@@ -50,7 +53,7 @@ public class ExampleHostFixture : IAsyncLifetime
             $"--HealthChecks:VerifyWritePermission:0:ConnectionString={Folder}",
             $"--HealthChecks:Url:0:ConnectionString={Url}/alive",
         ];
-        _ = Task.Run(() => examples::Velvidor.Examples.Host.ExampleHost.RunAsync(args));
+        var run = Task.Run(() => examples::Velvidor.Examples.Host.ExampleHost.RunAsync(args));
         Client = new HttpClient { BaseAddress = new Uri(Url) };
         for (var i = 0; ; i++)
         {
@@ -60,6 +63,8 @@ public class ExampleHostFixture : IAsyncLifetime
             }
             catch (HttpRequestException) when (i < 120)
             {
+                // A host that stopped at its start says why.
+                if (run.IsCompleted) await run;
             }
             await Task.Delay(500);
         }
