@@ -5,6 +5,7 @@ var examples = new Dictionary<string, Func<string[], Task>>(StringComparer.Ordin
     ["logging"] = Velvidor.Examples.Libraries.LoggingExample.RunAsync,
     ["excel"] = Velvidor.Examples.Libraries.ExcelExample.RunAsync,
     ["templates"] = Velvidor.Examples.Libraries.TemplateExample.RunAsync,
+    ["campus"] = Velvidor.Examples.Campus.CampusExample.RunAsync,
 };
 
 if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))

@@ -28,6 +28,7 @@ namespace Velvidor.Campus
             new EnrollmentMappers(),
             new TeacherMappers(),
             new UserMappers(),
+            new Live.LiveMappers(),
         };
     }
 }

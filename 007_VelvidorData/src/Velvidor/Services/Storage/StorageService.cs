@@ -431,7 +431,8 @@ namespace Velvidor.Services.Storage
                 {
                     try
                     {
-                        string filePath = import.Url.Replace(CompanyUrl, CompanyPath).Replace("/", @"\");
+                        // The URL's separators are turned first, so the company path keeps its own.
+                        string filePath = import.Url.Replace("/", @"\").Replace(CompanyUrl.Replace("/", @"\"), CompanyPath);
 
                         if (IsInCompanyPath(filePath) && File.Exists(filePath))
                         {
