@@ -1,0 +1,79 @@
+extern alias examples;
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.DependencyInjection;
+using Velvidor.Data;
+using CampusExample = examples::Velvidor.Examples.Campus.CampusExample;
+using CampusStartup = examples::Velvidor.Examples.Campus.CampusStartup;
+
+namespace Velvidor.Tests.Libraries;
+
+/// <summary>The campus example's start (015 AppStartup) on a TDb file and storage folder of its own.</summary>
+public sealed class CampusExampleHost : IDisposable
+{
+    public string Folder { get; } = Directory.CreateTempSubdirectory("velvidor-campus-").FullName;
+    public IWebHost Host { get; }
+
+    public CampusExampleHost()
+    {
+        var settings = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "examples.json")));
+        settings["ConnectionStrings"]["TDb"] = "Data Source=" + Path.Combine(Folder, "campus.db");
+        settings["ConnectionStrings"]["TLive"] = "Data Source=" + Path.Combine(Folder, "live.db");
+        settings["App"]["FilesPath"] = Path.Combine(Folder, "files");
+        settings["App"]["DataProtectionPath"] = Path.Combine(Folder, "keys");
+        File.WriteAllText(Path.Combine(Folder, "examples.json"), settings.ToJsonString());
+        Host = WebHost.CreateDefaultBuilder([$"--contentRoot={Folder}"]).UseStartup<CampusStartup>().Build();
+    }
+
+    public T Run<T>(Func<IServiceProvider, T> job)
+    {
+        using var scope = CampusExample.Scope(Host.Services);
+        return job(scope.ServiceProvider);
+    }
+
+    public void Dispose()
+    {
+        Host.Dispose();
+        Directory.Delete(Folder, true);
+    }
+}
+
+public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<CampusExampleHost>
+{
+    [Fact]
+    public void Campus_services_enrol_cancel_return_and_keep_a_group_with_students()
+    {
+        var lines = campus.Run(CampusExample.CampusServices);
+        Assert.Equal(["True Şube eklendi", "True Öğrenci kaydı eklendi", "True Öğrenci kaydı iptal edildi !", "True Öğrenci kaydı  geri alındı!",
+            "True Eğitmen kaydı eklendi", "True Eğitmen koordinatör kaydı güncellendi !", "True Eğitmen kaydı silindi !",
+            "False Şubeye kayıtlı öğrenci olduğu için Şube silinemedi !", "True Şube eklendi", "True Şube silindi !"], lines);
+        campus.Run(services =>
+        {
+            var db = services.GetRequiredService<TDb>();
+            var enrollment = db.Enrollment.Single(e => e.UserId == 4 && e.Group.Name.StartsWith("Şube ") && !e.Group.Name.EndsWith("-empty"));
+            Assert.False(enrollment.Canceled);
+            return 0;
+        });
+    }
+
+    [Fact]
+    public void Session_audit_table_runs_through_AddLive()
+        => Assert.Equal("0 sessions to audit, 0 shown", campus.Run(CampusExample.SessionAudit));
+
+    [Fact]
+    public void Storage_service_saves_files_and_imports_one_from_its_url()
+    {
+        var lines = campus.Run(s => CampusExample.Storage(s).GetAwaiter().GetResult());
+        Assert.All(lines, line => Assert.StartsWith("True ", line));
+        Assert.EndsWith("/Files/Uploads/velvidor/imports/guide.pdf", lines[2]);
+        Assert.Equal(4, campus.Run(s => s.GetRequiredService<TDb>().StorageFile.Count(f => f.SourceType == "Course" && f.Name.EndsWith(".pdf"))));
+    }
+
+    [Fact]
+    public void Report_service_runs_a_stored_report_with_its_parameter()
+    {
+        var lines = campus.Run(CampusExample.Report);
+        Assert.Equal(["True ok _Öğrenciler.xlsx", "Header | UName | Name | Surname", "Value | student1 | Ali | Öğrenci", "Value | student2 | Zeynep | Öğrenci"], lines);
+    }
+}
