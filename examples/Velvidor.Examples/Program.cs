@@ -4,6 +4,11 @@ var examples = new Dictionary<string, Func<string[], Task>>(StringComparer.Ordin
     ["sync-pulls"] = Velvidor.Examples.Sync.SyncPulls.Run,
     ["sync-import"] = Velvidor.Examples.Sync.SyncImports.Run,
     ["sync-history"] = Velvidor.Examples.Sync.SyncHistory.Run,
+    ["host"] = Velvidor.Examples.Host.ExampleHost.RunAsync,
+    ["logging"] = Velvidor.Examples.Libraries.LoggingExample.RunAsync,
+    ["excel"] = Velvidor.Examples.Libraries.ExcelExample.RunAsync,
+    ["templates"] = Velvidor.Examples.Libraries.TemplateExample.RunAsync,
+    ["campus"] = Velvidor.Examples.Campus.CampusExample.RunAsync,
 };
 
 if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))
