@@ -60,6 +60,8 @@ namespace Velvidor.Campus.Student
                 var q = questions[a.QuestionId];
                 var eq = equestions.GetValueOrDefault(a.EQuestionId);
                 a.Index = a.AnswerIndex; a.QNo = q.QNo; a.Body = q.Body; a.QuestionType = q.TypeId; a.DLevelId = q.DLevelId; a.CategoryId = q.TitleId; a.FontLevel = q.FontLevel;
+                // Categories (Title) and difficulty levels carry no names of their own: the badges show their numbers.
+                a.TitleName = q.TitleId?.ToString(); a.DLevelName = q.DLevelId.ToString();
                 a.QuestionOrder = eq?.QuestionOrder ?? 0; a.Weight = eq?.Weight ?? 0; a.QScore = eq?.Score; a.QAnswer = q.Answer; a.QAnswerLabels = q.AnswerLabels;
                 a.ResultQuestions = exam.ResultQuestions == true; a.ShowAnswers = exam.ResultAnswers == true; a.ShowChoices = exam.ResultChoices;
                 a.ViewCategory = exam.ViewCategory; a.ViewDLevel = exam.ViewDLevel; a.ViewScore = exam.ViewScore;

@@ -44,6 +44,6 @@ namespace Velvidor.Models
         public string ImportKey { get; set; }
         public string Url { get; set; }
         public VCStatus Status { get; set; }
-        public List<VCRecord> Records { get; set; }
+        public List<VCRecord> Records { get; set; } = new();
     }
 }

@@ -1,8 +1,17 @@
--- [Exam].[ExamSessionScore]: counts the session's answers (right, wrong, empty) and sums the score of the right ones.
+-- [Exam].[ExamSessionScore]: marks each answer right or wrong (a choice question when exactly its right choices are the ones picked,
+-- any other when its text is the question's answer), then counts the session's answers (right, wrong, empty) and sums the score of the right ones.
 CREATE OR ALTER PROCEDURE [Exam].[ExamSessionScore] @ExamId int, @EnrollmentId int, @SessionId int
 AS
 BEGIN
     SET NOCOUNT OFF;
+    UPDATE a SET IsRight = CASE WHEN EXISTS (SELECT 1 FROM [Exam].[QuestionChoice] c WHERE c.QuestionId = a.QuestionId)
+        THEN CASE WHEN ISNULL(a.ChoiceIds, '') <> '' AND EXISTS (SELECT 1 FROM [Exam].[QuestionChoice] c WHERE c.QuestionId = a.QuestionId AND c.IsRight = 1)
+            AND NOT EXISTS (SELECT 1 FROM [Exam].[QuestionChoice] c WHERE c.QuestionId = a.QuestionId
+                AND (CASE WHEN CHARINDEX(',' + CAST(c.ChoiceId AS varchar(12)) + ',', ',' + REPLACE(a.ChoiceIds, ' ', '') + ',') > 0 THEN 1 ELSE 0 END) <> c.IsRight)
+            THEN 1 ELSE 0 END
+        ELSE CASE WHEN ISNULL(a.AnswerText, '') <> '' AND LTRIM(RTRIM(a.AnswerText)) = LTRIM(RTRIM(q.Answer)) THEN 1 ELSE 0 END END
+    FROM [Exam].[QuestionAnswer] a JOIN [Exam].[Question] q ON q.QuestionId = a.QuestionId
+    WHERE a.SessionId = @SessionId AND a.Canceled = 0;
     UPDATE [Exam].[ExamSession] SET QCount = (SELECT COUNT(*) FROM [Exam].[QuestionAnswer] a WHERE a.SessionId = [Exam].[ExamSession].SessionId AND a.Canceled = 0),
         RCount = (SELECT COUNT(*) FROM [Exam].[QuestionAnswer] a WHERE a.SessionId = [Exam].[ExamSession].SessionId AND a.Canceled = 0 AND a.IsRight = 1),
         WCount = (SELECT COUNT(*) FROM [Exam].[QuestionAnswer] a WHERE a.SessionId = [Exam].[ExamSession].SessionId AND a.Canceled = 0 AND a.IsRight = 0 AND a.AnswerDate IS NOT NULL),
