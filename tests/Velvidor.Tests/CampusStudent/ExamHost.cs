@@ -21,8 +21,9 @@ public sealed class ExamHost : IAsyncDisposable
     public const string BbbSecret = "exam-bbb-secret";
     public CampusStudentHost App { get; } = new();
     public mongostub::Velvidor.Stubs.Mongo.MongoStub Mongo { get; } = mongostub::Velvidor.Stubs.Mongo.MongoStub.Start(0);
-    public WebApplication Bbb { get; } = bbbstub::Velvidor.Stubs.Bbb.BbbStub.Build("http://127.0.0.1:0", BbbSecret);
-    public WebApplication Perculus3 { get; } = perculus3stub::Velvidor.Stubs.Perculus3.Perculus3Stub.Build("http://127.0.0.1:0", "api-user", "p3-secret", "velvidor");
+    // Each stand-in gets an empty content root: the test folder's appsettings.json names another app's endpoint.
+    public WebApplication Bbb { get; } = bbbstub::Velvidor.Stubs.Bbb.BbbStub.Build(["--urls", "http://127.0.0.1:0", "--Secret", BbbSecret, "--contentRoot", EmptyRoot()]);
+    public WebApplication Perculus3 { get; } = perculus3stub::Velvidor.Stubs.Perculus3.Perculus3Stub.Build(["--urls", "http://127.0.0.1:0", "--UserName", "api-user", "--Password", "p3-secret", "--AccountId", "velvidor", "--contentRoot", EmptyRoot()]);
     public string BbbUrl { get; }
     public int Perculus3ProviderId { get; }
     /// <summary>The query of each create call BBB received.</summary>
@@ -49,6 +50,8 @@ public sealed class ExamHost : IAsyncDisposable
             return p3.ProviderId;
         });
     }
+
+    static string EmptyRoot() => Directory.CreateTempSubdirectory("velvidor-stub-").FullName;
 
     static string Url(WebApplication app) => app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
 
