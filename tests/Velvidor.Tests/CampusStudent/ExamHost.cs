@@ -21,9 +21,8 @@ public sealed class ExamHost : IAsyncDisposable
     public const string BbbSecret = "exam-bbb-secret";
     public CampusStudentHost App { get; } = new();
     public mongostub::Velvidor.Stubs.Mongo.MongoStub Mongo { get; } = mongostub::Velvidor.Stubs.Mongo.MongoStub.Start(0);
-    // Each stand-in gets an empty content root: the test folder's appsettings.json names another app's endpoint.
-    public WebApplication Bbb { get; } = bbbstub::Velvidor.Stubs.Bbb.BbbStub.Build(["--urls", "http://127.0.0.1:0", "--Secret", BbbSecret, "--contentRoot", EmptyRoot()]);
-    public WebApplication Perculus3 { get; } = perculus3stub::Velvidor.Stubs.Perculus3.Perculus3Stub.Build(["--urls", "http://127.0.0.1:0", "--UserName", "api-user", "--Password", "p3-secret", "--AccountId", "velvidor", "--contentRoot", EmptyRoot()]);
+    public WebApplication Bbb { get; } = bbbstub::Velvidor.Stubs.Bbb.BbbStub.Build("http://127.0.0.1:0", BbbSecret);
+    public WebApplication Perculus3 { get; } = perculus3stub::Velvidor.Stubs.Perculus3.Perculus3Stub.Build("http://127.0.0.1:0", "api-user", "p3-secret", "velvidor");
     public string BbbUrl { get; }
     public int Perculus3ProviderId { get; }
     /// <summary>The query of each create call BBB received.</summary>
@@ -31,6 +30,7 @@ public sealed class ExamHost : IAsyncDisposable
 
     public ExamHost()
     {
+        Serilog.Log.Logger = new Serilog.LoggerConfiguration().MinimumLevel.Warning().WriteTo.Sink(new DebugSink()).CreateLogger();
         var file = Path.Combine(App.Root, "appsettings.json");
         var settings = JsonNode.Parse(File.ReadAllText(file));
         settings["ExamSettings"] = new JsonObject { ["LogsEnable"] = true, ["LogsConnection"] = Mongo.ConnectionString, ["Database"] = "exam" };
@@ -51,7 +51,13 @@ public sealed class ExamHost : IAsyncDisposable
         });
     }
 
-    static string EmptyRoot() => Directory.CreateTempSubdirectory("velvidor-stub-").FullName;
+    /// <summary>A client signed in through the stand-in's form; its requests come from 127.0.0.1, as through Kestrel (the answer actions log the address).</summary>
+    public async Task<HttpClient> SignInAsync(string user = "student1")
+    {
+        var client = Velvidor.Tests.SignIn.OidcStandIn.AppClient(App.Server.CreateHandler(c => c.Connection.RemoteIpAddress = System.Net.IPAddress.Loopback));
+        await App.Oidc.SignInAsync(client, user, user);
+        return client;
+    }
 
     static string Url(WebApplication app) => app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
 
@@ -87,3 +93,5 @@ public sealed class ExamHost : IAsyncDisposable
 
 [CollectionDefinition(nameof(ExamCollection))]
 public class ExamCollection : ICollectionFixture<ExamHost>;
+
+class DebugSink : Serilog.Core.ILogEventSink { public void Emit(Serilog.Events.LogEvent e) { lock (typeof(DebugSink)) File.AppendAllText("/tmp/exam-debug.log", e.Level + " " + e.RenderMessage() + " " + e.Exception + "\n"); } }

@@ -72,7 +72,7 @@ public class ExamTests(ExamHost host)
     [Fact]
     public async Task A_student_takes_an_exam_from_details_to_the_scored_review_and_it_is_logged()
     {
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
         var examId = NewExam();
 
         var enroll = await client.GetAsync($"/Exam/Enroll/{examId}?ceid={CourseEnrollment}&GroupId=1");
@@ -116,7 +116,7 @@ public class ExamTests(ExamHost host)
     [Fact]
     public async Task The_dashboard_lists_the_open_exams_only()
     {
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
         var name = App.Db(db => db.Exam.Find(NewExam()).Name);
 
         var page = await client.PageAsync("/");
@@ -128,7 +128,7 @@ public class ExamTests(ExamHost host)
     [Fact]
     public async Task Answers_are_taken_within_the_time_limit_and_refused_after_it()
     {
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
         var (eid, sid) = await Start(client, NewExam());
         var answers = Rows(sid);
         Assert.Contains("\"success\":true", await Send(client, "Answer", eid, sid, answers[6], "", "Ankara"));
@@ -149,7 +149,7 @@ public class ExamTests(ExamHost host)
     [InlineData(null, 1)]
     public async Task Each_end_type_is_kept_on_the_ended_session(string mode, int endType)
     {
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
         var examId = NewExam(progress: mode == null ? 2 : 1);
         var (eid, sid) = await Start(client, examId);
 
@@ -167,7 +167,7 @@ public class ExamTests(ExamHost host)
     [Fact]
     public async Task A_question_is_right_only_with_exactly_its_right_choices_or_its_answer_text()
     {
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
         var examId = NewExam(progress: 2);
         var (eid, sid) = await Start(client, examId);
         Assert.Contains("qu-current", await client.PageAsync($"/Exam/ESession?EnrollmentId={eid}&SessionId={sid}"));

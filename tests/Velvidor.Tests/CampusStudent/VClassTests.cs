@@ -46,7 +46,7 @@ public class VClassTests(ExamHost host)
     [Fact]
     public async Task Enroll_leads_to_the_details_of_the_classes_provider()
     {
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
 
         var (bbb, bbbEid) = await Enroll(client, 1);
         var (p3, p3Eid) = await Enroll(client, NewClass(host.Perculus3ProviderId, DateTime.Now.AddDays(1)));
@@ -60,7 +60,7 @@ public class VClassTests(ExamHost host)
     public async Task A_student_creates_the_meeting_when_students_need_not_wait_and_leaves_it_to_SessionEnded()
     {
         host.Setting("Bbb", "StudentWait", "False", "BbbOptions");
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
         var id = NewClass(1, DateTime.Now.AddMinutes(-5));
         var (details, _) = await Enroll(client, id);
 
@@ -79,7 +79,7 @@ public class VClassTests(ExamHost host)
     [Fact]
     public async Task A_student_waits_for_staff_and_joins_a_running_meeting()
     {
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
         host.Setting("Bbb", "StudentWait", "True", "BbbOptions");
         var (waiting, _) = await Enroll(client, NewClass(1, DateTime.Now.AddMinutes(-5)));
         Assert.Contains("Yetkili bekleniyor", await client.PageAsync(waiting));
@@ -93,7 +93,9 @@ public class VClassTests(ExamHost host)
         var join = await client.GetAsync(running);
 
         Assert.Equal(HttpStatusCode.Redirect, join.StatusCode);
-        Assert.StartsWith(host.BbbUrl + "/html5client/join?sessionToken=", join.Headers.Location.ToString());
+        Assert.StartsWith(host.BbbUrl + "/bigbluebutton/api/join?", join.Headers.Location.ToString());
+        using (var browser = new HttpClient())
+            Assert.Contains("BigBlueButton stand-in: joined.", await browser.GetStringAsync(join.Headers.Location));
         var e = App.Db(db => db.VClassEnrollment.Find(eid));
         Assert.Equal((1, 1), ((int)e.Status, (int)e.LiveCount));
     }
@@ -101,7 +103,7 @@ public class VClassTests(ExamHost host)
     [Fact]
     public async Task After_the_class_its_recording_plays_or_its_recordings_are_listed()
     {
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
         var past = DateTime.Now.AddDays(-1);
 
         var (one, _) = await Enroll(client, NewClass(1, past, await Meeting(recordings: 1)));
@@ -128,7 +130,7 @@ public class VClassTests(ExamHost host)
     public async Task Perculus3_details_creates_the_session_and_the_attendee_and_sends_the_student_to_it()
     {
         host.Setting("VClass", "StudentWait", "False", "VClassOptions");
-        var client = await App.SignInAsync();
+        var client = await host.SignInAsync();
         var id = NewClass(host.Perculus3ProviderId, DateTime.Now.AddMinutes(-5));
         var (details, eid) = await Enroll(client, id);
 
