@@ -135,12 +135,12 @@ public class ProcedureTests(CampusDb campus)
             db.QuestionType.Add(new QuestionType { TypeId = 1, Enable = true });
         foreach (var (right, answered, score, canceled) in items)
         {
-            var q = new Question { CompanyId = 1, CourseId = 1, TermId = 1, UserId = s.UserId, TypeId = 1, Body = "", Answer = "", AnswerLabels = "", CUName = "t", UUName = "t" };
+            var q = new Question { CompanyId = 1, CourseId = 1, TermId = 1, UserId = s.UserId, TypeId = 1, Body = "", Answer = "a", AnswerLabels = "", CUName = "t", UUName = "t" };
             var eq = new EQuestion { CompanyId = 1, CourseId = 1, TermId = 1, ExamId = s.ExamId, Question = q, Score = score, UUName = "t" };
             db.EQuestion.Add(eq);
             db.SaveChanges();
             var a = new QuestionAnswer { CompanyId = 1, CourseId = 1, ExamId = s.ExamId, UserId = s.UserId, EnrollmentId = s.EnrollmentId, SessionId = s.SessionId, QuestionId = q.QuestionId, EQuesionId = eq.EQuesionId,
-                AnswerDate = answered ? DateTime.Now : null, Score = score, IsRight = right, Canceled = canceled, CancelMessage = "", CDate = DateTime.Now };
+                AnswerDate = answered ? DateTime.Now : null, AnswerText = answered ? (right ? "a" : "b") : null, Score = score, IsRight = right, Canceled = canceled, CancelMessage = "", CDate = DateTime.Now };
             if (!archived)
                 db.QuestionAnswer.Add(a);
             else

@@ -30,7 +30,6 @@ public sealed class ExamHost : IAsyncDisposable
 
     public ExamHost()
     {
-        Serilog.Log.Logger = new Serilog.LoggerConfiguration().MinimumLevel.Warning().WriteTo.Sink(new DebugSink()).CreateLogger();
         var file = Path.Combine(App.Root, "appsettings.json");
         var settings = JsonNode.Parse(File.ReadAllText(file));
         settings["ExamSettings"] = new JsonObject { ["LogsEnable"] = true, ["LogsConnection"] = Mongo.ConnectionString, ["Database"] = "exam" };
@@ -93,5 +92,3 @@ public sealed class ExamHost : IAsyncDisposable
 
 [CollectionDefinition(nameof(ExamCollection))]
 public class ExamCollection : ICollectionFixture<ExamHost>;
-
-class DebugSink : Serilog.Core.ILogEventSink { public void Emit(Serilog.Events.LogEvent e) { lock (typeof(DebugSink)) File.AppendAllText("/tmp/exam-debug.log", e.Level + " " + e.RenderMessage() + " " + e.Exception + "\n"); } }

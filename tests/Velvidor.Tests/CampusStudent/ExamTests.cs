@@ -103,7 +103,7 @@ public class ExamTests(ExamHost host)
         Assert.Equal((3, 1, 2, 1, 70m), (session.Status, session.EndType, session.RCount, session.WCount, session.Score));
         var review = await client.PageAsync(end.Headers.Location.ToString());
         Assert.Contains("<td class=\"score\">70", review);
-        Assert.Equal(2, Regex.Matches(review, "Doğru").Count);
+        Assert.Equal(2, Regex.Matches(review, "label-success\">Doğru").Count);
         Assert.Contains("Yanlış", review);
 
         var logs = host.Mongo.Databases;
