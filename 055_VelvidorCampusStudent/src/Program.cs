@@ -1,16 +1,17 @@
 using Microsoft.AspNetCore;
 using Serilog;
 
-namespace Velvidor.Campus.Student;
-
-/// <summary>Starts the student site on the shared AppStartup (015).</summary>
-public static class Program
+namespace Velvidor.Campus.Student
 {
-    public static void Main(string[] args)
+    /// <summary>Starts the student site on the shared AppStartup (015).</summary>
+    public static class Program
     {
-        Log.Logger = new LoggerConfiguration().WriteTo.Console().CreateLogger();
-        CreateWebHostBuilder(args).Build().Run();
-    }
+        public static void Main(string[] args)
+        {
+            Log.Logger = new LoggerConfiguration().WriteTo.Console().CreateLogger();
+            CreateWebHostBuilder(args).Build().Run();
+        }
 
-    public static IWebHostBuilder CreateWebHostBuilder(string[] args) => WebHost.CreateDefaultBuilder(args).UseStartup<Startup>().UseTelemetryLogger();
+        public static IWebHostBuilder CreateWebHostBuilder(string[] args) => WebHost.CreateDefaultBuilder(args).UseStartup<Startup>().UseTelemetryLogger();
+    }
 }
