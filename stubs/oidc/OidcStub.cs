@@ -1,7 +1,7 @@
 // Stand-in for the OpenID Connect sign-in service that Live.Manage (053) and Campus Student (055) sign in with
 // (015 AppStartup.AddOpenIdAuthentication); the sign-in service itself is not rebuilt here. It serves discovery,
 // the signing key (an RSA key made at start), authorize (a plain user name and password form; code, id_token with
-// nonce and c_hash, answered by form_post or query), token (authorization_code and refresh_token grants for the
+// nonce and c_hash, answered by form_post), token (authorization_code and refresh_token grants for the
 // clients of its settings file), userinfo (the user's claims from the settings file) and end-session. Users and
 // clients come from oidc.json (or the file --Settings names); passwords are kept as the apps store them
 // (CryptoHelper.EncryptHash: base64 of SHA-256). Codes and tokens are kept in memory. It serves HTTPS with the
@@ -89,8 +89,8 @@ internal sealed class OidcServer
             ["userinfo_endpoint"] = i + "/connect/userinfo",
             ["end_session_endpoint"] = i + "/connect/endsession",
             ["scopes_supported"] = new[] { "openid", "profile", "email", "offline_access" },
-            ["response_types_supported"] = new[] { "code", "id_token", "code id_token" },
-            ["response_modes_supported"] = new[] { "form_post", "query" },
+            ["response_types_supported"] = new[] { "code", "code id_token" },
+            ["response_modes_supported"] = new[] { "form_post" },
             ["grant_types_supported"] = new[] { "authorization_code", "refresh_token" },
             ["subject_types_supported"] = new[] { "public" },
             ["id_token_signing_alg_values_supported"] = new[] { "RS256" },
@@ -149,16 +149,11 @@ internal sealed class OidcServer
             reply["id_token"] = IdToken(r, grant, ("c_hash", HalfHash(code)));
         if (form.GetValueOrDefault("state") is { } state) reply["state"] = state;
 
-        if (form.GetValueOrDefault("response_mode") == "form_post")
-        {
-            var html = new StringBuilder($"<!DOCTYPE html><html><body onload=\"document.forms[0].submit()\"><form method=\"post\" action=\"{WebUtility.HtmlEncode(grant.RedirectUri)}\">");
-            foreach (var (k, v) in reply)
-                html.Append($"<input type=\"hidden\" name=\"{k}\" value=\"{WebUtility.HtmlEncode(v)}\">");
-            html.Append("<noscript><button type=\"submit\">Continue</button></noscript></form></body></html>");
-            return Results.Content(html.ToString(), "text/html; charset=utf-8");
-        }
-        var sep = grant.RedirectUri.Contains('?') ? "&" : "?";
-        return Results.Redirect(grant.RedirectUri + sep + string.Join("&", reply.Select(p => $"{p.Key}={Uri.EscapeDataString(p.Value)}")));
+        var html = new StringBuilder($"<!DOCTYPE html><html><body onload=\"document.forms[0].submit()\"><form method=\"post\" action=\"{WebUtility.HtmlEncode(grant.RedirectUri)}\">");
+        foreach (var (k, v) in reply)
+            html.Append($"<input type=\"hidden\" name=\"{k}\" value=\"{WebUtility.HtmlEncode(v)}\">");
+        html.Append("<noscript><button type=\"submit\">Continue</button></noscript></form></body></html>");
+        return Results.Content(html.ToString(), "text/html; charset=utf-8");
     }
 
     public async Task<IResult> Token(HttpRequest r)
