@@ -23,7 +23,7 @@ namespace Velvidor.Web.TagHelpers
         public override void Process(TagHelperContext context, TagHelperOutput output) => output.As("div", "row");
     }
 
-    /// <summary>&lt;column&gt;: a grid column, sized per breakpoint (xs-size … xl-size), or an equal share.</summary>
+    /// <summary>&lt;column&gt;: a grid column, sized per breakpoint (xs-size … lg-size), or an equal share.</summary>
     [HtmlTargetElement("column")]
     public class ColumnTagHelper : TagHelper
     {
@@ -31,11 +31,10 @@ namespace Velvidor.Web.TagHelpers
         [HtmlAttributeName("sm-size")] public int? SmSize { get; set; }
         [HtmlAttributeName("md-size")] public int? MdSize { get; set; }
         [HtmlAttributeName("lg-size")] public int? LgSize { get; set; }
-        [HtmlAttributeName("xl-size")] public int? XlSize { get; set; }
 
         public override void Process(TagHelperContext context, TagHelperOutput output)
         {
-            var sizes = new[] { ("", XsSize), ("sm-", SmSize), ("md-", MdSize), ("lg-", LgSize), ("xl-", XlSize) }
+            var sizes = new[] { ("", XsSize), ("sm-", SmSize), ("md-", MdSize), ("lg-", LgSize) }
                 .Where(s => s.Item2.HasValue).Select(s => $"col-{s.Item1}{s.Item2}").ToList();
             output.As("div", sizes.Count == 0 ? "col" : string.Join(" ", sizes));
         }
