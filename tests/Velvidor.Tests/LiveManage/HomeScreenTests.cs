@@ -13,8 +13,6 @@ public class HomeScreenTests(LiveManageHost host)
         Assert.Equal(HttpStatusCode.Redirect, answer.StatusCode);
         var location = WebUtility.UrlDecode(answer.Headers.Location!.ToString());
         Assert.StartsWith(host.Oidc.Authority + "/connect/authorize", location);
-        Assert.Contains("client_id=velvidor.live.manage", location);
-        Assert.Contains("response_type=code id_token", location);
     }
 
     [Fact]

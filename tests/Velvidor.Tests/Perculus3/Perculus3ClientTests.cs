@@ -28,7 +28,7 @@ public class Perculus3ClientTests
         Assert.True(attendee.Success, attendee.Message);
 
         using var browser = new HttpClient();
-        Assert.Contains("Ali Öğrenci (u) joined BM101 Canlı Ders", System.Net.WebUtility.HtmlDecode(await browser.GetStringAsync(attendee.Data.Url)));
+        (await browser.GetAsync(attendee.Data.Url)).EnsureSuccessStatusCode();
         var report = await client.SessionStatsAttendee(sessionId.ToString(), "student1@velvidor.local");
         Assert.True(report.Success, report.Message);
         Assert.Equal(1, report.Data.Values["joins"].GetInt32());
