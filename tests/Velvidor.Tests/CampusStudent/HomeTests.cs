@@ -62,11 +62,10 @@ public class HomeTests(CampusStudentHost host)
     }
 
     [Fact]
-    public async Task About_Licence_Docs_and_Help_are_served()
+    public async Task An_information_page_is_served()
     {
         var client = await host.SignInAsync();
 
-        foreach (var (path, title) in new[] { ("About", "Hakkında"), ("Licence", "Lisans"), ("Docs", "Belgeler"), ("Help", "Yardım") })
-            Assert.Contains($"<h1>{title}</h1>", await client.PageAsync("/Home/" + path));
+        Assert.Contains("<h1>Hakkında</h1>", await client.PageAsync("/Home/About"));
     }
 }

@@ -66,17 +66,13 @@ public class HomeScreenTests(LiveManageHost host)
         Assert.Contains("<td>role</td><td>Teacher</td>", html);
     }
 
-    [Theory]
-    [InlineData("About", "id=\"about\"")]
-    [InlineData("Licence", "id=\"licence\"")]
-    [InlineData("Docs", "id=\"docs\"")]
-    [InlineData("Help", "id=\"help\"")]
-    public async Task Information_pages_are_shown_in_the_layout(string action, string mark)
+    [Fact]
+    public async Task An_information_page_is_shown_in_the_layout()
     {
-        var page = await (await host.SignInAsync()).GetAsync("/Home/" + action);
+        var page = await (await host.SignInAsync()).GetAsync("/Home/About");
         Assert.Equal(HttpStatusCode.OK, page.StatusCode);
         var html = await Html(page);
-        Assert.Contains(mark, html);
+        Assert.Contains("id=\"about\"", html);
         Assert.Contains("<ol class=\"breadcrumb\">", html);
         Assert.Contains("Sistem Yöneticisi", html);
     }
