@@ -15,16 +15,20 @@ namespace Velvidor.Tests.Sync;
 /// BM101-B); the university systems (stubs/sis/sis.json) list student1 in B, student2 and student3 in A and the new
 /// student4 in A, and not student5.
 /// </summary>
-public class SyncHubTests : IClassFixture<SyncHost>
+public class SyncHubTests : IClassFixture<SyncHost>, IDisposable
 {
     private readonly SyncHost host;
+    private readonly IWebProxy machineProxy = HttpClient.DefaultProxy;
 
     public SyncHubTests(SyncHost host)
     {
         this.host = host;
-        // GaldarelHub calls its university's fixed address: this machine's proxy setting points it at the stand-in.
+        // GaldarelHub calls its university's fixed address: the proxy setting (HTTP_PROXY, with this machine bypassed)
+        // points it at the stand-in.
         HttpClient.DefaultProxy = new WebProxy(host.Sis.Url) { BypassProxyOnLocal = true };
     }
+
+    public void Dispose() => HttpClient.DefaultProxy = machineProxy;
 
     [Theory]
     [InlineData("sync/galdarel", 1)]
