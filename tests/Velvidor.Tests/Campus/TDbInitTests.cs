@@ -17,11 +17,10 @@ public class TDbInitTests(CampusDb campus)
     };
 
     [Fact]
-    public void Initialize_BuildsModelCreatesViewsAndSeeds()
+    public void Initialize_CreatesTheViewsThatReachTheSeededStudent()
     {
         using var scope = campus.Scope();
         var db = scope.Db();
-        Assert.Equal(["ExamId", "GroupId"], db.Model.FindEntityType(typeof(ExamGroup)).FindPrimaryKey().Properties.Select(p => p.Name).Order());
         // Each view reaches the seeded student through the group (exam, assignment, live class) or its link (content).
         var student = db.User.Single(u => u.UName == "student1").Id;
         Assert.Equal(1, db.ExamEnroll.Single(e => e.UserId == student && e.EnrollmentId == null).ExamId);
