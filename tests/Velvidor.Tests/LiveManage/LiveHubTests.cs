@@ -101,7 +101,7 @@ public class LiveHubTests(LiveDashboardHost host)
     [Fact]
     public async Task Dashboard_renders_its_widgets_and_LiveData_gives_the_totals()
     {
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         var html = WebUtility.HtmlDecode(await client.GetStringAsync("/"));
         foreach (var part in new[] { "live.roomCount", "Sunucular", "Son İşlemler", "Başladı 501", "Servisler", "Bugün", "Katılımcılar", "/js/Home.js" })
             Assert.Contains(part, html);
@@ -114,7 +114,7 @@ public class LiveHubTests(LiveDashboardHost host)
     [Fact]
     public async Task Cascading_lists_follow_department_then_unit()
     {
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         async Task<string> Texts(string url) => string.Join(",", JsonDocument.Parse(await client.GetStringAsync(url)).RootElement.EnumerateArray().Select(i => i.GetProperty("Text").GetString()));
         Assert.Equal("Bilgisayar Mühendisliği", await Texts("/Home/DepartmentList/0"));
         Assert.Equal("Bilgisayar Mühendisliği Lisans", await Texts("/Home/UnitList/1"));
@@ -137,7 +137,7 @@ public class LiveWorkerRunTests(LiveWorkersHost host)
         await hub.StartAsync();
         await hub.InvokeAsync("LoadServices", "StatsService");
 
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("/Home/RunService?service=StatsService")).StatusCode);
 
         // Sent while the request ran; the next poll brings them (the worker's own loop waits 20 s before its first run).

@@ -1,15 +1,9 @@
-using System.Net.Http.Headers;
-using System.Security.Claims;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore;
-using Microsoft.AspNetCore.Authentication;
-using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Hosting;
-using Microsoft.AspNetCore.Mvc.Testing.Handlers;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
-using Microsoft.Extensions.Options;
 using Velvidor.Data;
 using Velvidor.Live.Data;
 using Velvidor.Live.Manage;
@@ -99,23 +93,6 @@ public class LiveManageHost : IAsyncLifetime
         var callback = await Oidc.SignInAsync(client, user, password ?? user);
         if (callback.StatusCode != System.Net.HttpStatusCode.Redirect)
             throw new InvalidOperationException($"Sign-in of {user} ended with {(int)callback.StatusCode}.");
-        return client;
-    }
-
-    /// <summary>
-    /// A shortcut for screen tests: a client carrying a sign-in cookie with the given claims, protected with the app's
-    /// own key ring, without the round trip through the stand-in (SignInAsync is the real path).
-    /// </summary>
-    public HttpClient SignedIn(int userId = 1, string name = "Sistem Yöneticisi", params string[] roles)
-    {
-        var identity = new ClaimsIdentity("oidc", "name", "role");
-        identity.AddClaim(new Claim("sub", userId.ToString()));
-        identity.AddClaim(new Claim("name", name));
-        foreach (var role in roles.Length == 0 ? ["Admin"] : roles) identity.AddClaim(new Claim("role", role));
-        var options = Services.GetRequiredService<IOptionsMonitor<CookieAuthenticationOptions>>().Get("Cookies");
-        var ticket = new AuthenticationTicket(new ClaimsPrincipal(identity), new AuthenticationProperties { IssuedUtc = DateTimeOffset.UtcNow, ExpiresUtc = DateTimeOffset.UtcNow.AddHours(1) }, "Cookies");
-        var client = Client();
-        client.DefaultRequestHeaders.Add("Cookie", $"{options.Cookie.Name}={options.TicketDataFormat.Protect(ticket)}");
         return client;
     }
 

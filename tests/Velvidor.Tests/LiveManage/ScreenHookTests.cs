@@ -10,7 +10,7 @@ public class ScreenHookTests(ScreenHost host)
     [Fact]
     public async Task A_hook_is_created_on_BBB_with_the_settings_callback_listed_and_destroyed_and_events_are_taken()
     {
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         var callback = host.Campus(db => db.CompanySetting.Single(s => s.GroupKey == "Bbb" && s.SettingKey == "HooksCallbackUrl").SettingValue);
         var created = await client.GetAsync("/Hook/Create?ServerId=1");
         Assert.Equal("/Hook/List?ServerId=1", created.Headers.Location?.OriginalString);
@@ -32,7 +32,7 @@ public class ScreenHookTests(ScreenHost host)
     [Fact]
     public async Task Settings_and_performance_screens_are_shown()
     {
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         Assert.Contains("<form method=\"post\" action=\"/Index\">", await Page(client, "/Settings/Index"));
         Assert.Equal(HttpStatusCode.OK, (await client.PostAsync("/Index", new FormUrlEncodedContent([]))).StatusCode);
         Assert.Contains("Performans", await Page(client, "/Performance/Index"));

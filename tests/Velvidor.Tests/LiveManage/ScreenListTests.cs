@@ -18,7 +18,7 @@ public class ScreenListTests(ScreenHost host)
     public async Task Each_list_shows_its_screen_and_finds_rows_by_the_search_box(string list, string search, string member, string found)
     {
         Rows();
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         var page = await Page(client, $"/{list}/Index");
         Assert.Contains($"url = \"/{list}/IndexData\"", page);
         Assert.Contains("name=\"SearchBox\"", page);
@@ -31,7 +31,7 @@ public class ScreenListTests(ScreenHost host)
     public async Task Session_list_holds_unfinished_sessions_and_record_list_finished_ones_by_status()
     {
         Rows();
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         string[] Of(System.Text.Json.Nodes.JsonNode t) => Names(t, "SessionName").Where(n => n.StartsWith("Liste")).Order().ToArray();
         Assert.Equal(["Liste canlı", "Liste planlı"], Of(await Table(client, "/Session/IndexData", ("Length", "50"))));
         Assert.Equal(["Liste canlı"], Of(await Table(client, "/Session/IndexData", ("Length", "50"), ("Status", "3"))));
@@ -46,14 +46,14 @@ public class ScreenListTests(ScreenHost host)
     public async Task Meeting_status_filter_reads_not_started_running_and_ended_from_the_time(string status, string names)
     {
         Rows();
-        var table = await Table(host.SignedIn(), "/Meeting/IndexData", ("Length", "50"), ("Status", status), ("SortOrder", "MeetingName ASC"));
+        var table = await Table(await host.SignInAsync(), "/Meeting/IndexData", ("Length", "50"), ("Status", status), ("SortOrder", "MeetingName ASC"));
         Assert.Equal(names.Split(','), Names(table, "MeetingName"));
     }
 
     [Fact]
     public async Task Sorting_follows_the_column_sort_property_and_paging_counts_before_and_after_the_filters()
     {
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         (string, string)[] ByUnit(string dir) => [("SortOrder", "UnitName " + dir), ("ColumnsData[0].Name", "CourseName"), ("ColumnsData[1].Name", "UnitName"), ("ColumnsData[1].SortProperty", "Unit.UnitName")];
         var page = await Table(client, "/Course/IndexData", [("Start", "0"), ("Length", "1"), .. ByUnit("DESC")]);
         Assert.Equal(["Analiz"], Names(page, "CourseName"));

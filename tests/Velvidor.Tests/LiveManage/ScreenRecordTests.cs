@@ -15,7 +15,7 @@ public class ScreenRecordTests(ScreenHost host)
         Assert.Equal(HttpStatusCode.OK, (await host.Client().GetAsync($"/Record/Ready?SessionKey={session.SessionKey}&MeetingId=0")).StatusCode);
         Assert.Equal(8, host.Live(db => db.Session.Single(s => s.SessionId == 31).Status));
 
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         var details = await Page(client, "/Record/Details/31");
         Assert.Contains("<td>Record.Ready</td><td>Yayınlandı</td><td>int-31</td>", details);
         Assert.Contains("0 moderatör", details);

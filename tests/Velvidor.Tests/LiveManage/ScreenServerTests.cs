@@ -13,7 +13,7 @@ public class ScreenServerTests(ScreenHost host)
     public async Task Servers_are_listed_with_todays_sessions_added_edited_and_reached_through_their_screens()
     {
         host.Session(41, "Bugünkü oturum", 1, DateTime.Now);
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         var today = Regex.Match(await Page(client, "/Server/Index"), ">bbb-1</a>.*?<td class=\"today\">(\\d+)</td>", RegexOptions.Singleline);
         Assert.True(int.Parse(today.Groups[1].Value) >= 1);
 

@@ -20,7 +20,7 @@ public class ScreenSessionTests(ScreenHost host)
     [Fact]
     public async Task An_added_session_runs_on_BBB_is_listed_shows_its_attendees_is_joined_and_ended_and_its_end_is_called_back()
     {
-        var client = host.SignedIn();
+        var client = await host.SignInAsync();
         var key = Regex.Match(await Page(client, "/Session/Add?ServerId=1"), "name=\"SessionKey\" value=\"([^\"]+)\"").Groups[1].Value;
         var added = await client.PostAsync("/Session/Add", new FormUrlEncodedContent(new Dictionary<string, string>
             { ["ServerId"] = "1", ["ServerName"] = "bbb-1", ["SessionKey"] = key, ["Name"] = "Deneme Oturumu" }));
@@ -64,15 +64,15 @@ public class ScreenSessionTests(ScreenHost host)
     [Fact]
     public async Task Join_url_is_signed_over_its_query_with_the_server_secret_for_the_meeting_in_lower_case()
     {
-        var location = (await host.SignedIn(5, "Ali Veli").GetAsync("/Session/Join?ServerId=1&MeetingId=ABC-Def")).Headers.Location;
+        var location = (await (await host.SignInAsync()).GetAsync("/Session/Join?ServerId=1&MeetingId=ABC-Def")).Headers.Location;
         Assert.StartsWith(host.Agent.Url + "/bigbluebutton/api/join?", location.ToString());
         var query = location.Query.TrimStart('?');
         var at = query.LastIndexOf("&checksum=", StringComparison.Ordinal);
         Assert.Equal(Convert.ToHexStringLower(SHA1.HashData(Encoding.UTF8.GetBytes("join" + query[..at] + ScreenAgent.Secret))), query[(at + 10)..]);
         var parameters = QueryHelpers.ParseQuery(query);
         Assert.Equal("abc-def", parameters["meetingID"]);
-        Assert.Equal("Ali Veli", parameters["fullName"]);
-        Assert.Equal("5", parameters["userID"]);
+        Assert.Equal("Sistem Yöneticisi", parameters["fullName"]);
+        Assert.Equal("1", parameters["userID"]);
         Assert.Equal("tmp", parameters["password"]);
     }
 
