@@ -29,6 +29,24 @@ public static class CampusExample
         Print("session audit", [SessionAudit(services)]);
         Print("storage", await Storage(services));
         Print("report", Report(services));
+        Print("search, simulation, menu, dashboard", Components(services));
+    }
+
+    /// <summary>What the frame's view components (SearchList, SimulateList, SubMenu) and the dashboard show: a search kept
+    /// in the history, a simulated user, the company's menu and dashboard.</summary>
+    public static List<string> Components(IServiceProvider services)
+    {
+        var search = services.GetRequiredService<Velvidor.Services.Search.ISearchService>();
+        var simulate = services.GetRequiredService<Velvidor.Services.Simulation.ISimulateService>();
+        var added = search.Add("User", "Zeynep");
+        var simulated = simulate.Add(4, "student2", null);
+        return
+        [
+            $"search {added.Data}: " + string.Join(", ", search.List().Items.Select(s => s.SearchType + ":" + s.Search)),
+            $"simulate {simulated.Data}: " + string.Join(", ", simulate.List().Select(s => s.TUserName)),
+            $"menu: {services.GetRequiredService<Velvidor.Services.Menu.IMenuService>().Menu().Count} items",
+            $"dashboard: {services.GetRequiredService<Velvidor.Services.Dashboard.IDashboardService>().Dashboard(1)?.Columns?.Count ?? 0} columns",
+        ];
     }
 
     static void Print(string job, IEnumerable<string> lines)

@@ -76,4 +76,12 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
         var lines = campus.Run(CampusExample.Report);
         Assert.Equal(["True ok _Öğrenciler.xlsx", "Header | UName | Name | Surname", "Value | student1 | Ali | Öğrenci", "Value | student2 | Zeynep | Öğrenci"], lines);
     }
+
+    [Fact]
+    public void Search_history_and_simulation_keep_what_the_view_components_list()
+    {
+        var lines = campus.Run(CampusExample.Components);
+        Assert.Matches(@"^search \d+: User:Zeynep$", lines[0]);
+        Assert.EndsWith(": student2", lines[1]);
+    }
 }
