@@ -6,6 +6,7 @@ var examples = new Dictionary<string, Func<string[], Task>>(StringComparer.Ordin
     ["excel"] = Velvidor.Examples.Libraries.ExcelExample.RunAsync,
     ["templates"] = Velvidor.Examples.Libraries.TemplateExample.RunAsync,
     ["campus"] = Velvidor.Examples.Campus.CampusExample.RunAsync,
+    ["campus-web"] = Velvidor.Examples.Campus.CampusExample.ServeAsync,
 };
 
 if (args.Length == 0 || !examples.TryGetValue(args[0], out var run))

@@ -38,6 +38,8 @@ public class CampusStartup : AppStartup<CampusStartup>
         services.AddScoped<ITemplateService, RazorTemplateService>();
         services.AddDbContext<ReportingDb>(o => o.UseSqlServer(Configuration.GetConnectionString("TDb")));
         services.AddScoped<IReportService, ReportService>();
+        services.AddAccessTokenService();
+        services.AddHttpClient<AccessTokenService2>();
     }
 
     public override void AddMapperServices(IServiceCollection services)
