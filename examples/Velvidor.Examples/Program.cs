@@ -1,6 +1,9 @@
 // Each example does a library caller's part: its name is the first argument.
 var examples = new Dictionary<string, Func<string[], Task>>(StringComparer.OrdinalIgnoreCase)
 {
+    ["sync-pulls"] = Velvidor.Examples.Sync.SyncPulls.Run,
+    ["sync-import"] = Velvidor.Examples.Sync.SyncImports.Run,
+    ["sync-history"] = Velvidor.Examples.Sync.SyncHistory.Run,
     ["host"] = Velvidor.Examples.Host.ExampleHost.RunAsync,
     ["logging"] = Velvidor.Examples.Libraries.LoggingExample.RunAsync,
     ["excel"] = Velvidor.Examples.Libraries.ExcelExample.RunAsync,

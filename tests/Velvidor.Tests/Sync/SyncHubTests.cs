@@ -15,16 +15,20 @@ namespace Velvidor.Tests.Sync;
 /// BM101-B); the university systems (stubs/sis/sis.json) list student1 in B, student2 and student3 in A and the new
 /// student4 in A, and not student5.
 /// </summary>
-public class SyncHubTests : IClassFixture<SyncHost>
+public class SyncHubTests : IClassFixture<SyncHost>, IDisposable
 {
     private readonly SyncHost host;
+    private readonly IWebProxy machineProxy = HttpClient.DefaultProxy;
 
     public SyncHubTests(SyncHost host)
     {
         this.host = host;
-        // GaldarelHub calls its university's fixed address: this machine's proxy setting points it at the stand-in.
+        // GaldarelHub calls its university's fixed address: the proxy setting (HTTP_PROXY, with this machine bypassed)
+        // points it at the stand-in.
         HttpClient.DefaultProxy = new WebProxy(host.Sis.Url) { BypassProxyOnLocal = true };
     }
+
+    public void Dispose() => HttpClient.DefaultProxy = machineProxy;
 
     [Theory]
     [InlineData("sync/galdarel", 1)]
@@ -57,7 +61,7 @@ public class SyncHubTests : IClassFixture<SyncHost>
         var states = new ConcurrentQueue<int>();
         var progress = new ConcurrentQueue<int>();
         var paused = new TaskCompletionSource();
-        await using var connection = run.Hub(hub);
+        await using var connection = await run.Hub(hub);
         connection.On<int>("StateChanged", s => states.Enqueue(s));
         connection.On<System.Text.Json.JsonElement>("CourseProgress", c => progress.Enqueue(c.GetProperty("progress").GetInt32()));
         connection.On<System.Text.Json.JsonElement>("Paused", _ => paused.TrySetResult());
@@ -91,6 +95,16 @@ public class SyncHubTests : IClassFixture<SyncHost>
         var history = new MongoClient(host.Mongo.ConnectionString).GetDatabase("velvidor_sync");
         Assert.Equal(1, history.GetCollection<BsonDocument>("Sync").CountDocuments(new BsonDocument("SyncId", syncId)));
         Assert.Equal(1, history.GetCollection<BsonDocument>("Courses").CountDocuments(new BsonDocument { { "SyncId", syncId }, { "Completed", true } }));
+    }
+
+    [Fact]
+    public async Task A_hub_sends_a_caller_who_has_not_signed_in_to_the_sign_in_service()
+    {
+        using var run = host.Start(3);
+        var response = await run.Server.CreateClient().GetAsync("sync/zenronia");
+
+        Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
+        Assert.StartsWith(host.Oidc.Authority + "/connect/authorize", response.Headers.Location.ToString());
     }
 
     private static User Student(TDb db, string uname, string number, bool canceled)
