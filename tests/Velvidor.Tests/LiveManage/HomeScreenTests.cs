@@ -88,6 +88,18 @@ public class HomeScreenTests(LiveManageHost host)
         Assert.DoesNotContain("<ol class=\"breadcrumb\">", html);
     }
 
+    [Fact]
+    public async Task A_search_through_Home_Search_is_listed_in_the_header()
+    {
+        var client = await host.SignInAsync();
+        var text = "ara-" + Guid.NewGuid().ToString("N")[..8];
+        var search = await client.GetAsync($"/Home/Search?SearchType=Course&Search={text}");
+        Assert.Equal(HttpStatusCode.Redirect, search.StatusCode);
+        var html = await Html(await client.GetAsync("/Home/About"));
+        var nav = html[html.IndexOf("<nav")..html.IndexOf("</nav>")];
+        Assert.Contains($"<i class=\"fa fa-book\"></i> {text}</a>", nav);
+    }
+
     /// <summary>The page's text with its character references decoded (Razor encodes the non-ASCII letters).</summary>
     private static async Task<string> Html(HttpResponseMessage page) => WebUtility.HtmlDecode(await page.Content.ReadAsStringAsync());
 }
