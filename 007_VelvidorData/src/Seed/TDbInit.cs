@@ -107,6 +107,9 @@ namespace Velvidor.Data.Seed
             }
         }
 
+        /// <summary>Adds the rows of one section of a seed-shaped file (how tests and tries put the rows users' work makes).</summary>
+        public static void AddRows(TDb db, string path, string section) => AddRows(db, JsonNode.Parse(File.ReadAllText(path))[section]);
+
         private static JsonObject Seed() => JsonNode.Parse(File.ReadAllText(SeedPath)).AsObject();
 
         /// <summary>Adds the rows of each named table of a seed section, table by table in their order.</summary>

@@ -20,7 +20,11 @@ public class CampusDb : IDisposable
     {
         using var scope = Scope();
         TDbInit.Initialize(scope.ServiceProvider);
+        AddRows(scope.Db());
     }
+
+    /// <summary>Puts the rows users' work makes (contents, exams, assignments, live classes, enrolment stats) from campus-rows.json.</summary>
+    public static void AddRows(TDb db) => TDbInit.AddRows(db, Path.Combine(AppContext.BaseDirectory, "Campus", "campus-rows.json"), "Rows");
 
     /// <summary>A scope of a provider that registers TDb as the apps do, on the seeded file (or the given one).</summary>
     public IServiceScope Scope(string file = null)

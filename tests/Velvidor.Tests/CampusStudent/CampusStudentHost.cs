@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using Velvidor.Data;
 using Velvidor.Tests.SignIn;
 
@@ -42,6 +43,14 @@ public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.C
     {
         builder.UseEnvironment("Production").UseContentRoot(Root);
         builder.ConfigureTestServices(Oidc.Apply);
+    }
+
+    /// <summary>The app's start makes and seeds TDb; the rows users' work makes are put after it.</summary>
+    protected override IHost CreateHost(IHostBuilder builder)
+    {
+        var host = base.CreateHost(builder);
+        using (var scope = host.Services.CreateScope()) Campus.CampusDb.AddRows(scope.ServiceProvider.GetRequiredService<TDb>());
+        return host;
     }
 
     /// <summary>A client that keeps cookies and follows no redirects, not signed in.</summary>

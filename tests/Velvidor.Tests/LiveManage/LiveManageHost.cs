@@ -78,6 +78,7 @@ public class LiveManageHost : IAsyncLifetime
                 }
             });
         Server = new TestServer(builder);
+        Campus(db => { Velvidor.Tests.Campus.CampusDb.AddRows(db); return 0; });
     }
 
     /// <summary>Test services over the program's own.</summary>
