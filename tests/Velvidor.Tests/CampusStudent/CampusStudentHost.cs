@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Hosting;
 using Velvidor.Data;
 using Velvidor.Tests.SignIn;
 
@@ -46,11 +45,11 @@ public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.C
     }
 
     /// <summary>The app's start makes and seeds TDb; the rows users' work makes are put after it.</summary>
-    protected override IHost CreateHost(IHostBuilder builder)
+    protected override TestServer CreateServer(IWebHostBuilder builder)
     {
-        var host = base.CreateHost(builder);
-        using (var scope = host.Services.CreateScope()) Campus.CampusDb.AddRows(scope.ServiceProvider.GetRequiredService<TDb>());
-        return host;
+        var server = base.CreateServer(builder);
+        using (var scope = server.Services.CreateScope()) Campus.CampusDb.AddRows(scope.ServiceProvider.GetRequiredService<TDb>());
+        return server;
     }
 
     /// <summary>A client that keeps cookies and follows no redirects, not signed in.</summary>
