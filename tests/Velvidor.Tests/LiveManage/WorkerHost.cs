@@ -61,7 +61,6 @@ public sealed class WorkerHost : IDisposable
         LiveDbInit.Initialize(LiveDb());
         using (var db = TDb())
         {
-            Campus.CampusDb.AddRows(db);
             // The seeded provider is this BBB server; the store and player addresses are the store's.
             db.VClassProvider.Single(p => p.ProviderId == 1).Url = BbbUrl;
             Setting(db, "StoreAuto", "True");
