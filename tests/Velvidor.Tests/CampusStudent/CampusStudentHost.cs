@@ -44,6 +44,14 @@ public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.C
         builder.ConfigureTestServices(Oidc.Apply);
     }
 
+    /// <summary>The app's start makes and seeds TDb; the rows users' work makes are put after it.</summary>
+    protected override TestServer CreateServer(IWebHostBuilder builder)
+    {
+        var server = base.CreateServer(builder);
+        using (var scope = server.Services.CreateScope()) Campus.CampusDb.AddRows(scope.ServiceProvider.GetRequiredService<TDb>());
+        return server;
+    }
+
     /// <summary>A client that keeps cookies and follows no redirects, not signed in.</summary>
     public HttpClient Anonymous() => OidcStandIn.AppClient(Server.CreateHandler());
 
