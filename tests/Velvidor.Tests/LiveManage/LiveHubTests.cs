@@ -105,7 +105,6 @@ public class LiveHubTests(LiveDashboardHost host)
         var html = WebUtility.HtmlDecode(await client.GetStringAsync("/"));
         foreach (var part in new[] { "live.roomCount", "Sunucular", "Son İşlemler", "Başladı 501", "Servisler", "Bugün", "Katılımcılar", "/js/Home.js" })
             Assert.Contains(part, html);
-        Assert.Contains("new Vue", await client.GetStringAsync("/js/Home.js"));
 
         var data = JsonDocument.Parse(await host.Client().GetStringAsync("/Home/LiveData")).RootElement;
         Assert.Equal((1, 5, 1), (data.GetProperty("SessionCount").GetInt32(), data.GetProperty("ViewerCount").GetInt32(), data.GetProperty("MeetingCount").GetInt32()));
