@@ -149,7 +149,6 @@ public class RecordController : BaseController<RecordController>
 
 
     [HttpGet]
-    [AllowAnonymous]
     public IActionResult Ready(Guid SessionKey, int MeetingId)
     {
         try

@@ -301,7 +301,6 @@ namespace Velvidor.Live.Manage.Controllers
         }
 
         [HttpGet]
-        [AllowAnonymous]
         public IActionResult Ended(Guid SessionKey, int MeetingId)
         {
             try
