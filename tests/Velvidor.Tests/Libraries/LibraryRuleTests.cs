@@ -59,12 +59,9 @@ public class LibraryRuleTests
     };
 
     [Fact]
-    public void DataTables_request_pages_from_start_and_length_and_orders_by_its_column()
+    public void DataTables_request_without_order_or_length_takes_the_default_order_and_the_first_page()
     {
-        var page = Table(20, 10, "desc").PrepareSearch();
-        Assert.Equal((3, 10, "Name DESC"), (page.PageIndex, page.PageSize, page.OrderBy));
-        Assert.Equal("Name", Table(0, 10, "asc").PrepareSearch().OrderBy);
-        // No order sent: the table's default order; no length: the first page.
+        // Paging and a sent order are taken through the host in HostJobTests.Meetings_table_pages_and_orders_the_meeting_search.
         var unordered = Table(0, 0).PrepareSearch();
         Assert.Equal((1, "MeetingId"), (unordered.PageIndex, unordered.OrderBy));
     }
