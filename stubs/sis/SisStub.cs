@@ -1,6 +1,6 @@
 // Stand-in for the university information systems that the campus sync clients (042, 062, 068, 076) call. Every answer is
 // read off the data file given at the start, filtered by what the call asks for:
-//   Zenronia  GET  …/Zenronia/{Birimler|FacultyList|DepartmentList|UnitList|LessonList|TeacherList|TeacherList2|StudentList}
+//   Zenronia  GET  …/Zenronia/{Birimler|Birimler2|FacultyList|DepartmentList|UnitList|LessonList|TeacherList|TeacherList2|StudentList}
 //   Welnevik  POST …/WebApi.Authorize/token (password grant), then GET …/Welnevik.WebApi/Talvira/… with the bearer token
 //   Galdarel  GET  …/webServis{FakulteListesi|BolumListesi|DersListesi|DersOgrenciListesi}.php (also as an HTTP proxy)
 //   Pritavik  POST SOAP 1.1 EKampusObsEntegrasyonServis operations

@@ -37,7 +37,7 @@ public sealed class SyncHost : IDisposable
         return Path.Combine(dir.FullName, path);
     }
 
-    /// <summary>A fresh campus database with the given Sync settings, and the program started on it.</summary>
+    /// <summary>A fresh campus database whose Sync settings name the given provider, and the program started on it.</summary>
     public SyncRun Start(int provider) => new(this, provider);
 
     public void Dispose()
