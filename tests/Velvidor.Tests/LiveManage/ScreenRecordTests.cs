@@ -4,18 +4,18 @@ using static Velvidor.Tests.LiveManage.ScreenHost;
 
 namespace Velvidor.Tests.LiveManage;
 
-/// <summary>The recording screens: Ready, Details with the session's log, Play, Preview, Api, ApiMate and Commands.</summary>
+/// <summary>The recording screens: BBB's Ready callback, Details with the session's log, Play, Preview, Api, ApiMate and Commands.</summary>
 [Collection(nameof(ScreenCollection))]
 public class ScreenRecordTests(ScreenHost host)
 {
     [Fact]
-    public async Task A_recording_set_ready_is_published_and_shown_played_and_reached_through_its_calls()
+    public async Task A_recording_called_ready_by_BBB_is_published_and_shown_played_and_reached_through_its_calls()
     {
         var session = host.Session(31, "Kayıt Oturumu", 4, DateTime.Now.AddHours(-2));
-        var client = await host.SignInAsync();
-        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync($"/Record/Ready?SessionKey={session.SessionKey}&MeetingId=0")).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await host.Client().GetAsync($"/Record/Ready?SessionKey={session.SessionKey}&MeetingId=0")).StatusCode);
         Assert.Equal(8, host.Live(db => db.Session.Single(s => s.SessionId == 31).Status));
 
+        var client = await host.SignInAsync();
         var details = await Page(client, "/Record/Details/31");
         Assert.Contains("<td>Record.Ready</td><td>Yayınlandı</td><td>int-31</td>", details);
         Assert.Contains("0 moderatör", details);

@@ -11,14 +11,14 @@ using static Velvidor.Tests.LiveManage.ScreenHost;
 
 namespace Velvidor.Tests.LiveManage;
 
-/// <summary>The session screens: Add on BBB, the list, Details through the agent, Api, Join, Invitation, End and Ended.</summary>
+/// <summary>The session screens: Add on BBB, the list, Details through the agent, Api, Join, Invitation, End and BBB's Ended callback.</summary>
 [Collection(nameof(ScreenCollection))]
 public class ScreenSessionTests(ScreenHost host)
 {
     private readonly HttpClient browser = new(new HttpClientHandler { AllowAutoRedirect = false });
 
     [Fact]
-    public async Task An_added_session_runs_on_BBB_is_listed_shows_its_attendees_is_joined_and_ended_and_marked_ended()
+    public async Task An_added_session_runs_on_BBB_is_listed_shows_its_attendees_is_joined_and_ended_and_its_end_is_called_back()
     {
         var client = await host.SignInAsync();
         var key = Regex.Match(await Page(client, "/Session/Add?ServerId=1"), "name=\"SessionKey\" value=\"([^\"]+)\"").Groups[1].Value;
@@ -56,7 +56,7 @@ public class ScreenSessionTests(ScreenHost host)
         Assert.Equal("/Session?ServerId=1", end.Headers.Location?.OriginalString);
         Assert.False((await bbb.MeetingInfo(key)).Success);
 
-        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync($"/Session/Ended?SessionKey={key}&MeetingId=0")).StatusCode);
+        Assert.Equal(HttpStatusCode.OK, (await host.Client().GetAsync($"/Session/Ended?SessionKey={key}&MeetingId=0")).StatusCode);
         Assert.Equal(4, host.Live(db => db.Session.Single(s => s.SessionId == id).Status));
         Assert.Equal(meetingId, host.Live(db => db.SessionLog.Single(l => l.SessionId == id && l.LogType == "Session.Ended").LogData));
     }

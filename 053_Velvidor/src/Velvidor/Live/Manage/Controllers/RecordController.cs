@@ -149,6 +149,7 @@ public class RecordController : BaseController<RecordController>
 
 
     [HttpGet]
+    [AllowAnonymous]
     public IActionResult Ready(Guid SessionKey, int MeetingId)
     {
         try

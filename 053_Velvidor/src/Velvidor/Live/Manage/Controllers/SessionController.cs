@@ -301,6 +301,7 @@ namespace Velvidor.Live.Manage.Controllers
         }
 
         [HttpGet]
+        [AllowAnonymous]
         public IActionResult Ended(Guid SessionKey, int MeetingId)
         {
             try
