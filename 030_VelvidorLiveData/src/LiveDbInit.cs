@@ -2,6 +2,7 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using Velvidor.Data;
 
 namespace Velvidor.Live.Data;
 
@@ -24,15 +25,7 @@ public static class LiveDbInit
     }
 
     /// <summary>Creates the views and then the procedures from the T-SQL scripts shipped in Sql/.</summary>
-    public static void CreateObjects(LiveDb db)
-    {
-        var assembly = typeof(LiveDbInit).Assembly;
-        foreach (var name in assembly.GetManifestResourceNames().Where(n => n.StartsWith("Sql/")).OrderBy(n => n.StartsWith("Sql/Procedures/")).ThenBy(n => n))
-        {
-            using var reader = new StreamReader(assembly.GetManifestResourceStream(name));
-            db.Database.ExecuteSqlRaw(reader.ReadToEnd());
-        }
-    }
+    public static void CreateObjects(LiveDb db) => db.Database.ExecuteScripts(typeof(LiveDbInit).Assembly);
 
     /// <summary>Adds the seed's rows of each table that has none yet.</summary>
     public static void CreateRows(LiveDb db)

@@ -97,15 +97,7 @@ namespace Velvidor.Data.Seed
         }
 
         /// <summary>Creates the views and then the procedures from the T-SQL scripts shipped in Sql/.</summary>
-        public static void CreateObjects(TDb db)
-        {
-            var assembly = typeof(TDbInit).Assembly;
-            foreach (var name in assembly.GetManifestResourceNames().Where(n => n.StartsWith("Sql/")).OrderBy(n => n.StartsWith("Sql/Procedures/")).ThenBy(n => n))
-            {
-                using var reader = new StreamReader(assembly.GetManifestResourceStream(name));
-                db.Database.ExecuteSqlRaw(reader.ReadToEnd());
-            }
-        }
+        public static void CreateObjects(TDb db) => db.Database.ExecuteScripts(typeof(TDbInit).Assembly);
 
         /// <summary>Adds the rows of one section of a seed-shaped file (how tests and tries put the rows users' work makes).</summary>
         public static void AddRows(TDb db, string path, string section) => AddRows(db, JsonNode.Parse(File.ReadAllText(path))[section]);
