@@ -1,4 +1,3 @@
-using System.Text.Json;
 using System.Text.Json.Nodes;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -32,13 +31,8 @@ public static class LiveDbInit
     {
         foreach (var (set, rows) in JsonNode.Parse(File.ReadAllText(SeedPath)).AsObject())
         {
-            var property = typeof(LiveDb).GetProperty(set);
-            var query = (IQueryable<object>)property.GetValue(db);
-            if (query.Any()) continue;
-            var type = property.PropertyType.GetGenericArguments()[0];
-            foreach (var row in rows.AsArray())
-                db.Add(row.Deserialize(type));
-            db.SaveChanges();
+            if (!((IQueryable<object>)typeof(LiveDb).GetProperty(set).GetValue(db)).Any())
+                db.AddRows(set, rows);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Velvidor.Data.Seed
             if (!test)
             {
                 var seed = Seed();
-                AddRows(db, "Company", new JsonArray(seed["Company"].DeepClone()));
+                db.AddRows("Company", new JsonArray(seed["Company"].DeepClone()));
                 AddRows(db, seed["Tenant"]);
             }
             CreateOrganization(db);
@@ -108,15 +108,7 @@ namespace Velvidor.Data.Seed
         private static void AddRows(TDb db, JsonNode section)
         {
             foreach (var (set, rows) in section?.AsObject() ?? new JsonObject())
-                AddRows(db, set, rows);
-        }
-
-        private static void AddRows(TDb db, string set, JsonNode rows)
-        {
-            var type = typeof(TDb).GetProperty(set).PropertyType.GetGenericArguments()[0];
-            foreach (var row in rows.AsArray())
-                db.Add(row.Deserialize(type));
-            db.SaveChanges();
+                db.AddRows(set, rows);
         }
 
         private class SeedOptions<T>(T value) : ITenancyOptions<T> where T : TenancyOption
