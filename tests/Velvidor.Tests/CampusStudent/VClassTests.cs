@@ -89,14 +89,14 @@ public class VClassTests(ExamHost host)
         var (notRunning, _) = await Enroll(client, NewClass(1, DateTime.Now.AddMinutes(-5), idle));
         Assert.Contains("Yetkili bekleniyor", await client.PageAsync(notRunning));
 
-        var (running, eid) = await Enroll(client, NewClass(1, DateTime.Now.AddMinutes(-5), await Meeting()));
+        var meeting = await Meeting();
+        var (running, eid) = await Enroll(client, NewClass(1, DateTime.Now.AddMinutes(-5), meeting));
         var join = await client.GetAsync(running);
 
         Assert.Equal(HttpStatusCode.Redirect, join.StatusCode);
-        Assert.StartsWith(host.BbbUrl + "/bigbluebutton/api/join?", join.Headers.Location.ToString());
-        using (var browser = new HttpClient())
-            Assert.Contains("BigBlueButton stand-in: joined.", await browser.GetStringAsync(join.Headers.Location));
         var e = App.Db(db => db.VClassEnrollment.Find(eid));
+        Assert.Equal(new Uri(e.Url), join.Headers.Location);
+        Assert.StartsWith($"{host.BbbUrl}/bigbluebutton/api/join?meetingID={meeting}&", e.Url);
         Assert.Equal((1, 1), ((int)e.Status, (int)e.LiveCount));
     }
 
@@ -137,10 +137,9 @@ public class VClassTests(ExamHost host)
         var answer = await client.GetAsync(details);
 
         Assert.Equal(HttpStatusCode.Redirect, answer.StatusCode);
-        var name = App.Db(db => db.VClass.Find(id).Name);
-        using var browser = new HttpClient();
-        Assert.Contains($"Ali Öğrenci (u) joined {name}", WebUtility.HtmlDecode(await browser.GetStringAsync(answer.Headers.Location)));
         Assert.NotNull(App.Db(db => db.VClass.Find(id).ImportGuid));
-        Assert.NotNull(App.Db(db => db.VClassEnrollment.Find(eid).Code));
+        var e = App.Db(db => db.VClassEnrollment.Find(eid));
+        Assert.Equal($"{App.Db(db => db.VClassProvider.Find(host.Perculus3ProviderId).Url)}/app/?c={e.Code}", answer.Headers.Location.ToString());
+        Assert.Equal((1, 1), ((int)e.Status, (int)e.LiveCount));
     }
 }
