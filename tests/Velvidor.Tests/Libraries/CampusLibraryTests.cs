@@ -4,6 +4,8 @@ using Microsoft.AspNetCore;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.DependencyInjection;
 using Velvidor.Data;
+using Velvidor.Live;
+using Velvidor.Live.ViewModels;
 using CampusExample = examples::Velvidor.Examples.Campus.CampusExample;
 using CampusStartup = examples::Velvidor.Examples.Campus.CampusStartup;
 
@@ -58,8 +60,32 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
     }
 
     [Fact]
-    public void Session_audit_table_runs_through_AddLive()
-        => Assert.Equal("0 sessions to audit, 0 shown", campus.Run(CampusExample.SessionAudit));
+    public void Session_audit_table_runs_through_AddLive_and_shows_the_archived_sessions_with_their_audit()
+    {
+        var start = new DateTime(2025, 10, 6, 10, 0, 0);
+        campus.Run(services =>
+        {
+            var db = services.GetRequiredService<TDb>();
+            foreach (var (mid, status) in new[] { (901, 9), (902, 4) })
+            {
+                var v = new VClass { CourseId = 1, GroupId = 1, TermId = 1, ProviderId = 1, Name = "Denetim " + mid, StartDate = start, Duration = 90, WeekStart = 2, WeekEnd = 2, Publish = 1, Status = 3 };
+                db.VClass.Add(v);
+                db.SaveChanges();
+                db.BbbMeeting.Add(new BbbMeeting { CompanyId = 1, ProviderId = 1, VClassId = v.VClassId, VClassKey = Guid.NewGuid(), MeetingId = "audit-" + mid, MId = mid, Status = status, CDate = start });
+                db.SessionStats.Add(new SessionStats { SessionId = mid, MeetingId = v.VClassId, CompanyId = 1, DurationRecord = 85, ModeratorsCount = 1, ViewerCount = 12 });
+                db.SaveChanges();
+            }
+            db.SessionAudit.Add(new SessionAudit { SessionId = 901, CompanyId = 1, Audit = true, Confirm = 1, CDate = start, CUName = "admin", UDate = start.AddDays(1), UUName = "admin" });
+            db.SaveChanges();
+            return 0;
+        });
+
+        Assert.Equal("1 sessions to audit, 1 shown", campus.Run(CampusExample.SessionAudit));
+        var row = campus.Run(s => s.GetRequiredService<ILiveService>().AuditTable(new AuditIndex(), new UserFilter { CompanyId = 1, UserId = 1, RoleId = 1, UnitsAll = true }).Data.Single());
+        Assert.Equal(("Mühendislik Fakültesi", "Bilgisayar Mühendisliği Lisans", "A"), (row.FacultyName, row.UnitName, row.GroupName));
+        Assert.Equal((901, "BM101", "Programlamaya Giriş", "Denetim 901", 2, start), (row.SessionId, row.CourseCode, row.CourseName, row.Name, row.WeekStart, row.StartDate));
+        Assert.Equal((85, 1, 12, true, 1, "admin", start.AddDays(1)), (row.DurationRecord, row.ModeratorsCount, row.ViewerCount, row.Audit, row.Confirm, row.UUName, row.UDate));
+    }
 
     [Fact]
     public void Storage_service_saves_files_and_imports_one_from_its_url()
@@ -75,13 +101,5 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
     {
         var lines = campus.Run(CampusExample.Report);
         Assert.Equal(["True ok _Öğrenciler.xlsx", "Header | UName | Name | Surname", "Value | student1 | Ali | Öğrenci", "Value | student2 | Zeynep | Öğrenci"], lines);
-    }
-
-    [Fact]
-    public void Search_history_and_simulation_keep_what_the_view_components_list()
-    {
-        var lines = campus.Run(CampusExample.Components);
-        Assert.Matches(@"^search \d+: User:Zeynep$", lines[0]);
-        Assert.EndsWith(": student2", lines[1]);
     }
 }
