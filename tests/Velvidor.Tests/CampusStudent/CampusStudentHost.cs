@@ -23,19 +23,12 @@ public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.C
     public CampusStudentHost()
     {
         Directory.CreateDirectory(FilesPath);
-        var settings = JsonNode.Parse(File.ReadAllText(Path.Combine(RepoRoot(), "055_VelvidorCampusStudent", "appsettings.json")));
+        var settings = JsonNode.Parse(File.ReadAllText(Sync.SyncHost.Repo("055_VelvidorCampusStudent/appsettings.json")));
         settings["ConnectionStrings"]["TDb"] = "Data Source=" + Path.Combine(Root, "tdb.db");
         settings["App"]["Authority"] = Oidc.Authority;
         settings["App"]["FilesPath"] = FilesPath;
         settings["App"]["DataProtectionPath"] = Path.Combine(Root, "keys");
         File.WriteAllText(Path.Combine(Root, "appsettings.json"), settings.ToJsonString());
-    }
-
-    static string RepoRoot()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "Velvidor.slnx"))) dir = dir.Parent;
-        return dir.FullName;
     }
 
     protected override void ConfigureWebHost(IWebHostBuilder builder)

@@ -19,7 +19,7 @@ namespace Velvidor.Tests.LiveManage;
 /// with the test's database files, keys and authority, given as the {environment}-settings.json that AppStartup reads
 /// from its settings folder (../../Settings beside the test's working folder); each host has its own environment
 /// name, so hosts do not share settings. The sign-in stand-in (stubs/oidc) runs in-process as the authority. The four
-/// workers are taken out unless asked for (Workers lists them).
+/// workers are taken out unless asked for (KeepWorkers).
 /// </summary>
 public class LiveManageHost : IAsyncLifetime
 {
@@ -29,11 +29,10 @@ public class LiveManageHost : IAsyncLifetime
     /// <summary>The folder AppStartup.Builder opens: ../../Settings from the working folder.</summary>
     public static string SettingsFolder => Path.GetFullPath("../../Settings/");
     /// <summary>The program's folder (053_Velvidor): its appsettings.json and content root.</summary>
-    public static string AppFolder { get; } = Path.Combine(Repo(), "053_Velvidor");
+    public static string AppFolder { get; } = Sync.SyncHost.Repo("053_Velvidor");
     public OidcStandIn Oidc { get; private set; }
     /// <summary>Keeps the program's workers (LiveService, RecordService, ArchiveService, StatsService) running.</summary>
     public bool KeepWorkers { get; init; }
-    public List<string> Workers { get; } = new();
     public TestServer Server { get; private set; }
     public IServiceProvider Services => Server.Services;
 
@@ -72,10 +71,7 @@ public class LiveManageHost : IAsyncLifetime
                 ConfigureServices(services);
                 if (KeepWorkers) return;
                 foreach (var worker in services.Where(d => d.ServiceType == typeof(IHostedService) && d.ImplementationType?.Assembly == typeof(Startup).Assembly).ToList())
-                {
-                    Workers.Add(worker.ImplementationType.Name);
                     services.Remove(worker);
-                }
             });
         Server = new TestServer(builder);
         Campus(db => { Velvidor.Tests.Campus.CampusDb.AddRows(db); return 0; });
@@ -117,13 +113,6 @@ public class LiveManageHost : IAsyncLifetime
         if (Oidc != null) await Oidc.DisposeAsync();
         File.Delete(SettingsFile);
         try { Directory.Delete(Folder, true); } catch (IOException) { }
-    }
-
-    private static string Repo()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Velvidor.slnx"))) dir = dir.Parent;
-        return dir?.FullName ?? throw new DirectoryNotFoundException("Velvidor.slnx above " + AppContext.BaseDirectory);
     }
 }
 

@@ -30,6 +30,7 @@ public sealed class SyncHost : IDisposable
     public CampusDb Campus { get; } = new();
     public OidcStandIn Oidc { get; } = OidcStandIn.StartAsync().GetAwaiter().GetResult();
 
+    /// <summary>A path under the repository root (the folder of Velvidor.slnx); the test hosts find their files through it.</summary>
     public static string Repo(string path)
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
