@@ -52,7 +52,7 @@ public static class CampusExample
     /// <summary>The campus start served (on https://127.0.0.1:5091 unless --urls says otherwise), for the signed-in jobs: /tokens/1 and /tokens/2.</summary>
     public static async Task ServeAsync(string[] args)
     {
-        using var host = WebHost.CreateDefaultBuilder(args).UseSetting("urls", "https://127.0.0.1:5091").UseStartup<CampusStartup>().UseTelemetryLogger().Build();
+        using var host = WebHost.CreateDefaultBuilder(["--urls=https://127.0.0.1:5091", .. args]).UseStartup<CampusStartup>().UseTelemetryLogger().Build();
         Scope(host.Services).Dispose();
         await host.RunAsync();
     }

@@ -55,10 +55,11 @@ public sealed class SyncCampus : IDisposable
         Settings("Galdarel", ("ApiUrl", sis + "/webServis"));
         Settings("Pritavik", ("ApiUrl", sis + "/EKampusObsEntegrasyonServis"), ("UserName", "velvidor"), ("Password", "change-this-sis-password"), ("DefaultYear", "2025"), ("DefaultTerm", "1"));
         // The seed's faculty, department and unit under the university's keys (sis.json), synced (SyncMode 2), with the
-        // active term, and the teacher of its lesson BM101-A.
+        // active term, and the teacher of its lesson BM101-A. Galdarel's departments carry their faculty's key (its units
+        // are asked by it).
         var faculty = Db.Faculty.Single(f => f.FacultyId == 1);
         (faculty.SyncMode, faculty.ImportKey, faculty.FacultyCode) = (2, "10", "10");
-        Db.Department.Single(d => d.DepartmentId == 1).ImportKey = "11";
+        Db.Department.Single(d => d.DepartmentId == 1).ImportKey = provider is 1 or 2 ? "10" : "11";
         var unit = Db.Unit.Single(u => u.UnitId == 1);
         (unit.SyncMode, unit.ImportKey, unit.UnitCode) = (2, "12", "12");
         Db.Calendar.Single(c => c.CalendarId == 1).ActiveTermId = 1;

@@ -1,8 +1,6 @@
 extern alias examples;
 using System.Text.Json.Nodes;
 using examples::Velvidor.Examples.Libraries;
-using Velvidor.Campus.Sync;
-using Velvidor.Extensions.IE;
 using Velvidor.Extensions.Template;
 
 namespace Velvidor.Tests.Libraries;
@@ -26,14 +24,14 @@ public class PlainLibraryTests(ExampleHostFixture host)
     }
 
     [Fact]
-    public async Task Excel_export_is_imported_back_into_its_row_model()
+    public async Task Excel_export_is_imported_back_into_its_row_model_and_a_row_without_Ad_is_invalid()
     {
         var file = Path.Combine(host.Folder, "students.xlsx");
-        await ExcelExample.RunAsync([file]);
-        var import = new EPPlusImportService().Import<UserIV>(file, 2, 1);
-        Assert.True(import.Loaded);
-        Assert.Equal(["Ali Veli ali@velvidor.local 2025001", "Ayşe Kaya ayse@velvidor.local 2025002"],
-            import.Items.Select(u => $"{u.Name} {u.Surname} {u.Email2} {u.StudentNo}"));
+        var lines = await ExampleHostFixture.ConsoleOf(() => ExcelExample.RunAsync([file]));
+        Assert.Contains("import: loaded True, 3 rows", lines);
+        Assert.Contains("  2025001 Ali Veli ali@velvidor.local True ", lines);
+        Assert.Contains("  2025002 Ayşe Kaya ayse@velvidor.local True ", lines);
+        Assert.Contains("  2025003  Demir can@velvidor.local False Ad alanı boş olamaz !", lines);
     }
 
     [Fact]

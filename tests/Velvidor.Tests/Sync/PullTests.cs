@@ -1,7 +1,12 @@
+extern alias examples;
+using examples::Velvidor.Examples.Sync;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Velvidor.Campus;
 using Velvidor.Campus.Sync;
 using Velvidor.Data;
+using Velvidor.Tests.Campus;
+using Velvidor.Tests.Libraries;
 
 namespace Velvidor.Tests.Sync;
 
@@ -28,6 +33,16 @@ public class PullTests : IClassFixture<SyncHost>
 
         Assert.Equal(("10", "MÜHENDİSLİK FAKÜLTESİ"), (faculties.Items.Single().ImportKey, faculties.Items.Single().FacultyName));
         Assert.Equal((false, "İşlev desteklenmiyor"), (organisations.Loaded, organisations.ImportMessage));
+    }
+
+    [Fact]
+    public async Task Galdarel_pulls_example_lists_the_units_of_the_seed_department_by_its_faculty_key()
+    {
+        using var copy = host.Campus.Copy();
+        var connection = copy.Db().Database.GetConnectionString();
+        var lines = await ExampleHostFixture.ConsoleOf(() => SyncPulls.Run([connection, host.Sis.Url, "galdarel"]));
+
+        Assert.Contains("  12 BİLGİSAYAR MÜHENDİSLİĞİ", lines);
     }
 
     [Fact]
