@@ -54,7 +54,8 @@ public class VelvidorAspNetCoreOpenTelemetry : VelvidorModule
         {
             metrics.AddAspNetCoreInstrumentation()
                 .AddHttpClientInstrumentation();
-            // The Prometheus exporter only registers the scrape exporter; OnInit maps its endpoint.
+            // The Prometheus exporter only registers the scrape exporter; the endpoint itself
+            // still has to be mapped on the app.
             if (options.UsePrometheusExporter)
             {
                 metrics.AddPrometheusExporter();
@@ -105,10 +106,6 @@ public class VelvidorAspNetCoreOpenTelemetry : VelvidorModule
         if (configuration.GetValue<bool>("OpenTelemetry:UseHttpLogging"))
         {
             app.UseHttpLogging();
-        }
-        if (configuration.GetValue<bool>("OpenTelemetry:MetricsEnabled") && configuration.GetValue<bool>("OpenTelemetry:UsePrometheusExporter"))
-        {
-            app.UseOpenTelemetryPrometheusScrapingEndpoint();
         }
         // Serilog request logging emits one completion event per request; the properties set here
         // are added to that event.

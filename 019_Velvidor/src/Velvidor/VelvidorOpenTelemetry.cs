@@ -45,10 +45,10 @@ namespace Velvidor
             if (options.MetricsEnabled)
             {
                 // A per-signal endpoint wins; otherwise the shared OTLP endpoint is used. If both
-                // are empty, no OTLP exporter is added.
+                // are empty, new Uri throws when the exporter is built.
                 if (options.MetricsEndpoint.IsNullOrEmpty()) options.MetricsEndpoint = options.OtlpEndpoint;
-                builder.WithMetrics(c => context.Services.ExecutePreConfiguredActions((options.MetricsEndpoint.IsNullOrEmpty() ? c : c
-                          .AddOtlpExporter(oltp => oltp.Endpoint = new Uri(options.MetricsEndpoint)))
+                builder.WithMetrics(c => context.Services.ExecutePreConfiguredActions(c
+                          .AddOtlpExporter(oltp => oltp.Endpoint = new Uri(options.MetricsEndpoint))
                 .AddRuntimeInstrumentation()
                 .AddProcessInstrumentation()
                 .AddHttpClientInstrumentation()));
@@ -69,8 +69,9 @@ namespace Velvidor
                     // Only activities from this source name are exported; other sources are
                     // ignored.
                     c.AddSource(options.ActivitySourceName)
-                        .SetSampler(sampler);
-                    if (options.TracingEndpoint.IsNotNullOrEmpty()) c.AddOtlpExporter(oltp => oltp.Endpoint = new Uri(options.TracingEndpoint));
+                        .SetSampler(sampler)
+                        .AddOtlpExporter(oltp => oltp.Endpoint = new Uri(options.TracingEndpoint))
+                        ;
                     context.Services.ExecutePreConfiguredActions(c);
                 });
             }

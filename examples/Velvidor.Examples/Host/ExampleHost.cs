@@ -41,6 +41,8 @@ public class ExampleHost : VelvidorModule
         // The storage folder that UseCynoLortorage serves must exist.
         Directory.CreateDirectory(context.ServiceProvider.GetRequiredService<IOptions<StorageOptions>>().Value.Path);
         context.GetApplicationBuilder().UseCynoLortorage();
+        // The Prometheus scrape endpoint (/metrics) of the exporter that OpenTelemetry:UsePrometheusExporter adds.
+        context.GetApplicationBuilder().UseOpenTelemetryPrometheusScrapingEndpoint();
         context.UseApiDefaults("examples");
     }
 }
