@@ -1,4 +1,3 @@
-using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
@@ -14,14 +13,4 @@ public class TokensController(IAccessTokenService tokens, AccessTokenService2 to
 {
     [HttpGet("{service:int}")]
     public async Task<string> Token(int service) => service == 2 ? await tokens2.GetAccessTokenAsync() : await tokens.GetAccessTokenAsync();
-
-    /// <summary>Marks the saved token (and the sign-in) as about to end, as time would, so the next call refreshes it.</summary>
-    [HttpPost("expire")]
-    public async Task Expire()
-    {
-        var sign = await HttpContext.AuthenticateAsync("Cookies");
-        sign.Properties.UpdateTokenValue("expires_at", DateTime.UtcNow.AddMinutes(-1).ToString("o"));
-        sign.Properties.ExpiresUtc = DateTimeOffset.UtcNow.AddMinutes(1);
-        await HttpContext.SignInAsync("Cookies", sign.Principal, sign.Properties);
-    }
 }

@@ -1,8 +1,13 @@
 extern alias examples;
+using System.Net;
 using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Authentication;
+using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
 using Microsoft.IdentityModel.JsonWebTokens;
 using Velvidor.Tests.SignIn;
 using CampusExample = examples::Velvidor.Examples.Campus.CampusExample;
@@ -35,16 +40,32 @@ public class AccessTokenTests
                 services.AddHttpClient<AccessTokenService2>().ConfigurePrimaryHttpMessageHandler(oidc.Handler);
             }));
         CampusExample.Scope(server.Services).Dispose();
-        using var client = OidcStandIn.AppClient(server.CreateHandler());
+        var cookies = new CookieContainer();
+        using var client = OidcStandIn.AppClient(server.CreateHandler(), cookies);
         await oidc.SignInAsync(client, "admin", "admin", $"/tokens/{service}");
 
         var first = await client.GetStringAsync($"/tokens/{service}");
         Assert.Equal("1", new JsonWebToken(first).Subject);
         Assert.Equal(first, await client.GetStringAsync($"/tokens/{service}"));
-        await client.PostAsync("/tokens/expire", null);
+        Expire(server, cookies, client.BaseAddress);
         var refreshed = await client.GetStringAsync($"/tokens/{service}");
         Assert.NotEqual(first, refreshed);
         Assert.Equal("1", new JsonWebToken(refreshed).Subject);
         Directory.Delete(folder, true);
+    }
+
+    /// <summary>The sign-in cookie as time makes it: its saved token expired and the sign-in ending within a minute
+    /// (read and written again with the test host's own keys).</summary>
+    static void Expire(TestServer server, CookieContainer cookies, Uri site)
+    {
+        var options = server.Services.GetRequiredService<IOptionsMonitor<CookieAuthenticationOptions>>().Get("Cookies");
+        var request = new DefaultHttpContext();
+        request.Request.Headers.Cookie = cookies.GetCookieHeader(site);
+        var ticket = options.TicketDataFormat.Unprotect(options.CookieManager.GetRequestCookie(request, options.Cookie.Name));
+        ticket.Properties.UpdateTokenValue("expires_at", DateTime.UtcNow.AddMinutes(-1).ToString("o"));
+        ticket.Properties.ExpiresUtc = DateTimeOffset.UtcNow.AddMinutes(1);
+        var response = new DefaultHttpContext();
+        options.CookieManager.AppendResponseCookie(response, options.Cookie.Name, options.TicketDataFormat.Protect(ticket), new CookieOptions { Path = "/", Secure = true });
+        foreach (var cookie in response.Response.Headers.SetCookie) cookies.SetCookies(site, cookie);
     }
 }

@@ -73,8 +73,8 @@ public sealed partial class OidcStandIn : IAsyncDisposable
     });
 
     /// <summary>A client of a test host that keeps cookies and follows no redirects, on https://localhost (the apps' cookies are Secure).</summary>
-    public static HttpClient AppClient(HttpMessageHandler testServerHandler) =>
-        new(new CookieContainerHandler { InnerHandler = testServerHandler }) { BaseAddress = new Uri("https://localhost") };
+    public static HttpClient AppClient(HttpMessageHandler testServerHandler, CookieContainer cookies = null) =>
+        new(new CookieContainerHandler(cookies ?? new()) { InnerHandler = testServerHandler }) { BaseAddress = new Uri("https://localhost") };
 
     /// <summary>
     /// Signs a user in as a browser does: GET path on the app (a challenge to the stand-in), the stand-in's form with the
