@@ -65,9 +65,9 @@ namespace Velvidor
 
         public string CurrentHost() => ControllerRequestExtensions.CurrentHost(this);
 
-        /// <summary>Reloads option set T of the current company and keeps it for the tenancy options.</summary>
+        /// <summary>Reloads option set T of the current company and keeps it for the tenancy options, three days as the factory keeps it.</summary>
         public void OptionsRefresh<T>(AppConfiguration config) where T : TenancyOption, new()
-            => Cache.Set(TenancyOptionsFactory.OptionsKey<T>(CompanyId), Tenancy.OptionsLoad(new T(), CompanyId, config), TenancyOptionsFactory.OptionsTime);
+            => Cache.Set(TenancyOptionsFactory.OptionsKey<T>(CompanyId), Tenancy.OptionsLoad(new T(), CompanyId, config), TimeSpan.FromDays(3));
 
         public void OptionsUpdate<T>(IOptions<AppConfiguration> config) where T : TenancyOption, new()
             => OptionsRefresh<T>(config.Value);

@@ -2,8 +2,6 @@ namespace Velvidor
 {
     public partial class TenancyOptionsFactory
     {
-        public static readonly TimeSpan OptionsTime = TimeSpan.FromDays(3);
-
         public static string OptionsKey<T>(int companyId) => $"options_{companyId}_{typeof(T).Name}";
 
         /// <summary>The company of the request's host, or option set T of that company, kept in the cache.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for the university information systems that the campus sync clients (042, 062, 068, 076) call. Every answer is
 // read off the data file given at the start, filtered by what the call asks for:
-//   Zenronia  GET  …/Zenronia/{Birimler|Birimler2|FacultyList|DepartmentList|UnitList|LessonList|TeacherList|TeacherList2|StudentList}
+//   Zenronia  GET  …/Zenronia/{Birimler|FacultyList|DepartmentList|UnitList|LessonList|TeacherList|TeacherList2|StudentList}
 //   Welnevik  POST …/WebApi.Authorize/token (password grant), then GET …/Welnevik.WebApi/Talvira/… with the bearer token
 //   Galdarel  GET  …/webServis{FakulteListesi|BolumListesi|DersListesi|DersOgrenciListesi}.php (also as an HTTP proxy)
 //   Pritavik  POST SOAP 1.1 EKampusObsEntegrasyonServis operations
@@ -86,7 +86,7 @@ public sealed class SisStub : IAsyncDisposable
         var q = context.Request.Query;
         var rows = call.ToLowerInvariant() switch
         {
-            "birimler" or "birimler2" or "facultylist" => Where(Rows("Zenronia", call)),
+            "birimler" or "facultylist" => Where(Rows("Zenronia", call)),
             "departmentlist" => Where(Rows("Zenronia", call), ("FacultyKey", q["FacultyKey"])),
             "unitlist" => Where(Rows("Zenronia", call), ("FacultyKey", q["FacultyKey"]), ("DepartmentKey", q["DepartmentKey"])),
             "lessonlist" or "teacherlist" => Where(Rows("Zenronia", call), ("Year", q["Year"]), ("Term", q["Term"]), ("FacultKey", q["FacultyKey"]),
