@@ -8,6 +8,8 @@ UPDATE "QuestionAnswer" SET IsRight = CASE WHEN EXISTS (SELECT 1 FROM "QuestionC
             AND (instr(',' || replace(ChoiceIds, ' ', '') || ',', ',' || c.ChoiceId || ',') > 0) <> c.IsRight))
     ELSE (COALESCE(AnswerText, '') <> '' AND trim(AnswerText) = trim((SELECT q.Answer FROM "Question" q WHERE q.QuestionId = "QuestionAnswer".QuestionId))) END
 WHERE @Score = 1 AND SessionId = @SessionId AND Canceled = 0;
+UPDATE "QuestionAnswer" SET Score = CASE WHEN IsRight = 1 THEN (SELECT eq.Score FROM "EQuestion" eq WHERE eq.EQuesionId = "QuestionAnswer".EQuesionId) ELSE 0 END
+WHERE @Score = 1 AND SessionId = @SessionId AND Canceled = 0;
 UPDATE "ExamSession" SET QCount = (SELECT COUNT(*) FROM "QuestionAnswer" a WHERE a.SessionId = "ExamSession".SessionId AND a.Canceled = 0),
     RCount = (SELECT COUNT(*) FROM "QuestionAnswer" a WHERE a.SessionId = "ExamSession".SessionId AND a.Canceled = 0 AND a.IsRight = 1),
     WCount = (SELECT COUNT(*) FROM "QuestionAnswer" a WHERE a.SessionId = "ExamSession".SessionId AND a.Canceled = 0 AND a.IsRight = 0 AND a.AnswerDate IS NOT NULL),

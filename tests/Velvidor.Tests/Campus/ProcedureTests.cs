@@ -206,6 +206,8 @@ public class ProcedureTests(CampusDb campus)
         // Canceled answers count for nothing: three answers, one right (10), one wrong, one empty.
         Assert.All(db.ExamSession.AsNoTracking(), s => Assert.Equal((3, 1, 1, 1, 10m, true), (s.QCount, s.RCount, s.WCount, s.NCount, s.Score, s.Scored)));
         Assert.Equal((3, 3), (db.QuestionAnswer.Count(a => a.Scored), db.QuestionAnswerArchive.Count(a => a.Scored)));
+        // Each answer keeps the points it earned: the right one its 10, the wrong and the empty none (the review's "Puan: Score / QScore").
+        Assert.Equal([10m, 0m, 0m], db.QuestionAnswer.AsNoTracking().Where(a => !a.Canceled).OrderBy(a => a.AnswerId).Select(a => a.Score.Value).ToList());
 
         // A deleted session no longer counts as an attempt.
         db.ExamSession.Where(s => s.SessionId == sessions[0].SessionId).ExecuteUpdate(s => s.SetProperty(p => p.Deleted, true));

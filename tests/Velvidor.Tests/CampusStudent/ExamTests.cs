@@ -105,6 +105,8 @@ public class ExamTests(ExamHost host)
         Assert.Contains("<td class=\"score\">70", review);
         Assert.Equal(2, Regex.Matches(review, "label-success\">Doğru").Count);
         Assert.Contains("Yanlış", review);
+        // The wrong written answer (30 points) earned none.
+        Assert.Matches(@"Puan: 0 /\s+30", review);
 
         var logs = host.Mongo.Databases;
         for (var i = 0; i < 50 && !(logs.TryGetValue("exam", out var d) && d.TryGetValue("AnswerLogs", out var a) && a.Count >= 3 && d["SessionLogs"].Count >= 4); i++) await Task.Delay(100);
