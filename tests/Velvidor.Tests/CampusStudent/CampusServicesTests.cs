@@ -128,6 +128,8 @@ public class CampusServicesTests(CampusStudentHost host)
         var answer = await client.PostFormAsync("/Account", "/Account/Index", new() { ["Id"] = "3", ["Email2"] = "ali@example.test", ["PhoneNumber"] = "5551234567", ["BirthDate"] = "2004-05-06" });
 
         Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+        // The saved page still shows whose account it is.
+        Assert.Contains("<h1>Ali Öğrenci</h1>", System.Net.WebUtility.HtmlDecode(await answer.Content.ReadAsStringAsync()));
         var user = host.Db(db => db.User.AsNoTracking().Single(u => u.Id == 3));
         Assert.Equal(("ali@example.test", "5551234567", new DateTime(2004, 5, 6)), (user.Email2, user.PhoneNumber, user.BirthDate));
     }

@@ -92,12 +92,15 @@ public static class CampusStudentClientExtensions
     public static async Task<string> PageAsync(this HttpClient client, string path)
         => System.Net.WebUtility.HtmlDecode(await client.GetStringAsync(path));
 
-    /// <summary>Posts a form with the antiforgery token of the form page at formPath (its cookie is kept by the client).</summary>
+    /// <summary>Posts a form with the hidden fields of the form page at formPath, as a browser does (the antiforgery token among them; its cookie is kept by the client), under the given ones.</summary>
     public static async Task<HttpResponseMessage> PostFormAsync(this HttpClient client, string formPath, string action, Dictionary<string, string> fields)
     {
         var page = await client.GetStringAsync(formPath);
-        var token = System.Text.RegularExpressions.Regex.Match(page, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
-        fields["__RequestVerificationToken"] = token;
+        foreach (var input in System.Text.RegularExpressions.Regex.Matches(page, "<input [^>]*type=\"hidden\"[^>]*>").Select(m => m.Value))
+        {
+            var name = System.Text.RegularExpressions.Regex.Match(input, "name=\"([^\"]+)\"").Groups[1].Value;
+            fields.TryAdd(name, System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(input, "value=\"([^\"]*)\"").Groups[1].Value));
+        }
         return await client.PostAsync(action, new FormUrlEncodedContent(fields));
     }
 }

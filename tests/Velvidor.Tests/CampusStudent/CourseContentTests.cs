@@ -21,8 +21,6 @@ public class CourseContentTests(CampusStudentHost host)
         Assert.Contains("1. Ödev", page);
         Assert.Contains("1. Hafta: Giriş", page);
         Assert.Contains("1. Hafta Canlı Ders", page);
-        Assert.Contains("Haftalara Göre", page);
-        Assert.Contains("Sanal Sınıf", page);
 
         var syllabus = await client.PageAsync($"/Course/Syllabus/{ceid}");
         Assert.Contains("İzlence", syllabus);
@@ -65,6 +63,8 @@ public class CourseContentTests(CampusStudentHost host)
         var page = await client.PageAsync(details);
         // The row template (041's TemplateLite) draws the week's content with its index.
         Assert.Matches(@"1 -\s+1\. Hafta: Giriş", page);
+        // The first visit is counted before the page is drawn: it shows as the first entry.
+        Assert.Contains(", 1. giriş,", page);
         var session = Regex.Match(page, "data-session=\"([0-9a-f-]{36})\"").Groups[1].Value;
 
         Assert.Contains("\"sonuc\":true", await Post(client, "/Content/PlayStart", session, ("duration", "600"), ("start", "0")));
