@@ -45,8 +45,8 @@ namespace Microsoft.EntityFrameworkCore.Infrastructure
 
 namespace Velvidor.Stubs.SqlServer
 {
-    /// <summary>SQL Server identity columns outside the primary key have no SQLite form: they get the default 0, or a random
-    /// number where they are an alternate key (unique, as BbbMeeting.MId); a datetime default 0 becomes 1900-01-01 (day 0 of SQL Server).</summary>
+    /// <summary>SQL Server identity columns outside the primary key have no SQLite form: they are numbered per table in insert
+    /// order (identity_next, see TSql.AddFunctions); a datetime default 0 becomes 1900-01-01 (day 0 of SQL Server).</summary>
     public class StandInModelCustomizer(ModelCustomizerDependencies dependencies) : RelationalModelCustomizer(dependencies)
     {
         public override void Customize(Microsoft.EntityFrameworkCore.ModelBuilder modelBuilder, Microsoft.EntityFrameworkCore.DbContext context)
@@ -54,7 +54,7 @@ namespace Velvidor.Stubs.SqlServer
             base.Customize(modelBuilder, context);
             foreach (var p in modelBuilder.Model.GetEntityTypes().SelectMany(e => e.GetProperties()))
                 if (p.ValueGenerated == Microsoft.EntityFrameworkCore.Metadata.ValueGenerated.OnAdd && !p.IsPrimaryKey() && !p.IsForeignKey() && p.GetDefaultValueSql() == null && p.FindAnnotation("Relational:DefaultValue") == null && p.ClrType == typeof(int))
-                    p.SetDefaultValueSql(p.IsKey() ? "(abs(random() % 2000000000) + 1)" : "0");
+                    p.SetDefaultValueSql($"(identity_next('{p.DeclaringType.ContainingEntityType.GetTableName()}', '{p.GetColumnName()}'))");
                 else if ((Nullable.GetUnderlyingType(p.ClrType) ?? p.ClrType) == typeof(DateTime) && p.GetDefaultValueSql()?.Trim('(', ')') == "0")
                     p.SetDefaultValueSql("'1900-01-01 00:00:00'");
         }

@@ -53,6 +53,9 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
             var db = services.GetRequiredService<TDb>();
             var enrollment = db.Enrollment.Single(e => e.UserId == 4 && e.Group.Name.StartsWith("Şube ") && !e.Group.Name.EndsWith("-empty"));
             Assert.False(enrollment.Canceled);
+            // The teacher made coordinator and removed is the one added: the seed's group-1 coordinator stays.
+            Assert.False(db.GroupTeacher.Any(t => t.GroupId == enrollment.GroupId));
+            Assert.True(db.GroupTeacher.Single(t => t.GroupId == 1).Coordinator);
             return 0;
         });
     }
