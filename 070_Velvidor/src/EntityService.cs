@@ -96,6 +96,7 @@ namespace Velvidor
 
         public virtual DataResult<TKey> Create(TAdd model)
         {
+            Microsoft.EntityFrameworkCore.ChangeTracking.EntityEntry added = null;
             try
             {
                 // CreateCheck decides three outcomes. A failure is copied out without touching the
@@ -109,7 +110,7 @@ namespace Velvidor
                     if (result.Data is null)
                     {
                         TEntity entity = this.CreateEntity(model);
-                        Db.Add(entity);
+                        added = Db.Add(entity);
                         this.SaveChanges();
                         // This null check comes after Db.Add and SaveChanges, so it cannot catch a
                         // null from CreateEntity. The Add overloads test for null before adding.
@@ -123,12 +124,15 @@ namespace Velvidor
             }
             catch (Exception error)
             {
+                // The entity of a failed insert leaves the context, so the next save does not send it again.
+                if (added != null) added.State = EntityState.Detached;
                 return DataResult.Error<TKey>(error, "Kayıt eklenirken hata oluştu !");
             }
         }
 
         public virtual async Task<DataResult<TKey>> CreateAsync(TAdd model)
         {
+            Microsoft.EntityFrameworkCore.ChangeTracking.EntityEntry added = null;
             try
             {
                 DataResult<TEntity> result = this.CreateCheck(model);
@@ -137,7 +141,7 @@ namespace Velvidor
                     if (result.Data is null)
                     {
                         TEntity entity = this.CreateEntity(model);
-                        Db.Add(entity);
+                        added = Db.Add(entity);
                         await this.SaveChangesAsync();
                         return entity == null ? DataResult.Warning<TKey>("Kayıt bulunamadı !") : DataResult.Success<TKey>(this.FindKey(entity), "Kayıt eklendi !");
                     }
@@ -149,6 +153,8 @@ namespace Velvidor
             }
             catch (Exception error)
             {
+                // The entity of a failed insert leaves the context, so the next save does not send it again.
+                if (added != null) added.State = EntityState.Detached;
                 return DataResult.Error<TKey>(error, "Kayıt eklenirken hata oluştu !");
             }
         }

@@ -99,6 +99,16 @@ public class HostJobTests(ExampleHostFixture host)
     }
 
     [Fact]
+    public async Task Create_all_stores_the_records_after_a_failed_one()
+    {
+        Assert.True((bool)(await Json(await host.Client.PostAsync("/Records/Create", Form(("RecordId", "rec-used"), ("MeetingId", "m1"), ("Name", "Used")))))["isSuccess"]);
+        var all = await Json(await host.Client.PostAsync("/Records/CreateAll", Form(("[0].RecordId", "rec-all-1"), ("[0].MeetingId", "m1"), ("[0].Name", "One"),
+            ("[1].RecordId", "rec-used"), ("[1].MeetingId", "m1"), ("[1].Name", "Again"), ("[2].RecordId", "rec-all-3"), ("[2].MeetingId", "m1"), ("[2].Name", "Three"))));
+        Assert.Equal([true, false, true], all["results"].AsArray().Select(r => (bool)r["isSuccess"]));
+        Assert.Equal("Three", (string)(await Json(await host.Client.GetAsync("/Records/View?id=rec-all-3")))["data"]["name"]);
+    }
+
+    [Fact]
     public async Task Meetings_table_pages_and_orders_the_meeting_search()
     {
         host.Db(db =>
