@@ -119,7 +119,7 @@ public static class CampusExample
         var one = storage.FileSave(new StorageUpload { FilesPath = "/docs", Files = [File("syllabus.pdf")], SourceType = "Course", SourceId = 1 });
         var two = storage.FilesSave(new StorageUpload { FilesPath = "/docs", Files = [File("week1.pdf"), File("week2.pdf")], SourceType = "Course", SourceId = 1 });
         // A file another tool put in the company's storage, named as the service names its files.
-        System.IO.File.WriteAllBytes(storage.CompanyPath + @"\imports\guide.pdf", "%PDF-1.4 guide"u8.ToArray());
+        System.IO.File.WriteAllBytes(Path.Combine(Directory.CreateDirectory(storage.FilesPath("/imports")).FullName, "guide.pdf"), "%PDF-1.4 guide"u8.ToArray());
         var imported = await storage.FileImportAsync(new StorageImport { Name = "guide.pdf", Url = storage.CompanyUrl + "/imports/guide.pdf", SourceType = "Course", SourceId = 1 });
         return [$"{one.IsSuccess} {one.FileId} {one.Url}", $"{two.IsSuccess} {string.Join(", ", two.Files.Select(f => f.Url))}", $"{imported.IsSuccess} {imported.FileId} {imported.Url}"];
     }

@@ -71,6 +71,8 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
         Assert.All(lines, line => Assert.StartsWith("True ", line));
         Assert.EndsWith("/Files/Uploads/velvidor/imports/guide.pdf", lines[2]);
         Assert.Equal(4, campus.Run(s => s.GetRequiredService<TDb>().StorageFile.Count(f => f.SourceType == "Course" && f.Name.EndsWith(".pdf"))));
+        // The saved file is where its URL points, under App:FilesPath.
+        Assert.Equal("%PDF-1.4 example", File.ReadAllText(Path.Combine(campus.Folder, "files") + new Uri(lines[0].Split(' ')[2]).AbsolutePath["/Files".Length..]));
     }
 
     [Fact]

@@ -26,7 +26,7 @@ namespace Velvidor.Services.Storage
 
         public string FilesPath(string folder)
         {
-            return CompanyPath + folder.Replace("/", @"\");
+            return CompanyPath + folder.Replace('/', Path.DirectorySeparatorChar);
         }
 
         public string FilesUrl(string folder)
@@ -67,10 +67,10 @@ namespace Velvidor.Services.Storage
             this.Db = db;
 
             if(app.FilesPath != Options.Value.Path){
-                CompanyPath = app.FilesPath + @"\Uploads\" + this.CompanyKey + @"\";
+                CompanyPath = Path.Combine(app.FilesPath, "Uploads", this.CompanyKey) + Path.DirectorySeparatorChar;
             }
             else{
-                CompanyPath = String.Format(Options.Value.Path + @"\Uploads\" + this.CompanyKey);
+                CompanyPath = Path.Combine(Options.Value.Path, "Uploads", this.CompanyKey);
             }
         }
 
@@ -78,7 +78,7 @@ namespace Velvidor.Services.Storage
         {
 
             string name = Path.GetFileName(pfile.FileName).ToLower().Replace(' ', '_');
-            string folder = upload.FilesPath.Replace("/", @"\");
+            string folder = (upload.FilesPath + "/").Replace('/', Path.DirectorySeparatorChar);
             StorageFile file = new StorageFile()
             {
                 CompanyId = this.CompanyId,
@@ -176,7 +176,7 @@ namespace Velvidor.Services.Storage
         {
 
             string name = Path.GetFileName(pfile.FileName).ToLower().Replace(' ', '_');
-            string folder = upload.FilesPath.Replace("/", @"\");
+            string folder = (upload.FilesPath + "/").Replace('/', Path.DirectorySeparatorChar);
             StorageFile file = new StorageFile()
             {
                 CompanyId = this.CompanyId,
@@ -255,7 +255,7 @@ namespace Velvidor.Services.Storage
             {
                 try
                 {
-                    string folder = CompanyPath + upload.FilesPath.Replace("/", @"\");
+                    string folder = CompanyPath + upload.FilesPath.Replace('/', Path.DirectorySeparatorChar);
                     if (!IsInCompanyPath(folder))
                     {
                         throw new UnauthorizedAccessException("Geçersiz dosya yolu");
@@ -432,7 +432,7 @@ namespace Velvidor.Services.Storage
                     try
                     {
                         // The URL's separators are turned first, so the company path keeps its own.
-                        string filePath = import.Url.Replace("/", @"\").Replace(CompanyUrl.Replace("/", @"\"), CompanyPath);
+                        string filePath = import.Url.Replace('/', Path.DirectorySeparatorChar).Replace(CompanyUrl.Replace('/', Path.DirectorySeparatorChar), CompanyPath);
 
                         if (IsInCompanyPath(filePath) && File.Exists(filePath))
                         {
