@@ -45,9 +45,9 @@ namespace Velvidor
                 }
             }
 
-            // Written at Error level with the exception object attached, so the logger receives
-            // the stack trace; prms is passed as a format argument.
-            Logger.LogError(ex, "Telemetry.Track", prms);
+            // Written at Error level as "eventName:message", as Event writes, with the exception
+            // object attached, so the logger receives the stack trace.
+            Logger.LogError(ex, eventName + ":" + message);
 
         }
     }

@@ -20,7 +20,7 @@ public class PlainLibraryTests(ExampleHostFixture host)
         var started = events.Single(e => (string)e["@mt"] == "example.started:logging");
         Assert.Equal(Environment.MachineName, (string)started["MachineName"]);
         Assert.Contains(events, e => (string)e["@mt"] == "example.values:{course:BM101}{students:2}");
-        var track = events.Single(e => (string)e["@mt"] == "Telemetry.Track");
+        var track = events.Single(e => (string)e["@mt"] == "example.failed:{Exception --> example failure");
         Assert.Equal("Error", (string)track["@l"]);
         Assert.StartsWith("System.InvalidOperationException: example failure", (string)track["@x"]);
     }
