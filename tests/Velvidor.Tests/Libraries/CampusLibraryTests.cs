@@ -55,6 +55,9 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
             var db = services.GetRequiredService<TDb>();
             var enrollment = db.Enrollment.Single(e => e.UserId == 4 && e.Group.Name.StartsWith("Şube ") && !e.Group.Name.EndsWith("-empty"));
             Assert.False(enrollment.Canceled);
+            // The teacher made coordinator and removed is the one added: the seed's group-1 coordinator stays.
+            Assert.False(db.GroupTeacher.Any(t => t.GroupId == enrollment.GroupId));
+            Assert.True(db.GroupTeacher.Single(t => t.GroupId == 1).Coordinator);
             return 0;
         });
     }
@@ -94,6 +97,8 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
         Assert.All(lines, line => Assert.StartsWith("True ", line));
         Assert.EndsWith("/Files/Uploads/velvidor/imports/guide.pdf", lines[2]);
         Assert.Equal(4, campus.Run(s => s.GetRequiredService<TDb>().StorageFile.Count(f => f.SourceType == "Course" && f.Name.EndsWith(".pdf"))));
+        // The saved file is where its URL points, under App:FilesPath.
+        Assert.Equal("%PDF-1.4 example", File.ReadAllText(Path.Combine(campus.Folder, "files") + new Uri(lines[0].Split(' ')[2]).AbsolutePath["/Files".Length..]));
     }
 
     [Fact]
