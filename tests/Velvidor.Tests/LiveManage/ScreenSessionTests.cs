@@ -27,10 +27,13 @@ public class ScreenSessionTests(ScreenHost host)
         Assert.Equal(HttpStatusCode.Redirect, added.StatusCode);
         Assert.Equal("/Session?ServerId=1", added.Headers.Location?.OriginalString);
         var bbb = new ApiClient(host.Agent.Url, ScreenAgent.Secret);
-        Assert.True((await bbb.MeetingInfo(key)).Success);
+        var created = await bbb.MeetingInfo(key);
+        Assert.True(created.Success);
 
-        var row = (await Table(client, "/Session/IndexData", ("ServerId", "1"), ("SearchBox", "Deneme")))["Data"].AsArray().Single();
-        var (id, meetingId) = ((int)row["SessionId"], (string)row["ImportKey"]);
+        // The session comes into LiveDb through SyncAll, as every class's: keyed by the BBB meeting's MId, with its key and BBB's internal id.
+        var (id, meetingId) = (21, created.Data.MeetingId);
+        host.Change(db => db.Session.Add(new Velvidor.Live.Data.Entity.Session { SessionId = id, CompanyId = 1, DepartmentId = 1, UnitId = 1, CourseId = 1, ServerId = 1,
+            SessionName = "Deneme Oturumu", SessionKey = Guid.Parse(key), ImportKey = meetingId, StartDate = DateTime.Now, Duration = 60, Status = 1 }));
 
         // BBB keeps the running meeting and its users in its meteor database, where the agent reads them.
         host.Agent.Legacy.Meteor.GetCollection<BsonDocument>("meetings").InsertOne(new { _id = "add-" + id, meetingId, meetingEnded = false,

@@ -183,10 +183,6 @@ namespace Velvidor.Live.Manage.Controllers
                     if (response.Success)
                     {
                         MessageSuccess(response.MessageKey, response.Message);
-                        // The new meeting is listed with the sessions: its row carries BBB's internal id as ImportKey, which the live worker matches.
-                        Db.Session.Add(new Session { SessionId = (Db.Session.Max(t => (int?)t.SessionId) ?? 0) + 1, CompanyId = server.CompanyId, ServerId = server.ServerId,
-                            SessionName = model.Name, SessionKey = Guid.Parse(model.SessionKey), ImportKey = response.Data.MeetingId, StartDate = DateTime.Now, Status = 1 });
-                        await Db.SaveChangesAsync();
 
                         return RedirectToAction("Index", "Session", new { model.ServerId });
                     }
