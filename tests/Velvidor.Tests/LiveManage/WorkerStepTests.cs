@@ -71,7 +71,8 @@ public class WorkerStepTests(WorkerHost host)
         var start = new DateTime(2026, 3, 4, 9, 0, 0);
         foreach (var (mid, id) in new[] { (301, "sta-301"), (302, "sta-302") })
         {
-            var m = host.Meeting(mid, id, BbbMeeting.State.Ended, DateTime.Now.AddDays(-1));
+            // Archived (9) as ArchiveService leaves a meeting once its files are on the store.
+            var m = host.Meeting(mid, id, 9, DateTime.Now.AddDays(-1));
             using var db = host.TDb();
             db.SessionStats.Add(new SessionStats { SessionId = mid, MeetingId = m.VClassId, CompanyId = 1 });
             db.SaveChanges();
