@@ -14,9 +14,10 @@ namespace Velvidor.Data
     public class BbbMeeting
     {
         // Status codes the record worker uses. The callers write 3 (running), 4 (ended), 8 (published), 9 (archived) and
-        // 10 (deleted), and give a playback link to a status above 4; a class with no meeting counts as 2 in the audit
-        // export. So no recording is 2, and a failed upload 5 (as VClass status 5 is a failed packing).
-        public static class State { public const int Ended = 4, UploadError = 5, NotRecorded = 2, Uploaded = 8; }
+        // 10 (deleted); the session list holds the statuses below 4 (not yet ended, which Session/Ended moves to 4) and
+        // the recordings list those above 3. So no recording, an ended meeting's outcome, is 7 (session-status list
+        // 521: "Kayıt yok"), and a failed upload 5 (as VClass status 5 is a failed packing).
+        public static class State { public const int Ended = 4, UploadError = 5, NotRecorded = 7, Uploaded = 8; }
         public int CompanyId { get; set; }
         /// <summary>
         /// Nullable, so a meeting can have no provider, while VClassId is required.

@@ -33,7 +33,9 @@ public class WorkerStepTests(WorkerHost host)
         var m = db.BbbMeeting.Include(i => i.VClass).Single(t => t.MId == 101);
         Assert.Equal((BbbMeeting.State.Uploaded, 45, true, start.AddMinutes(45).AddHours(3)), (m.Status, m.DurationRecord, m.Ready, m.EndDate));
         Assert.Equal((3, $"{host.BbbUrl}/playback/presentation/2.3/rec-101?meetingId=rec-101"), (m.VClass.Status, m.VClass.Url));
-        Assert.Equal(BbbMeeting.State.NotRecorded, db.BbbMeeting.Single(t => t.MId == 102).Status);
+        // The status it leaves is the one the session-status list (521) labels.
+        var notRecorded = db.BbbMeeting.Single(t => t.MId == 102).Status.ToString();
+        Assert.Equal("Kayıt yok", db.InfoItem.Single(t => t.InfoId == 521 && t.ItemKey == notRecorded).Value);
         Assert.Equal(BbbMeeting.State.UploadError, db.BbbMeeting.Single(t => t.MId == 103).Status);
         using var live = host.LiveDb();
         Assert.Equal(["Record.Published", "Session.Ended"], live.SessionLog.Where(l => l.SessionId == 101).Select(l => l.LogType).OrderBy(t => t).ToList());
