@@ -47,25 +47,18 @@ public class AccessTokenTests
         var first = await client.GetStringAsync($"/tokens/{service}");
         Assert.Equal("1", new JsonWebToken(first).Subject);
         Assert.Equal(first, await client.GetStringAsync($"/tokens/{service}"));
-        Expire(server, cookies, client.BaseAddress);
+        // The sign-in cookie as time makes it (rewritten with the host's keys): its token expired, the sign-in ending within a minute.
+        var options = server.Services.GetRequiredService<IOptionsMonitor<CookieAuthenticationOptions>>().Get("Cookies");
+        var http = new DefaultHttpContext();
+        http.Request.Headers.Cookie = cookies.GetCookieHeader(client.BaseAddress);
+        var ticket = options.TicketDataFormat.Unprotect(options.CookieManager.GetRequestCookie(http, options.Cookie.Name));
+        ticket.Properties.UpdateTokenValue("expires_at", DateTime.UtcNow.AddMinutes(-1).ToString("o"));
+        ticket.Properties.ExpiresUtc = DateTimeOffset.UtcNow.AddMinutes(1);
+        options.CookieManager.AppendResponseCookie(http, options.Cookie.Name, options.TicketDataFormat.Protect(ticket), new CookieOptions());
+        foreach (var cookie in http.Response.Headers.SetCookie) cookies.SetCookies(client.BaseAddress, cookie);
         var refreshed = await client.GetStringAsync($"/tokens/{service}");
         Assert.NotEqual(first, refreshed);
         Assert.Equal("1", new JsonWebToken(refreshed).Subject);
         Directory.Delete(folder, true);
-    }
-
-    /// <summary>The sign-in cookie as time makes it: its saved token expired and the sign-in ending within a minute
-    /// (read and written again with the test host's own keys).</summary>
-    static void Expire(TestServer server, CookieContainer cookies, Uri site)
-    {
-        var options = server.Services.GetRequiredService<IOptionsMonitor<CookieAuthenticationOptions>>().Get("Cookies");
-        var request = new DefaultHttpContext();
-        request.Request.Headers.Cookie = cookies.GetCookieHeader(site);
-        var ticket = options.TicketDataFormat.Unprotect(options.CookieManager.GetRequestCookie(request, options.Cookie.Name));
-        ticket.Properties.UpdateTokenValue("expires_at", DateTime.UtcNow.AddMinutes(-1).ToString("o"));
-        ticket.Properties.ExpiresUtc = DateTimeOffset.UtcNow.AddMinutes(1);
-        var response = new DefaultHttpContext();
-        options.CookieManager.AppendResponseCookie(response, options.Cookie.Name, options.TicketDataFormat.Protect(ticket), new CookieOptions { Path = "/", Secure = true });
-        foreach (var cookie in response.Response.Headers.SetCookie) cookies.SetCookies(site, cookie);
     }
 }

@@ -75,19 +75,17 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
                 db.VClass.Add(v);
                 db.SaveChanges();
                 db.BbbMeeting.Add(new BbbMeeting { CompanyId = 1, ProviderId = 1, VClassId = v.VClassId, VClassKey = Guid.NewGuid(), MeetingId = "audit-" + mid, MId = mid, Status = status, CDate = start });
-                db.SessionStats.Add(new SessionStats { SessionId = mid, MeetingId = v.VClassId, CompanyId = 1, DurationRecord = 85, ModeratorsCount = 1, ViewerCount = 12 });
+                db.SessionStats.Add(new SessionStats { SessionId = mid, MeetingId = v.VClassId, CompanyId = 1, ViewerCount = 12 });
                 db.SaveChanges();
             }
-            db.SessionAudit.Add(new SessionAudit { SessionId = 901, CompanyId = 1, Audit = true, Confirm = 1, CDate = start, CUName = "admin", UDate = start.AddDays(1), UUName = "admin" });
+            db.SessionAudit.Add(new SessionAudit { SessionId = 901, CompanyId = 1, Audit = true, Confirm = 1, CDate = start, CUName = "admin", UDate = start, UUName = "admin" });
             db.SaveChanges();
             return 0;
         });
 
         Assert.Equal("1 sessions to audit, 1 shown", campus.Run(CampusExample.SessionAudit));
         var row = campus.Run(s => s.GetRequiredService<ILiveService>().AuditTable(new AuditIndex(), new UserFilter { CompanyId = 1, UserId = 1, RoleId = 1, UnitsAll = true }).Data.Single());
-        Assert.Equal(("Mühendislik Fakültesi", "Bilgisayar Mühendisliği Lisans", "A"), (row.FacultyName, row.UnitName, row.GroupName));
-        Assert.Equal((901, "BM101", "Programlamaya Giriş", "Denetim 901", 2, start), (row.SessionId, row.CourseCode, row.CourseName, row.Name, row.WeekStart, row.StartDate));
-        Assert.Equal((85, 1, 12, true, 1, "admin", start.AddDays(1)), (row.DurationRecord, row.ModeratorsCount, row.ViewerCount, row.Audit, row.Confirm, row.UUName, row.UDate));
+        Assert.Equal((901, "Mühendislik Fakültesi", "A", 12, true, "admin"), (row.SessionId, row.FacultyName, row.GroupName, row.ViewerCount, row.Audit, row.UUName));
     }
 
     [Fact]

@@ -91,19 +91,6 @@ public class ExampleHostFixture : IAsyncLifetime
         SigningCredentials = new SigningCredentials(new SymmetricSecurityKey(Encoding.UTF8.GetBytes("change-this-signing-key-of-at-least-32-bytes")), SecurityAlgorithms.HmacSha256),
     });
 
-    static readonly SemaphoreSlim console = new(1, 1);
-
-    /// <summary>The lines an example prints while it runs (one test reads the console at a time; other tests' lines may mix in).</summary>
-    public static async Task<string[]> ConsoleOf(Func<Task> run)
-    {
-        await console.WaitAsync();
-        var (previous, output) = (Console.Out, new StringWriter());
-        Console.SetOut(output);
-        try { await run(); }
-        finally { Console.SetOut(previous); console.Release(); }
-        return output.ToString().Split(Environment.NewLine);
-    }
-
     public async Task DisposeAsync()
     {
         Client.Dispose();

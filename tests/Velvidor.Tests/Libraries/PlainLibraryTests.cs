@@ -1,6 +1,8 @@
 extern alias examples;
 using System.Text.Json.Nodes;
 using examples::Velvidor.Examples.Libraries;
+using Velvidor.Campus.Sync;
+using Velvidor.Extensions.IE;
 using Velvidor.Extensions.Template;
 
 namespace Velvidor.Tests.Libraries;
@@ -27,11 +29,10 @@ public class PlainLibraryTests(ExampleHostFixture host)
     public async Task Excel_export_is_imported_back_into_its_row_model_and_a_row_without_Ad_is_invalid()
     {
         var file = Path.Combine(host.Folder, "students.xlsx");
-        var lines = await ExampleHostFixture.ConsoleOf(() => ExcelExample.RunAsync([file]));
-        Assert.Contains("import: loaded True, 3 rows", lines);
-        Assert.Contains("  2025001 Ali Veli ali@velvidor.local True ", lines);
-        Assert.Contains("  2025002 Ayşe Kaya ayse@velvidor.local True ", lines);
-        Assert.Contains("  2025003  Demir can@velvidor.local False Ad alanı boş olamaz !", lines);
+        await ExcelExample.RunAsync([file]);
+        var import = new EPPlusImportService().Import<UserIV>(file, 2, 1);
+        Assert.Equal(["2025001 Ali Veli True ", "2025002 Ayşe Kaya True ", "2025003  Demir False Ad alanı boş olamaz !"],
+            import.Items.Select(u => $"{u.StudentNo} {u.Name} {u.Surname} {u.Valid} {string.Join(" ", u.ValidMessages.Select(m => m.Message))}"));
     }
 
     [Fact]

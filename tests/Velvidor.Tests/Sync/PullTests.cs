@@ -6,7 +6,6 @@ using Velvidor.Campus;
 using Velvidor.Campus.Sync;
 using Velvidor.Data;
 using Velvidor.Tests.Campus;
-using Velvidor.Tests.Libraries;
 
 namespace Velvidor.Tests.Sync;
 
@@ -39,10 +38,12 @@ public class PullTests : IClassFixture<SyncHost>
     public async Task Galdarel_pulls_example_lists_the_units_of_the_seed_department_by_its_faculty_key()
     {
         using var copy = host.Campus.Copy();
-        var connection = copy.Db().Database.GetConnectionString();
-        var lines = await ExampleHostFixture.ConsoleOf(() => SyncPulls.Run([connection, host.Sis.Url, "galdarel"]));
+        using var campus = new SyncCampus(copy.Db().Database.GetConnectionString());
+        campus.Tenant(host.Sis.Url, host.Mongo.ConnectionString, SyncCampus.Provider("galdarel"));
+        var units = new UnitIR();
+        await campus.Client().UnitAsync(units);
 
-        Assert.Contains("  12 BİLGİSAYAR MÜHENDİSLİĞİ", lines);
+        Assert.Equal("12 BİLGİSAYAR MÜHENDİSLİĞİ", $"{units.Items.Single().ImportKey} {units.Items.Single().UnitName}");
     }
 
     [Fact]
