@@ -159,9 +159,11 @@ public class ApiV3JobTests(ApiV3Host host)
     }
 
     [Fact]
-    public async Task Settings2_ListsSections()
+    public async Task Settings2_ListsSections_WithToken_Else401_AndTheStartRegistersTheWorkers()
     {
         var settings = (await Json(host.CreateAuthorizedClient().GetAsync("/Settings/Settings2"))).AsArray();
         Assert.Contains(settings, s => ((string)s["name"]).Length > 0 && s["settings"].AsArray().Count > 0);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await host.CreateClient().GetAsync("/Settings/Settings2")).StatusCode);
+        Assert.Equal(["MetricWorker", "RecordingWorker", "ScanWorker"], host.Workers.Order());
     }
 }

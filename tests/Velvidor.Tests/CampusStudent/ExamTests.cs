@@ -116,13 +116,15 @@ public class ExamTests(ExamHost host)
     }
 
     [Fact]
-    public async Task The_dashboard_lists_the_open_exams_only()
+    public async Task The_dashboard_lists_the_students_courses_and_the_open_exams_only()
     {
         var client = await host.SignInAsync();
         var name = App.Db(db => db.Exam.Find(NewExam()).Name);
 
         var page = await client.PageAsync("/");
 
+        Assert.Contains("BM101 - Programlamaya Giriş", page);
+        Assert.Contains("Velvidor Kampüs", page);
         Assert.Contains(name, page);
         Assert.DoesNotContain("Ara Sınav", page);
     }

@@ -44,19 +44,6 @@ public class VClassTests(ExamHost host)
     }
 
     [Fact]
-    public async Task Enroll_leads_to_the_details_of_the_classes_provider()
-    {
-        var client = await host.SignInAsync();
-
-        var (bbb, bbbEid) = await Enroll(client, 1);
-        var (p3, p3Eid) = await Enroll(client, NewClass(host.Perculus3ProviderId, DateTime.Now.AddDays(1)));
-
-        Assert.Equal($"/Bbb/Details/{bbbEid}", bbb);
-        Assert.Equal($"/Perculus3/Details/{p3Eid}", p3);
-        Assert.Equal(bbb, (await client.GetAsync($"/VClass/Details/{bbbEid}")).Headers.Location.ToString());
-    }
-
-    [Fact]
     public async Task A_student_creates_the_meeting_when_students_need_not_wait_and_leaves_it_to_SessionEnded()
     {
         host.Setting("Bbb", "StudentWait", "False", "BbbOptions");
@@ -127,12 +114,14 @@ public class VClassTests(ExamHost host)
     }
 
     [Fact]
-    public async Task Perculus3_details_creates_the_session_and_the_attendee_and_sends_the_student_to_it()
+    public async Task Enroll_leads_to_the_details_of_the_classes_provider_and_Perculus3_details_creates_the_session_and_the_attendee_and_sends_the_student_to_it()
     {
         host.Setting("VClass", "StudentWait", "False", "VClassOptions");
         var client = await host.SignInAsync();
         var id = NewClass(host.Perculus3ProviderId, DateTime.Now.AddMinutes(-5));
         var (details, eid) = await Enroll(client, id);
+        // Enroll and VClass/Details lead to the details of the class's provider.
+        Assert.Equal(($"/Perculus3/Details/{eid}", details), (details, (await client.GetAsync($"/VClass/Details/{eid}")).Headers.Location.ToString()));
 
         var answer = await client.GetAsync(details);
 

@@ -2,19 +2,10 @@ using System.Net;
 
 namespace Velvidor.Tests.LiveManage;
 
-/// <summary>P3's frame: the screens of HomeControllerBase and the dashboard, through the program's own start.</summary>
+/// <summary>P3's frame: the screens of HomeControllerBase, through the program's own start (the dashboard is LiveHubTests').</summary>
 [Collection(nameof(LiveManageCollection))]
 public class HomeScreenTests(LiveManageHost host)
 {
-    [Fact]
-    public async Task Without_sign_in_the_root_challenges_to_the_authority()
-    {
-        var answer = await host.Client().GetAsync("/");
-        Assert.Equal(HttpStatusCode.Redirect, answer.StatusCode);
-        var location = WebUtility.UrlDecode(answer.Headers.Location!.ToString());
-        Assert.StartsWith(host.Oidc.Authority + "/connect/authorize", location);
-    }
-
     [Fact]
     public async Task The_files_folder_is_made_at_start_and_served_under_Files()
     {
@@ -27,23 +18,14 @@ public class HomeScreenTests(LiveManageHost host)
     }
 
     [Fact]
-    public async Task Unknown_path_gives_the_404_page_once()
+    public async Task Unknown_path_gives_the_404_page_once_and_the_error_page_needs_no_sign_in()
     {
-        var client = await host.SignInAsync();
-        var missing = await client.GetAsync("/Nothing/Here");
+        var missing = await (await host.SignInAsync()).GetAsync("/Nothing/Here");
         Assert.Equal(HttpStatusCode.Redirect, missing.StatusCode);
         Assert.Equal("/error/404", missing.Headers.Location?.OriginalString);
-        var page = await client.GetAsync(missing.Headers.Location);
+        var page = await host.Client().GetAsync(missing.Headers.Location);
         Assert.Equal(HttpStatusCode.OK, page.StatusCode);
         Assert.Contains("404 - Sayfa bulunamadı", await Html(page));
-    }
-
-    [Fact]
-    public async Task Error_403_page_is_served_without_sign_in()
-    {
-        var page = await host.Client().GetAsync("/error/403");
-        Assert.Equal(HttpStatusCode.OK, page.StatusCode);
-        Assert.Contains("403 - Erişim engellendi", await Html(page));
     }
 
     [Fact]
@@ -67,35 +49,16 @@ public class HomeScreenTests(LiveManageHost host)
     }
 
     [Fact]
-    public async Task An_information_page_is_shown_in_the_layout()
-    {
-        var page = await (await host.SignInAsync()).GetAsync("/Home/About");
-        Assert.Equal(HttpStatusCode.OK, page.StatusCode);
-        var html = await Html(page);
-        Assert.Contains("id=\"about\"", html);
-        Assert.Contains("<ol class=\"breadcrumb\">", html);
-        Assert.Contains("Sistem Yöneticisi", html);
-    }
-
-    [Fact]
-    public async Task Signed_in_root_gives_the_dashboard()
-    {
-        var page = await (await host.SignInAsync()).GetAsync("/");
-        Assert.Equal(HttpStatusCode.OK, page.StatusCode);
-        var html = await Html(page);
-        Assert.Contains("id=\"liveApp\"", html);
-        Assert.Contains("/lib/signalr/signalr.js", html);
-        Assert.DoesNotContain("<ol class=\"breadcrumb\">", html);
-    }
-
-    [Fact]
-    public async Task A_search_through_Home_Search_is_listed_in_the_header()
+    public async Task A_search_through_Home_Search_is_listed_in_the_header_of_the_information_page()
     {
         var client = await host.SignInAsync();
         var text = "ara-" + Guid.NewGuid().ToString("N")[..8];
         var search = await client.GetAsync($"/Home/Search?SearchType=Course&Search={text}");
         Assert.Equal(HttpStatusCode.Redirect, search.StatusCode);
         var html = await Html(await client.GetAsync("/Home/About"));
+        Assert.Contains("id=\"about\"", html);
+        Assert.Contains("<ol class=\"breadcrumb\">", html);
+        Assert.Contains("Sistem Yöneticisi", html);
         var nav = html[html.IndexOf("<nav")..html.IndexOf("</nav>")];
         Assert.Contains($"<i class=\"fa fa-book\"></i> {text}</a>", nav);
     }

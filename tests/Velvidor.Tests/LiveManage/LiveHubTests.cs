@@ -103,8 +103,9 @@ public class LiveHubTests(LiveDashboardHost host)
     {
         var client = await host.SignInAsync();
         var html = WebUtility.HtmlDecode(await client.GetStringAsync("/"));
-        foreach (var part in new[] { "live.roomCount", "Sunucular", "Son İşlemler", "Başladı 501", "Servisler", "Bugün", "Katılımcılar", "/js/Home.js" })
+        foreach (var part in new[] { "id=\"liveApp\"", "/lib/signalr/signalr.js", "live.roomCount", "Sunucular", "Son İşlemler", "Başladı 501", "Servisler", "Bugün", "Katılımcılar", "/js/Home.js" })
             Assert.Contains(part, html);
+        Assert.DoesNotContain("<ol class=\"breadcrumb\">", html);
 
         var data = JsonDocument.Parse(await host.Client().GetStringAsync("/Home/LiveData")).RootElement;
         Assert.Equal((1, 5, 1), (data.GetProperty("SessionCount").GetInt32(), data.GetProperty("ViewerCount").GetInt32(), data.GetProperty("MeetingCount").GetInt32()));

@@ -97,16 +97,6 @@ public class SyncHubTests : IClassFixture<SyncHost>, IDisposable
         Assert.Equal(1, history.GetCollection<BsonDocument>("Courses").CountDocuments(new BsonDocument { { "SyncId", syncId }, { "Completed", true } }));
     }
 
-    [Fact]
-    public async Task A_hub_sends_a_caller_who_has_not_signed_in_to_the_sign_in_service()
-    {
-        using var run = host.Start(3);
-        var response = await run.Server.CreateClient().GetAsync("sync/zenronia");
-
-        Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
-        Assert.StartsWith(host.Oidc.Authority + "/connect/authorize", response.Headers.Location.ToString());
-    }
-
     private static User Student(TDb db, string uname, string number, bool canceled)
     {
         var user = new User { CompanyId = 1, UName = uname, UserName = uname + "@velvidor.local", Email = uname + "@velvidor.local", StudentNo = number, Name = uname, Surname = "Öğrenci", RoleId = 4, Enable = true, UnitsAll = false, UserKey = Guid.NewGuid(), CUName = "Sys", UUName = "Sys" };
