@@ -19,10 +19,8 @@ using Npgsql;
 namespace Velvidor.Tests.BbbApiV3;
 
 /// <summary>
-/// P1 started from its own Program (WebApp and the module tree) in the test host, against a test
-/// database on the local PostgreSQL, stubs/bbb and a BBB file tree under a temporary folder. BBB's
-/// own tables are made from 063's model, as BBB would have them; the workers' loops are taken out
-/// so that each test runs a worker's step itself.
+/// P1 from its own Program on a test database of the local PostgreSQL (BBB's tables from 063's model), stubs/bbb and a
+/// BBB file tree in a temporary folder; the workers' loops are taken out, the tests run their steps.
 /// </summary>
 public class ApiV3Host : WebApplicationFactory<Program>
 {

@@ -5,11 +5,7 @@ using Velvidor.Data.Seed;
 
 namespace Velvidor.Tests.Campus;
 
-/// <summary>
-/// The campus database TDb, made and seeded once by the product's initialiser (TDbInit) on the SQL
-/// Server stand-in (tests run with -p:SqlServerStandIn=true). Tests that only read share it through
-/// Scope(); a test that changes rows takes its own copy of the seeded file through Copy().
-/// </summary>
+/// <summary>TDb seeded once by TDbInit on the SQL Server stand-in; readers share it (Scope), writers take a Copy.</summary>
 public class CampusDb : IDisposable
 {
     private readonly List<(ServiceProvider Services, string File)> opened = new();
@@ -23,10 +19,9 @@ public class CampusDb : IDisposable
         AddRows(scope.Db());
     }
 
-    /// <summary>Puts the rows users' work makes (contents, exams, assignments, live classes, enrolment stats) from campus-rows.json.</summary>
+    /// <summary>The rows users' work makes, from campus-rows.json.</summary>
     public static void AddRows(TDb db) => TDbInit.AddRows(db, Path.Combine(AppContext.BaseDirectory, "Campus", "campus-rows.json"), "Rows");
 
-    /// <summary>A scope of a provider that registers TDb as the apps do, on the seeded file (or the given one).</summary>
     public IServiceScope Scope(string file = null)
     {
         var services = new ServiceCollection().AddDbContext<TDb>(o => o.UseSqlServer($"Data Source={file ?? File}")).BuildServiceProvider();
@@ -34,7 +29,6 @@ public class CampusDb : IDisposable
         return services.CreateScope();
     }
 
-    /// <summary>A scope on a fresh copy of the seeded database, for a test that changes rows.</summary>
     public IServiceScope Copy()
     {
         var file = Path.GetTempFileName();

@@ -1,4 +1,5 @@
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.TestHost;
@@ -8,12 +9,7 @@ using Velvidor.Tests.SignIn;
 
 namespace Velvidor.Tests.CampusStudent;
 
-/// <summary>
-/// Campus Student (P4) started through its own Program/Startup in the test host, as in Production, on a settings
-/// folder of its own: 055's appsettings.json with the database file, files and keys folders under a temporary
-/// folder and the authority of stubs/oidc (started in-process). The app makes and seeds TDb at its start.
-/// Signed-in clients come from the stand-in's form, as a browser's would.
-/// </summary>
+/// <summary>P4 (055) through its Startup as in Production, on its appsettings.json with a temporary folder's paths and stubs/oidc.</summary>
 public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.Campus.Student.Startup>
 {
     public string Root { get; } = Directory.CreateTempSubdirectory("velvidor-p4-").FullName;
@@ -45,10 +41,9 @@ public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.C
         return server;
     }
 
-    /// <summary>A client that keeps cookies and follows no redirects, not signed in.</summary>
     public HttpClient Anonymous() => OidcStandIn.AppClient(Server.CreateHandler());
 
-    /// <summary>A client signed in through the stand-in's form (student1 is TDb user 3, student2 user 4).</summary>
+    /// <summary>student1 is TDb user 3, student2 user 4.</summary>
     public async Task<HttpClient> SignInAsync(string user = "student1")
     {
         var client = Anonymous();
@@ -58,7 +53,6 @@ public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.C
         return client;
     }
 
-    /// <summary>Reads or changes the app's database in a scope of its own services.</summary>
     public T Db<T>(Func<TDb, T> work)
     {
         using var scope = Services.CreateScope();
@@ -81,18 +75,18 @@ public class CampusStudentCollection : ICollectionFixture<CampusStudentHost>;
 
 public static class CampusStudentClientExtensions
 {
-    /// <summary>The page at path as text, HTML entities decoded (the views encode non-ASCII letters).</summary>
+    /// <summary>HTML entities decoded (the views encode non-ASCII letters).</summary>
     public static async Task<string> PageAsync(this HttpClient client, string path)
         => System.Net.WebUtility.HtmlDecode(await client.GetStringAsync(path));
 
-    /// <summary>Posts a form with the hidden fields of the form page at formPath, as a browser does (the antiforgery token among them; its cookie is kept by the client), under the given ones.</summary>
+    /// <summary>Posts the given fields with the hidden ones of the page at formPath (the antiforgery token among them).</summary>
     public static async Task<HttpResponseMessage> PostFormAsync(this HttpClient client, string formPath, string action, Dictionary<string, string> fields)
     {
         var page = await client.GetStringAsync(formPath);
-        foreach (var input in System.Text.RegularExpressions.Regex.Matches(page, "<input [^>]*type=\"hidden\"[^>]*>").Select(m => m.Value))
+        foreach (var input in Regex.Matches(page, "<input [^>]*type=\"hidden\"[^>]*>").Select(m => m.Value))
         {
-            var name = System.Text.RegularExpressions.Regex.Match(input, "name=\"([^\"]+)\"").Groups[1].Value;
-            fields.TryAdd(name, System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(input, "value=\"([^\"]*)\"").Groups[1].Value));
+            var name = Regex.Match(input, "name=\"([^\"]+)\"").Groups[1].Value;
+            fields.TryAdd(name, System.Net.WebUtility.HtmlDecode(Regex.Match(input, "value=\"([^\"]*)\"").Groups[1].Value));
         }
         return await client.PostAsync(action, new FormUrlEncodedContent(fields));
     }

@@ -12,10 +12,7 @@ using Velvidor.Data;
 
 namespace Velvidor.Tests.CampusStudent;
 
-/// <summary>
-/// Campus Student in its test host (<see cref="CampusStudentHost"/>) with exam logs on stubs/mongo (ExamSettings in its
-/// settings file), the seed's BBB provider pointed at stubs/bbb and a Perculus3 provider at stubs/perculus3, all on free ports.
-/// </summary>
+/// <summary>CampusStudentHost with exam logs on stubs/mongo, the BBB provider on stubs/bbb and a Perculus3 one on stubs/perculus3.</summary>
 public sealed class ExamHost : IAsyncDisposable
 {
     public const string BbbSecret = "exam-bbb-secret";
@@ -50,7 +47,7 @@ public sealed class ExamHost : IAsyncDisposable
         });
     }
 
-    /// <summary>A client signed in through the stand-in's form; its requests come from 127.0.0.1, as through Kestrel (the answer actions log the address).</summary>
+    /// <summary>Its requests come from 127.0.0.1, as through Kestrel (the answer actions log the address).</summary>
     public async Task<HttpClient> SignInAsync(string user = "student1")
     {
         var client = Velvidor.Tests.SignIn.OidcStandIn.AppClient(App.Server.CreateHandler(c => c.Connection.RemoteIpAddress = System.Net.IPAddress.Loopback));
@@ -60,7 +57,7 @@ public sealed class ExamHost : IAsyncDisposable
 
     static string Url(WebApplication app) => app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
 
-    /// <summary>Sets a company setting (group/key) and drops the cached option set, as the settings screen does.</summary>
+    /// <summary>A company setting, with the cached option set dropped as the settings screen does.</summary>
     public void Setting(string group, string key, string value, string optionsName)
     {
         App.Db(db =>
@@ -73,7 +70,6 @@ public sealed class ExamHost : IAsyncDisposable
         App.Services.GetRequiredService<Velvidor.Caching.ICacheService>().Remove($"options_1_{optionsName}");
     }
 
-    /// <summary>Calls BBB's API as a staff tool would (checksum of call, query and secret).</summary>
     public async Task<string> BbbCall(string call, string query)
     {
         var checksum = Convert.ToHexStringLower(SHA1.HashData(Encoding.UTF8.GetBytes(call + query + BbbSecret)));

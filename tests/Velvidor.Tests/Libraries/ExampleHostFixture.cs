@@ -19,7 +19,7 @@ namespace Velvidor.Tests.Libraries;
 /// </summary>
 public class ExampleHostFixture : IAsyncLifetime
 {
-    public static readonly string Server = Environment.GetEnvironmentVariable("VELVIDOR_TEST_PG") ?? "Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres";
+    public static readonly string Server = BbbApiV3.ApiV3Host.Server;
     public string Database { get; } = "velvidor_ex_" + Guid.NewGuid().ToString("N")[..8];
     public string ConnectionString => $"{Server};Database={Database}";
     public string Folder { get; } = Directory.CreateTempSubdirectory("velvidor-examples-").FullName;

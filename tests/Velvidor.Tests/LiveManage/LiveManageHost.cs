@@ -14,29 +14,23 @@ using Velvidor.Tests.SignIn;
 namespace Velvidor.Tests.LiveManage;
 
 /// <summary>
-/// P3 (Live.Manage, 053) started through its own Startup as its Program does (WebHost, Serilog), in the test host, on
-/// databases its own start makes (TDbInit and LiveDbInit) in a temporary folder. Its settings are its appsettings.json
-/// with the test's database files, keys and authority, given as the {environment}-settings.json that AppStartup reads
-/// from its settings folder (../../Settings beside the test's working folder); each host has its own environment
-/// name, so hosts do not share settings. The sign-in stand-in (stubs/oidc) runs in-process as the authority. The four
-/// workers are taken out unless asked for (KeepWorkers).
+/// P3 (053) through its own Startup as its Program starts it, on databases its start makes in a temporary folder; its
+/// appsettings.json with the test's values is the {environment}-settings.json AppStartup reads (one environment per host).
 /// </summary>
 public class LiveManageHost : IAsyncLifetime
 {
     public string Folder { get; } = Directory.CreateTempSubdirectory("velvidor-p3-").FullName;
     public string Environment { get; } = "LiveManageTest" + Guid.NewGuid().ToString("N")[..8];
     public string SettingsFile => Path.Combine(SettingsFolder, Environment + "-settings.json");
-    /// <summary>The folder AppStartup.Builder opens: ../../Settings from the working folder.</summary>
     public static string SettingsFolder => Path.GetFullPath("../../Settings/");
-    /// <summary>The program's folder (053_Velvidor): its appsettings.json and content root.</summary>
     public static string AppFolder { get; } = Sync.SyncHost.Repo("053_Velvidor");
     public OidcStandIn Oidc { get; private set; }
-    /// <summary>Keeps the program's workers (LiveService, RecordService, ArchiveService, StatsService) running.</summary>
+    /// <summary>Keeps the program's four workers, else taken out.</summary>
     public bool KeepWorkers { get; init; }
     public TestServer Server { get; private set; }
     public IServiceProvider Services => Server.Services;
 
-    /// <summary>Further settings (key "Section:Key") written over appsettings.json before the start.</summary>
+    /// <summary>Further "Section:Key" settings.</summary>
     public Dictionary<string, string> Settings { get; } = new();
 
     public virtual async Task InitializeAsync()
@@ -77,13 +71,11 @@ public class LiveManageHost : IAsyncLifetime
         Campus(db => { Velvidor.Tests.Campus.CampusDb.AddRows(db); return 0; });
     }
 
-    /// <summary>Test services over the program's own.</summary>
     protected virtual void ConfigureServices(IServiceCollection services) { }
 
-    /// <summary>A browser-like client: https://localhost (the seed's host row, so the seed's company), cookies kept, redirects not followed.</summary>
+    /// <summary>On https://localhost, the seed's host row (so the seed's company).</summary>
     public HttpClient Client() => OidcStandIn.AppClient(Server.CreateHandler());
 
-    /// <summary>A client signed in as a browser is: the challenge, the stand-in's form with the seed user's name and password, the callback.</summary>
     public async Task<HttpClient> SignInAsync(string user = "admin", string password = null)
     {
         var client = Client();

@@ -5,11 +5,7 @@ using Velvidor.Tests.BbbApiLegacy;
 
 namespace Velvidor.Tests.LiveManage;
 
-/// <summary>
-/// One BBB server as Live.Manage reaches it: stubs/bbb's API (/bigbluebutton/api) and P2, the agent (/velvidor, in its
-/// test host with stubs/mongo as BBB's meteor database), behind one loopback address, as both answer on one host of a
-/// real server.
-/// </summary>
+/// <summary>One BBB server as Live.Manage reaches it: stubs/bbb's API and P2, the agent (/velvidor), behind one loopback address.</summary>
 public sealed class ScreenAgent : IDisposable
 {
     public const string Secret = "legacy-secret";

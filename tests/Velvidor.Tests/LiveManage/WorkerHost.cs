@@ -20,10 +20,8 @@ using Velvidor.Live.Manage.Models;
 namespace Velvidor.Tests.LiveManage;
 
 /// <summary>
-/// What P3's workers reach: TDb and LiveDb side by side in a temporary folder (made by TDbInit and LiveDbInit, as the
-/// files Velvidor.db and VelvidorLive.db the stand-in makes of the shipped connection strings), stubs/bbb as the BBB
-/// server serving its folder tree, a second stubs/bbb as the recording store, and P2 (017) on loopback as the agent of
-/// the BBB server, its meteor database on stubs/mongo. The workers get the services Startup gives them.
+/// What P3's workers reach: TDb and LiveDb (TDbInit, LiveDbInit) in a temporary folder, stubs/bbb as the BBB server, a
+/// second one as the recording store, and P2 (017) as the server's agent on stubs/mongo.
 /// </summary>
 public sealed class WorkerHost : IDisposable
 {
@@ -81,13 +79,10 @@ public sealed class WorkerHost : IDisposable
             })).Build();
         Agent.Start();
         AgentUrl = Agent.ServerFeatures.Get<IServerAddressesFeature>().Addresses.First();
-        // BBB 2's live data as its meteor database holds it: one meeting with a moderator and a viewer.
+        // BBB 2's live data in its meteor database (the fields the agent reads): one meeting with a moderator and a viewer.
         var meteor = new MongoClient(Mongo.ConnectionString).GetDatabase("meteor");
-        meteor.GetCollection<BsonDocument>("meetings").InsertOne(new { _id = "d1", meetingId = "live-1", meetingEnded = false, publishedPoll = false,
-            meetingProp = new { name = "Live", extId = "ext-live-1", intId = "live-1", isBreakout = false },
-            durationProps = new { duration = 0L, createdTime = 1700000000000L, createdDate = "Tue Nov 14 22:13:20 UTC 2023", timeRemaining = 0L },
-            password = new { moderatorPass = "mp", viewerPass = "ap" }, voiceProp = new { telVoice = 71234L, voiceConf = 71234L, dialNumber = "613-555-1234", muteOnStart = false },
-            systemProps = new { html5InstanceId = 1 }, layout = "smart" }.ToBsonDocument());
+        meteor.GetCollection<BsonDocument>("meetings").InsertOne(new { _id = "d1", meetingId = "live-1", meetingEnded = false,
+            meetingProp = new { name = "Live", extId = "ext-live-1", intId = "live-1", isBreakout = false } }.ToBsonDocument());
         meteor.GetCollection<BsonDocument>("users").InsertMany([
             new { _id = "u1", meetingId = "live-1", userId = "w1", name = "Ada", role = "MODERATOR", connectionStatus = "online", clientType = "HTML5" }.ToBsonDocument(),
             new { _id = "u2", meetingId = "live-1", userId = "w2", name = "Bob", role = "VIEWER", connectionStatus = "online", clientType = "HTML5" }.ToBsonDocument()]);
@@ -99,10 +94,8 @@ public sealed class WorkerHost : IDisposable
     public TDb TDb() => Services.GetRequiredService<TDb>();
     public LiveDb LiveDb() => Services.GetRequiredService<LiveDb>();
 
-    /// <summary>A worker as the host builds it.</summary>
     public T Worker<T>() => ActivatorUtilities.CreateInstance<T>(Services);
 
-    /// <summary>A class of the seeded course on the seeded BBB server, and a BBB meeting of it.</summary>
     public BbbMeeting Meeting(int mid, string meetingId, int status, DateTime classStart)
     {
         using var db = TDb();
@@ -116,7 +109,7 @@ public sealed class WorkerHost : IDisposable
         return m;
     }
 
-    /// <summary>A published recording in the folder tree of the BBB server ("bbb") or of the store ("store").</summary>
+    /// <summary>A published recording in the tree "bbb" (the server) or "store".</summary>
     public void Published(string tree, string id, DateTime start, int minutes, string events = null)
     {
         var dir = Directory.CreateDirectory(Path.Combine(Dir, tree, "published", "presentation", id)).FullName;

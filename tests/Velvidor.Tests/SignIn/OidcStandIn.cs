@@ -11,17 +11,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace Velvidor.Tests.SignIn;
 
-/// <summary>
-/// Test helper: stubs/oidc started in-process on a free HTTPS loopback port (the development certificate), and the
-/// browser's part of a sign-in against an app in the test host: challenge, the stand-in's form, form_post to
-/// /signin-oidc, cookie. Apply points an app's "oidc" scheme at it. With a WebApplicationFactory:
-/// <code>
-/// await using var oidc = await OidcStandIn.StartAsync();
-/// var app = factory.WithWebHostBuilder(b => b.ConfigureTestServices(oidc.Apply));
-/// using var client = OidcStandIn.AppClient(app.Server.CreateHandler());
-/// await oidc.SignInAsync(client, "admin", "admin");   // client now holds the app's sign-in cookie
-/// </code>
-/// </summary>
+/// <summary>stubs/oidc in-process on a free HTTPS loopback port, and a browser's part of a sign-in against a test host.</summary>
 public sealed partial class OidcStandIn : IAsyncDisposable
 {
     /// <summary>The ASP.NET Core development certificate's marker extension.</summary>
@@ -30,10 +20,9 @@ public sealed partial class OidcStandIn : IAsyncDisposable
     readonly WebApplication app;
     readonly HttpClient browser;
 
-    /// <summary>The stand-in's address, e.g. https://127.0.0.1:41234.</summary>
     public string Authority { get; }
 
-    /// <summary>True when this machine trusts the stand-in's certificate (SSL_CERT_DIR lists ~/.aspnet/dev-certs/trust).</summary>
+    /// <summary>True when SSL_CERT_DIR lists ~/.aspnet/dev-certs/trust.</summary>
     public bool MachineTrusted { get; }
 
     OidcStandIn(WebApplication app, string authority, bool trusted)
@@ -58,29 +47,25 @@ public sealed partial class OidcStandIn : IAsyncDisposable
         return new OidcStandIn(app, authority, trusted);
     }
 
-    /// <summary>A handler for calls to the stand-in: the machine's trust, else the development certificate on loopback.</summary>
+    /// <summary>The machine's trust, else the development certificate on loopback.</summary>
     public HttpMessageHandler Handler() => MachineTrusted ? new HttpClientHandler() : new HttpClientHandler
     {
         ServerCertificateCustomValidationCallback = (request, cert, _, errors) =>
             errors == System.Net.Security.SslPolicyErrors.None || (request.RequestUri.IsLoopback && cert?.Extensions[DevCertOid] != null)
     };
 
-    /// <summary>Points the app's "oidc" scheme at the stand-in (and gives its backchannel the handler when the machine does not trust it).</summary>
+    /// <summary>Points the app's "oidc" scheme at the stand-in.</summary>
     public void Apply(IServiceCollection services) => services.Configure<OpenIdConnectOptions>("oidc", o =>
     {
         o.Authority = Authority;
         if (!MachineTrusted) o.BackchannelHttpHandler = Handler();
     });
 
-    /// <summary>A client of a test host that keeps cookies and follows no redirects, on https://localhost (the apps' cookies are Secure).</summary>
+    /// <summary>Keeps cookies, follows no redirects, on https://localhost (the apps' cookies are Secure).</summary>
     public static HttpClient AppClient(HttpMessageHandler testServerHandler, CookieContainer cookies = null) =>
         new(new CookieContainerHandler(cookies ?? new()) { InnerHandler = testServerHandler }) { BaseAddress = new Uri("https://localhost") };
 
-    /// <summary>
-    /// Signs a user in as a browser does: GET path on the app (a challenge to the stand-in), the stand-in's form with the
-    /// user name and password, then the form_post to the app's callback. Returns the app's answer to the callback
-    /// (a redirect back to path with the sign-in cookie, kept by the client). Throws when a step does not answer as expected.
-    /// </summary>
+    /// <summary>GET path (a challenge to the stand-in), its form, the form_post to the app; the app's answer. Throws when a step fails.</summary>
     public async Task<HttpResponseMessage> SignInAsync(HttpClient appClient, string userName, string password, string path = "/")
     {
         var challenge = await appClient.GetAsync(path);
@@ -100,7 +85,6 @@ public sealed partial class OidcStandIn : IAsyncDisposable
         return await appClient.PostAsync(action, new FormUrlEncodedContent(Fields(html)));
     }
 
-    /// <summary>The hidden fields of an HTML form.</summary>
     static Dictionary<string, string> Fields(string html) => HiddenInput().Matches(html)
         .ToDictionary(m => WebUtility.HtmlDecode(m.Groups[1].Value), m => WebUtility.HtmlDecode(m.Groups[2].Value));
 

@@ -18,11 +18,7 @@ using Velvidor.Tests.SignIn;
 
 namespace Velvidor.Tests.Sync;
 
-/// <summary>
-/// P5 (the sync program in 011) through its Startup in the test host, against stubs/mongo (sync history, import log) and
-/// stubs/sis (the university systems, from stubs/sis/sis.json), each on a free port, and a copy of the seeded campus
-/// database per run; users sign in through stubs/oidc.
-/// </summary>
+/// <summary>P5 (011) in the test host against stubs/mongo, stubs/sis and stubs/oidc, on a copy of the seeded campus database per run.</summary>
 public sealed class SyncHost : IDisposable
 {
     public mongostub::Velvidor.Stubs.Mongo.MongoStub Mongo { get; } = mongostub::Velvidor.Stubs.Mongo.MongoStub.Start(0);
@@ -30,7 +26,7 @@ public sealed class SyncHost : IDisposable
     public CampusDb Campus { get; } = new();
     public OidcStandIn Oidc { get; } = OidcStandIn.StartAsync().GetAwaiter().GetResult();
 
-    /// <summary>A path under the repository root (the folder of Velvidor.slnx); the test hosts find their files through it.</summary>
+    /// <summary>A path under the folder of Velvidor.slnx.</summary>
     public static string Repo(string path)
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
@@ -38,7 +34,6 @@ public sealed class SyncHost : IDisposable
         return Path.Combine(dir.FullName, path);
     }
 
-    /// <summary>A fresh campus database whose Sync settings name the given provider, and the program started on it.</summary>
     public SyncRun Start(int provider) => new(this, provider);
 
     public void Dispose()
@@ -98,10 +93,9 @@ public sealed class SyncRun : IDisposable
             db.CompanySetting.Add(new CompanySetting { CompanyId = 1, GroupKey = group, SettingKey = key, SettingValue = value });
     }
 
-    /// <summary>A new context on this run's database (nothing tracked from earlier reads).</summary>
     public TDb Db() => new(new DbContextOptionsBuilder<TDb>().UseSqlServer(Connection).Options);
 
-    /// <summary>The program's services in a request-like scope whose host is this machine (the tenant is found by host).</summary>
+    /// <summary>A request-like scope on host localhost (the tenant is found by host).</summary>
     public IServiceScope Scope()
     {
         var scope = Server.Services.CreateScope();
@@ -111,7 +105,6 @@ public sealed class SyncRun : IDisposable
         return scope;
     }
 
-    /// <summary>A SignalR connection to a hub of the program over WebSockets through the test server, after the user signed in through stubs/oidc.</summary>
     public async Task<HubConnection> Hub(string path, string user = "admin", string password = "admin")
     {
         var cookies = new CookieContainerHandler { InnerHandler = Server.CreateHandler() };
