@@ -24,8 +24,6 @@ namespace App.Metrics
     {
         public InfluxDbOptions InfluxDb { get; set; } = new();
         public HttpPolicy HttpPolicy { get; set; } = new() { Timeout = TimeSpan.FromSeconds(30) };
-        public TimeSpan FlushInterval { get; set; } = TimeSpan.FromSeconds(10);
-        public IFilterMetrics Filter { get; set; }
     }
 
     public static class MetricsInfluxDbReporterBuilder
@@ -47,13 +45,11 @@ namespace App.Metrics
         public InfluxDbMetricsReporter(MetricsReportingInfluxDbOptions options)
         {
             this.options = options;
-            FlushInterval = options.FlushInterval;
-            Filter = options.Filter;
             http = new HttpClient { Timeout = options.HttpPolicy.Timeout > TimeSpan.Zero ? options.HttpPolicy.Timeout : TimeSpan.FromSeconds(30) };
         }
 
         public IFilterMetrics Filter { get; set; }
-        public TimeSpan FlushInterval { get; set; }
+        public TimeSpan FlushInterval { get; set; } = TimeSpan.FromSeconds(10);
         public IMetricsOutputFormatter Formatter { get; set; }
 
         public async Task<bool> FlushAsync(MetricsDataValueSource metricsData, CancellationToken cancellationToken = default)
@@ -84,11 +80,8 @@ namespace App.Metrics
             foreach (var c in data.Contexts)
             {
                 foreach (var m in c.Counters) Line(c.Context, m.Name, "counter", m.Tags, ("value", m.Value.Count));
-                foreach (var m in c.Gauges) if (!double.IsNaN(m.Value)) Line(c.Context, m.Name, "gauge", m.Tags, ("value", m.Value));
                 foreach (var m in c.Meters) Line(c.Context, m.Name, "meter", m.Tags, ("count.meter", m.Value.Count), ("rate1m", m.Value.OneMinuteRate), ("rate5m", m.Value.FiveMinuteRate), ("rate15m", m.Value.FifteenMinuteRate), ("rate.mean", m.Value.MeanRate));
-                foreach (var m in c.Histograms) Line(c.Context, m.Name, "histogram", m.Tags, ("samples", m.Value.SampleSize), ("last", m.Value.LastValue), ("count.hist", m.Value.Count), ("min", m.Value.Min), ("max", m.Value.Max), ("mean", m.Value.Mean), ("median", m.Value.Median), ("p95", m.Value.Percentile95), ("p99", m.Value.Percentile99));
                 foreach (var m in c.Timers) Line(c.Context, m.Name, "timer", m.Tags, ("count.meter", m.Value.Rate.Count), ("rate1m", m.Value.Rate.OneMinuteRate), ("rate.mean", m.Value.Rate.MeanRate), ("min", m.Value.Histogram.Min), ("max", m.Value.Histogram.Max), ("mean", m.Value.Histogram.Mean), ("p95", m.Value.Histogram.Percentile95), ("p99", m.Value.Histogram.Percentile99));
-                foreach (var m in c.ApdexScores) Line(c.Context, m.Name, "apdex", m.Tags, ("samples", m.Value.SampleSize), ("score", m.Value.Score), ("satisfied", m.Value.Satisfied), ("tolerating", m.Value.Tolerating), ("frustrating", m.Value.Frustrating));
             }
             return sb.ToString();
         }

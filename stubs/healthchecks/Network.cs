@@ -9,7 +9,7 @@ using Microsoft.Extensions.Diagnostics.HealthChecks;
 
 namespace HealthChecks.Network.Core
 {
-    public enum SmtpConnectionType { AUTO, SSL, TLS, PLAIN }
+    public enum SmtpConnectionType { SSL }
 }
 
 namespace HealthChecks.Network
@@ -50,13 +50,13 @@ namespace HealthChecks.Network
     {
         public string Host { get; set; }
         public int Port { get; set; }
-        public SmtpConnectionType ConnectionType { get; set; } = SmtpConnectionType.AUTO;
+        public SmtpConnectionType ConnectionType { get; set; }
         public bool AllowInvalidRemoteCertificates { get; set; }
         internal (string User, string Password)? Account;
         public void LoginWith(string userName, string password) => Account = (userName, password);
     }
 
-    /// <summary>Talks SMTP to the server: greeting, EHLO, STARTTLS for TLS, AUTH LOGIN when an account is given, QUIT.</summary>
+    /// <summary>Talks SMTP over SSL to the server: greeting, EHLO, AUTH LOGIN when an account is given, QUIT.</summary>
     public class SmtpHealthCheck(SmtpHealthCheckOptions options) : IHealthCheck
     {
         public async Task<HealthCheckResult> CheckHealthAsync(HealthCheckContext context, CancellationToken cancellationToken = default)
@@ -65,15 +65,8 @@ namespace HealthChecks.Network
             {
                 using var tcp = new TcpClient();
                 await tcp.ConnectAsync(options.Host, options.Port, cancellationToken);
-                Stream stream = tcp.GetStream();
-                var type = options.ConnectionType == SmtpConnectionType.AUTO ? options.Port switch { 465 => SmtpConnectionType.SSL, 587 => SmtpConnectionType.TLS, _ => SmtpConnectionType.PLAIN } : options.ConnectionType;
-                async Task<Stream> Secure(Stream s)
-                {
-                    var ssl = new SslStream(s, false, (_, _, _, e) => options.AllowInvalidRemoteCertificates || e == SslPolicyErrors.None);
-                    await ssl.AuthenticateAsClientAsync(new SslClientAuthenticationOptions { TargetHost = options.Host }, cancellationToken);
-                    return ssl;
-                }
-                if (type == SmtpConnectionType.SSL) stream = await Secure(stream);
+                var stream = new SslStream(tcp.GetStream(), false, (_, _, _, e) => options.AllowInvalidRemoteCertificates || e == SslPolicyErrors.None);
+                await stream.AuthenticateAsClientAsync(new SslClientAuthenticationOptions { TargetHost = options.Host }, cancellationToken);
                 var reader = new StreamReader(stream, Encoding.ASCII);
                 async Task<string> Reply()
                 {
@@ -87,12 +80,6 @@ namespace HealthChecks.Network
                     return await Reply();
                 }
                 var ok = (await Reply()).StartsWith("220") && (await Send("EHLO " + Environment.MachineName)).StartsWith("250");
-                if (ok && type == SmtpConnectionType.TLS && (ok = (await Send("STARTTLS")).StartsWith("220")))
-                {
-                    stream = await Secure(stream);
-                    reader = new StreamReader(stream, Encoding.ASCII);
-                    ok = (await Send("EHLO " + Environment.MachineName)).StartsWith("250");
-                }
                 if (ok && options.Account is (var user, var password))
                 {
                     string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s ?? ""));

@@ -1,9 +1,5 @@
-// Stand-in for the Perculus3 virtual classroom server, used for tests and tries; the server is a host program and
-// is not rebuilt here. It serves the calls of 043's Perculus3Client (through 046's Perculus3Service): the
-// password-grant sign-in (/connect/token) for the one account of its settings (--UserName, --Password, --AccountId),
-// sessions (create, get, get by string id, delete), attendees (one, a batch, the list), the session reports, file
-// upload and the join page (/app/?c=<attendance code>), which counts an attendee's joins for the reports. Every
-// /xapi call and the upload need the bearer token. State is kept in memory.
+// Stand-in for the Perculus3 virtual classroom server (see README): the calls of 043's Perculus3Client, each /xapi
+// call and the upload behind the bearer token; the join page /app/?c=<attendance code> counts joins for the reports.
 using System.Collections.Concurrent;
 using System.Net;
 using System.Security.Cryptography;
@@ -30,12 +26,10 @@ public static class Perculus3Stub
         app.MapPost("/connect/token", server.Token).DisableAntiforgery();
         var api = app.MapGroup("/xapi").AddEndpointFilter(server.RequireToken);
         api.MapPost("/session", server.SessionCreate);
-        api.MapGet("/session/GetSessionByStringId", (string session_id) => server.SessionGet(session_id));
         api.MapGet("/session/{id}", server.SessionGet);
         api.MapDelete("/session/{id}", server.SessionDelete);
         api.MapPost("/session/{id}/attendee", server.AttendeeCreate);
         api.MapPost("/session/{id}/attendees", server.AttendeesCreate);
-        api.MapGet("/session/{id}/attendee", server.Attendees);
         api.MapGet("/report/session/{id}", server.Report);
         api.MapGet("/report/session/{id}/attendees", server.ReportAttendees);
         api.MapGet("/report/session/{id}/attendee/{email}", server.ReportAttendee);
@@ -127,8 +121,6 @@ internal sealed class Perculus3Server(string userName, string password, string a
         }
         return Results.Json(new { approved, rejected });
     });
-
-    public IResult Attendees(string id) => Locked(id, s => Results.Json(s.Attendees.Select(AttendeeView)));
 
     public IResult Report(string id) => Locked(id, s => Results.Json(new
     {

@@ -22,8 +22,6 @@ public class SqlCommand(string commandText, SqlConnection connection) : SqliteCo
         return base.ExecuteReader(behavior);
     }
 
-    public override int ExecuteNonQuery() => TSql.Run(this) ?? base.ExecuteNonQuery();
-
     public override object ExecuteScalar()
     {
         TSql.Rewrite(this);

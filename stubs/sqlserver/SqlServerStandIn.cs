@@ -17,7 +17,7 @@ namespace Microsoft.EntityFrameworkCore
         {
             optionsBuilder.UseSqlite(TSql.ToSqlite(connectionString)).AddInterceptors(TSqlInterceptor.Instance);
             optionsBuilder.ReplaceService<IModelCustomizer, StandInModelCustomizer>();
-            sqlServerOptionsAction?.Invoke(new SqlServerDbContextOptionsBuilder(optionsBuilder));
+            sqlServerOptionsAction?.Invoke(new SqlServerDbContextOptionsBuilder());
             return optionsBuilder;
         }
 
@@ -37,10 +37,7 @@ namespace Microsoft.EntityFrameworkCore
 
 namespace Microsoft.EntityFrameworkCore.Infrastructure
 {
-    public class SqlServerDbContextOptionsBuilder(DbContextOptionsBuilder optionsBuilder)
-    {
-        public virtual DbContextOptionsBuilder OptionsBuilder { get; } = optionsBuilder;
-    }
+    public class SqlServerDbContextOptionsBuilder;
 }
 
 namespace Velvidor.Stubs.SqlServer

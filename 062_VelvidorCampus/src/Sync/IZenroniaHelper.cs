@@ -6,7 +6,6 @@ namespace Velvidor.Campus.Sync;
 public interface IZenroniaHelper : ISyncHelper
 {
     Task<List<Birim>> Birimler();
-    Task<List<Birimler>> Birimler2();
     new Task<List<LessonIV>> LessonList(int Year, int Term, string FacultyKey = null, string DepartmentKey = null, string programKey = null);
     new Task<List<TeacherIV>> TeacherList(int Year, int Term, string FacultyKey = null, string DepartmentKey = null, string programKey = null);
     new Task<List<TeacherIV>> TeacherList(string GroupKey);
