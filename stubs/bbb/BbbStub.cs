@@ -1,8 +1,6 @@
-// Stand-in for BigBlueButton's HTTP API (/bigbluebutton/api/*), used for tests and tries; BigBlueButton
-// itself is a host program and is not rebuilt here. It checks the checksum (sha1/256/384/512 of call name +
-// query + secret, as BBB does) and keeps meetings, attendees, recordings and web hooks in memory; replies are
-// BBB's XML. Behaviour follows BBB 3: "end" needs no password, "running" means the meeting has users, and
-// ending a meeting created with record=true that had users leaves a published recording.
+// Stand-in for BigBlueButton's HTTP API (/bigbluebutton/api/*) (see README), replying BBB's XML as BBB 3 does: "end"
+// needs no password, "running" means the meeting has users, and ending a recorded meeting that had users leaves a
+// published recording.
 using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;

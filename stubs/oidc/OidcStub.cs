@@ -1,11 +1,5 @@
-// Stand-in for the OpenID Connect sign-in service that Live.Manage (053) and Campus Student (055) sign in with
-// (015 AppStartup.AddOpenIdAuthentication); the sign-in service itself is not rebuilt here. It serves discovery,
-// the signing key (an RSA key made at start), authorize (a plain user name and password form; code, id_token with
-// nonce and c_hash, answered by form_post), token (authorization_code and refresh_token grants for the
-// clients of its settings file), userinfo (the user's claims from the settings file) and end-session. Users and
-// clients come from oidc.json (or the file --Settings names); passwords are kept as the apps store them
-// (CryptoHelper.EncryptHash: base64 of SHA-256). Codes and tokens are kept in memory. It serves HTTPS with the
-// ASP.NET Core development certificate (dotnet dev-certs https --trust).
+// Stand-in for the OpenID Connect sign-in service of Live.Manage (053) and Campus Student (055) (see README).
+// Users and clients come from oidc.json (or --Settings); passwords as CryptoHelper.EncryptHash keeps them.
 using System.Collections.Concurrent;
 using System.Net;
 using System.Security.Cryptography;

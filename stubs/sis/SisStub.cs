@@ -1,11 +1,5 @@
-// Stand-in for the university information systems that the campus sync clients (042, 062, 068, 076) call. Every answer is
-// read off the data file given at the start, filtered by what the call asks for:
-//   Zenronia  GET  …/Zenronia/{Birimler|FacultyList|DepartmentList|UnitList|LessonList|TeacherList|TeacherList2|StudentList}
-//   Welnevik  POST …/WebApi.Authorize/token (password grant), then GET …/Welnevik.WebApi/Talvira/… with the bearer token
-//   Galdarel  GET  …/webServis{FakulteListesi|BolumListesi|DersListesi|DersOgrenciListesi}.php (also as an HTTP proxy)
-//   Pritavik  POST SOAP 1.1 EKampusObsEntegrasyonServis operations
-// Data file: { "Zenronia": { "<list>": [rows] }, "Welnevik": { "Accounts": [{UserName, Password}], "<list>": [rows] },
-//              "Galdarel": { … }, "Pritavik": { … } }; each list holds the rows as the system returns them.
+// Stand-in for the university information systems that the campus sync clients (042, 062, 068, 076) call (see README).
+// Data file: { "<system>": { "<list>": [rows as the system returns them], "Accounts": [{UserName, Password}] } }.
 using System.Collections.Concurrent;
 using System.Text;
 using System.Text.Json.Nodes;
