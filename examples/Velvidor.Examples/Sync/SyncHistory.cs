@@ -5,10 +5,7 @@ using Velvidor.Data;
 namespace Velvidor.Examples.Sync;
 
 /// <summary>
-/// `sync-history &lt;tdb&gt; &lt;mongo&gt; &lt;syncId&gt; &lt;archive-folder&gt;`: the sync history of one run (ISyncLogger on MongoDB): the run
-/// and its courses, then the archive to JSON files (which deletes and compacts the MongoDB records) and the archived
-/// readers. A sync id that the campus database does not know yet is made as a new sync item of course 1, its record
-/// and course copied into MongoDB as a hub's Load does.
+/// `sync-history &lt;tdb&gt; &lt;mongo&gt; &lt;syncId&gt; &lt;archive-folder&gt;`: the sync history of one run (ISyncLogger on MongoDB); see README.
 /// </summary>
 public static class SyncHistory
 {

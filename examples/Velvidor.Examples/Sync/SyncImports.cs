@@ -11,9 +11,7 @@ using Velvidor.Services.Import;
 namespace Velvidor.Examples.Sync;
 
 /// <summary>
-/// `sync-import &lt;tdb&gt; &lt;mongo&gt; &lt;sis-url&gt; &lt;course|teacher|enrollment|user&gt; &lt;file.xlsx|system&gt;`: one importer of 039 on an Excel
-/// file (DataImport.ImportType 1; a small sample sheet is written first when the file is missing) or, with "system",
-/// on the university system (Zenronia on the stand-in), then its DataImport counters and its MongoDB import log.
+/// `sync-import &lt;tdb&gt; &lt;mongo&gt; &lt;sis-url&gt; &lt;course|teacher|enrollment|user&gt; &lt;file.xlsx|system&gt;`: one importer of 039; see README.
 /// </summary>
 public static class SyncImports
 {

@@ -4,9 +4,7 @@ using Velvidor.Campus.Sync;
 namespace Velvidor.Examples.Sync;
 
 /// <summary>
-/// `sync-pulls &lt;tdb&gt; &lt;sis-url&gt; &lt;galdarel|zenronia|welnevik|pritavik&gt;`: every list pull of one university-system client
-/// (faculties, departments, units, lessons, organisation, teachers, the students of the first lesson), as far as the
-/// client's code goes, printed with the client's own answer when it has none.
+/// `sync-pulls &lt;tdb&gt; &lt;sis-url&gt; &lt;galdarel|zenronia|welnevik|pritavik&gt;`: every list pull of one university-system client; see README.
 /// </summary>
 public static class SyncPulls
 {
