@@ -21,6 +21,10 @@ public class CourseContentTests(CampusStudentHost host)
         Assert.Contains("1. Ödev", page);
         Assert.Contains("1. Hafta: Giriş", page);
         Assert.Contains("1. Hafta Canlı Ders", page);
+        // A closed exam's row shows why it is closed and when it ended; a content row names its type group.
+        var exam = Regex.Match(page, "<tr class=\"activity[^>]*>(?:(?!</tr>).)*Ara Sınav.*?</tr>", RegexOptions.Singleline).Value;
+        Assert.Matches(@"<td>\s*Sınava tarihi geçti ! Bitiş :", exam);
+        Assert.Matches(@"1\. Hafta: Giriş</a></td>\s*<td>Media</td>", page);
 
         var syllabus = await client.PageAsync($"/Course/Syllabus/{ceid}");
         Assert.Contains("İzlence", syllabus);
