@@ -105,4 +105,10 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
         var lines = campus.Run(CampusExample.Report);
         Assert.Equal(["True ok _Öğrenciler.xlsx", "Header | UName | Name | Surname", "Value | student1 | Ali | Öğrenci", "Value | student2 | Zeynep | Öğrenci"], lines);
     }
+
+    [Fact]
+    public void Dashboard_of_an_unknown_id_is_none()
+    {
+        Assert.Null(campus.Run(s => s.GetRequiredService<Velvidor.Services.Dashboard.IDashboardService>().DashboardGet(999)));
+    }
 }

@@ -47,7 +47,10 @@ namespace Velvidor.Services.Dashboard
                 }).ToList(),
             }).FirstOrDefault();
             // Widgets are loaded separately from the column projection and attached after it.
-            dashboard.Widgets = WidgetsGet(DashboardId);
+            if (dashboard != null)
+            {
+                dashboard.Widgets = WidgetsGet(DashboardId);
+            }
             return dashboard;
         }
 
@@ -258,19 +261,22 @@ namespace Velvidor.Services.Dashboard
                                     else
                                     {
                                         var foundWidget = Db.DashboardWidget.FirstOrDefault(t => t.Dashboard.CompanyId == CompanyId && t.DashboardId == DashboardId && t.WidgetId == widgetId);
-                                        widget = new UserWidget
+                                        if (foundWidget != null)
                                         {
-                                            CompanyId = CompanyId,
-                                            DashboardId = DashboardId,
-                                            Enable = true,
-                                            WidgetId = widgetId.Value,
-                                            ColumnId = column.ColumnId,
-                                            DWidgetId = foundWidget.DWidgetId,
-                                            UWidgetOrder = order,
-                                            UserId = UserId
-                                        };
-                                        Db.UserWidget.Add(widget);
-                                        Db.SaveChanges();
+                                            widget = new UserWidget
+                                            {
+                                                CompanyId = CompanyId,
+                                                DashboardId = DashboardId,
+                                                Enable = true,
+                                                WidgetId = widgetId.Value,
+                                                ColumnId = column.ColumnId,
+                                                DWidgetId = foundWidget.DWidgetId,
+                                                UWidgetOrder = order,
+                                                UserId = UserId
+                                            };
+                                            Db.UserWidget.Add(widget);
+                                            Db.SaveChanges();
+                                        }
                                     }
                                 }
                                 // Order advances for unparsable ids too, so later widgets keep
