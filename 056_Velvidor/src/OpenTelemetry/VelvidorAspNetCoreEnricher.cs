@@ -90,9 +90,9 @@ namespace Velvidor.OpenTelemetry
                     var addresses = ipAddress.Split(',');
                     if (addresses.Length != 0)
                     {
-                        // Cutting at the last colon drops a port, but also cuts a bare IPv6
-                        // address after its last group.
-                        ipAddress = addresses[0].Contains(":") ? addresses[0][..addresses[0].LastIndexOf(":", StringComparison.Ordinal)] : addresses[0];
+                        // Cutting at the last colon drops a port; a bare IPv6 address (more
+                        // than one colon) is kept whole.
+                        ipAddress = addresses[0].Count(c => c == ':') == 1 ? addresses[0][..addresses[0].LastIndexOf(":", StringComparison.Ordinal)] : addresses[0];
                     }
                 }
 

@@ -135,7 +135,7 @@ namespace Velvidor.Telemetry.Serilog
                     {
                         // We always want the first address in the list as this is the original client.
                         // See: http://en.wikipedia.org/wiki/X-Forwarded-For
-                        clientIp = addresses[0].Contains(":") ? addresses[0].Substring(0, addresses[0].LastIndexOf(":", StringComparison.Ordinal)) : addresses[0];
+                        clientIp = addresses[0].Count(c => c == ':') == 1 ? addresses[0].Substring(0, addresses[0].LastIndexOf(":", StringComparison.Ordinal)) : addresses[0];
                     }
                 }
 
