@@ -101,9 +101,9 @@ namespace Velvidor.Data
         /// </summary>
         public void CreateCalendar()
         {
-            // Runs only on an empty calendar table; otherwise Calendar and Term keep the values
-            // bound from the seed file and carry no database ids.
-            if (!Db.Calendar.Any())
+            // Runs whenever a seed calendar is given; stored calendar and term rows with the same
+            // names are reused, otherwise the seed values are inserted.
+            if (Calendar != null)
             {
                 var calendar = Db.Calendar
                     .FirstOrDefault(t => t.CompanyId == CompanyId && t.Name == Calendar.Name);
@@ -308,8 +308,7 @@ namespace Velvidor.Data
                 group.FacultyId = course.FacultyId;
                 group.DepartmentId = course.DepartmentId;
                 group.UnitId = course.UnitId;
-                // Requires Term set by CreateCalendar; when the calendar table was not empty, Term
-                // is the file value and its TermId is not a stored id.
+                // Requires Term set by CreateCalendar.
                 group.TermId = Term.TermId;
                 group.CourseId = course.CourseId;
                 group.CUId = UserId;
