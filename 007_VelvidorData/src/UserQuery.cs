@@ -96,11 +96,12 @@ namespace Velvidor.Data
         /// <returns></returns>
         public static IQueryable<User> Search(this DbSet<User> set, int CompanyId, string searchBy)
         {
-            // searchBy is not lowercased here, so a term containing capitals will not match the
-            // lowercased columns.
+            // searchBy is lowercased here and compared to lowercased columns, so matching ignores
+            // case.
             var query = set.Where(r => r.CompanyId == CompanyId && !r.Deleted);
             if (!string.IsNullOrEmpty(searchBy))
             {
+                searchBy = searchBy.ToLower();
                 query = query.Where(r =>
                    (r.Name != null && r.Name.ToLower().Contains(searchBy))
                    || (r.Surname != null && r.Surname.ToLower().Contains(searchBy))
