@@ -233,13 +233,18 @@ public class AnnounceService : TenantService<AnnounceService>, IAnnounceService
                 {
                     // Each row is saved on its own so a failure, such as an existing read row, is
                     // logged and the loop moves on.
+                    Velvidor.Data.AnnounceRead read = null;
                     try
                     {
-                        Db.AnnounceRead.Add(new Velvidor.Data.AnnounceRead { AnnounceId = a.AnnounceId, UserId = UserId.Value, LastRead = DateTime.Now, ReadDate = DateTime.Now, ReadCount = 1 });
+                        read = new Velvidor.Data.AnnounceRead { AnnounceId = a.AnnounceId, UserId = UserId.Value, LastRead = DateTime.Now, ReadDate = DateTime.Now, ReadCount = 1 };
+                        Db.AnnounceRead.Add(read);
                         Db.SaveChanges();
                     }
                     catch (Exception ex)
                     {
+                        // An unsaved row is detached so later saves do not retry it.
+                        if (read != null)
+                            Db.AnnounceRead.Remove(read);
                         Logger.LogError(ex, "velvidor.announce.readall.error");
                     }
                 }
