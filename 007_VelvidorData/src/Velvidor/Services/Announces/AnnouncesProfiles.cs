@@ -15,15 +15,15 @@ namespace Velvidor.Services.Announces
     {
         public AnnouncesProfiles()
         {
-            CreateMap<Announce, AnnounceView>()
+            var announceMap = CreateMap<Announce, AnnounceView>()
                 .ForMember(f => f.CourseName, fv => fv.MapFrom(t => t.Course.Name))
                 .ForMember(f => f.FilesCount, fv => fv.MapFrom(t => t.AnnounceFile2.Count))
                 .ForMember(f => f.GroupName, fv => fv.MapFrom(t => t.Group.Name))
                 .ForMember(f => f.User, fv => fv.MapFrom(t => t.User.Name))
                 .ForMember(f => f.UnitName, fv => fv.MapFrom(t => t.Unit.UnitName));
-            // A second map for the same type pair; with the same source and destination, this one
+            // Further configuration of the same map for this type pair; this part
             // only sets FilesCount.
-            CreateMap<Announce, AnnounceView>()
+            announceMap
                 .ForMember(f => f.FilesCount, fv => fv.MapFrom(t => t.AnnounceFile2.Count));
         }
     }
