@@ -71,7 +71,7 @@ namespace Velvidor.Services.Search
 
             try
             {
-                var userSearch = Db.UserSearch.FirstOrDefault(t => t.SearchId == SearchId);
+                var userSearch = Db.UserSearch.FirstOrDefault(t => t.SearchId == SearchId && t.CompanyId == this.CompanyId && t.UserId == this.UserId);
                 if (userSearch != null)
                 {
                     Db.UserSearch.Remove(userSearch);
