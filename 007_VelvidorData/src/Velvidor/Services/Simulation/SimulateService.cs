@@ -67,7 +67,7 @@ namespace Velvidor.Services.Simulation
 
             try
             {
-                var userSim = Db.UserSimulate.FirstOrDefault(t => t.SimulateId == SimulateId);
+                var userSim = Db.UserSimulate.FirstOrDefault(t => t.SimulateId == SimulateId && t.CompanyId == this.CompanyId && t.UserId == this.UserId);
                 if (userSim != null)
                 {
                     userSim.DateEnd = DateTime.Now;
@@ -96,7 +96,7 @@ namespace Velvidor.Services.Simulation
 
             try
             {
-                var userSim = Db.UserSimulate.FirstOrDefault(t => t.SimulateId == SimulateId);
+                var userSim = Db.UserSimulate.FirstOrDefault(t => t.SimulateId == SimulateId && t.CompanyId == this.CompanyId && t.UserId == this.UserId);
                 if (userSim != null)
                 {
                     Db.UserSimulate.Remove(userSim);
