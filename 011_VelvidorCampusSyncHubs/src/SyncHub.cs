@@ -36,7 +36,7 @@ public abstract class SyncHub : Hub, ISyncHub
 
             return null;
         }
-        set => Context.Items.Add("SyncOptions", value);
+        set => Context.Items["SyncOptions"] = value;
     }
 
     public SyncStoreOptions? Options
@@ -48,7 +48,7 @@ public abstract class SyncHub : Hub, ISyncHub
 
             return null;
         }
-        set => Context.Items.Add("Options", value);
+        set => Context.Items["Options"] = value;
     }
 
     public ISyncLogger? SyncLogger
@@ -98,6 +98,7 @@ public abstract class SyncHub : Hub, ISyncHub
 
             try
             {
+                if (!CourseStore.ContainsKey(id)) SyncStore.TryRemove(id, out _);
                 if (!SyncStore.TryAdd(id, syncObject))
                 {
                     ErrorMessage(id, "Senkronizasyon yüklenemedi !");
@@ -255,6 +256,8 @@ public abstract class SyncHub : Hub, ISyncHub
             Error(id, e);
         }
 
+        if (syncObject.State == SyncState.Paused) return;
+
         StateChanged(id, SyncState.CheckCompleted, syncObject);
 
         if (syncObject.FileName == "Next") Start(id);
@@ -285,7 +288,8 @@ public abstract class SyncHub : Hub, ISyncHub
             }
 
 
-            syncObject.CompletedDate = DateTime.Now;
+            if (syncObject.State != SyncState.Paused)
+                syncObject.CompletedDate = DateTime.Now;
             syncObject.StudentAddedError = courses.Sum(t => t.StudentAddedError);
             syncObject.StudentCanceledError = courses.Sum(t => t.StudentCanceledError);
             syncObject.StudentChangedError = courses.Sum(t => t.StudentChangedError);
@@ -295,7 +299,8 @@ public abstract class SyncHub : Hub, ISyncHub
             syncObject.UnMappedStudentCount = courses.Sum(t => t.UnMappedStudentCount);
 
 
-            StateChanged(id, SyncState.SyncCompleted, syncObject);
+            if (syncObject.State != SyncState.Paused)
+                StateChanged(id, SyncState.SyncCompleted, syncObject);
         }
         catch (Exception e)
         {

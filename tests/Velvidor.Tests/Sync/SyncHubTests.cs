@@ -97,6 +97,29 @@ public class SyncHubTests : IClassFixture<SyncHost>, IDisposable
         Assert.Equal(1, history.GetCollection<BsonDocument>("Courses").CountDocuments(new BsonDocument { { "SyncId", syncId }, { "Completed", true } }));
     }
 
+    [Fact]
+    public async Task Loading_a_sync_again_on_the_same_connection_shows_it_again()
+    {
+        using var run = host.Start(3);
+        const int syncId = 110;
+        using (var db = run.Db())
+        {
+            db.SyncItem.Add(new SyncItem { SyncId = syncId, CompanyId = 1, CourseId = 1, StartDate = DateTime.Now, SyncUser = "admin" });
+            db.SaveChanges();
+        }
+
+        using var loaded = new SemaphoreSlim(0);
+        await using var connection = await run.Hub("sync/zenronia");
+        connection.On<System.Text.Json.JsonElement, System.Text.Json.JsonElement>("Loaded", (_, _) => loaded.Release());
+        await connection.StartAsync();
+        var options = new SyncStoreOptions { CompanyId = 1, CompanyKey = "velvidor", SyncId = syncId, UserId = 1, UserName = "admin", LoginTemplate = "@velvidor.local" };
+        await connection.InvokeAsync("Load", options);
+        Assert.True(await loaded.WaitAsync(TimeSpan.FromSeconds(10)));
+        await connection.InvokeAsync("Load", options);
+
+        Assert.True(await loaded.WaitAsync(TimeSpan.FromSeconds(10)));
+    }
+
     private static User Student(TDb db, string uname, string number, bool canceled)
     {
         var user = new User { CompanyId = 1, UName = uname, UserName = uname + "@velvidor.local", Email = uname + "@velvidor.local", StudentNo = number, Name = uname, Surname = "Öğrenci", RoleId = 4, Enable = true, UnitsAll = false, UserKey = Guid.NewGuid(), CUName = "Sys", UUName = "Sys" };
