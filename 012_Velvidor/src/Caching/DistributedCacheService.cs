@@ -97,7 +97,7 @@ public class DistributedCacheService : ICacheService
         if (CacheEnable)
         {
             var entry = this.Get<T>(key);
-            if (entry == null)
+            if (entry == null || !this.Exists(key))
             {
                 // The lock belongs to this instance only, so loads in other processes sharing the
                 // store are not serialized.
@@ -105,7 +105,7 @@ public class DistributedCacheService : ICacheService
                 try
                 {
                     entry = this.Get<T>(key);
-                    if (entry == null)
+                    if (entry == null || !this.Exists(key))
                     {
                         Logger.LogDebug(LogTemplate, "distributed", "get", key);
                         entry = call(prm);
@@ -117,6 +117,7 @@ public class DistributedCacheService : ICacheService
                 catch (Exception ex)
                 {
                     Logger.LogError(ex, LogTemplate, "distributed", "get", key);
+                    throw;
                 }
                 finally
                 {
@@ -140,13 +141,13 @@ public class DistributedCacheService : ICacheService
         if (CacheEnable)
         {
             var entry = this.Get<T>(key);
-            if (entry == null)
+            if (entry == null || !this.Exists(key))
             {
                 _lock.Wait();
                 try
                 {
                     entry = this.Get<T>(key);
-                    if (entry == null)
+                    if (entry == null || !this.Exists(key))
                     {
                         Logger.LogDebug(LogTemplate, "distributed", "get", key);
                         entry = call();
@@ -156,6 +157,7 @@ public class DistributedCacheService : ICacheService
                 catch (Exception ex)
                 {
                     Logger.LogError(ex, LogTemplate, "distributed", "get", key);
+                    throw;
                 }
                 finally
                 {

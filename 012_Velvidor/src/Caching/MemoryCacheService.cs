@@ -162,6 +162,7 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
                 catch (Exception ex)
                 {
                     Logger.LogError(ex, LogTemplate, "memory", "get", key);
+                    throw;
                 }
                 finally
                 {
@@ -198,6 +199,7 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
                 catch (Exception ex)
                 {
                     Logger.LogError(ex, LogTemplate, "memory", "get", key);
+                    throw;
                 }
                 finally
                 {
@@ -231,6 +233,7 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
                 catch (Exception ex)
                 {
                     Logger.LogError(ex, LogTemplate, "memory", "get", key);
+                    throw;
                 }
                 finally
                 {
@@ -266,6 +269,7 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
                 catch (Exception ex)
                 {
                     Logger.LogError(ex, LogTemplate, "memory", "get", key);
+                    throw;
                 }
                 finally
                 {

@@ -28,6 +28,28 @@ public class CacheTests
         Assert.Equal("first", cache.TryGet("answer", () => "second"));
     }
 
+    [Theory]
+    [InlineData("Memory", "false")]
+    [InlineData("Lazy", "false")]
+    [InlineData("Memory", "true")]
+    public void Cache_reads_a_number_it_does_not_hold_as_missing(string type, string distributed)
+    {
+        var cache = Cache(("CacheType", type), ("Distributed", distributed));
+        var key = "velvidor-test-" + Guid.NewGuid();
+        Assert.Equal(5, cache.Get(key, 5));
+        Assert.Equal(7, cache.TryGet(key, () => 7));
+        Assert.Equal(7, cache.TryGet(key, () => 8));
+    }
+
+    [Theory]
+    [InlineData("Memory", "false")]
+    [InlineData("Memory", "true")]
+    public void Cache_passes_on_a_failing_load(string type, string distributed)
+    {
+        var cache = Cache(("CacheType", type), ("Distributed", distributed));
+        Assert.Throws<TimeoutException>(() => cache.TryGet<string>("velvidor-test-" + Guid.NewGuid(), () => throw new TimeoutException()));
+    }
+
     [Fact]
     public void Distributed_cache_over_redis_keeps_values_between_services()
     {
