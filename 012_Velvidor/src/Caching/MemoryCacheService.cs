@@ -32,7 +32,7 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
             return new MemoryCacheEntryOptions
             {
                 // 滑动过期时间
-                SlidingExpiration = TimeSpan.FromMinutes(Sliding),
+                SlidingExpiration = TimeSpan.FromHours(Sliding),
                 AbsoluteExpiration = DateTime.Now.AddHours(Absolute),
                 Priority = CacheItemPriority.Normal
             };
