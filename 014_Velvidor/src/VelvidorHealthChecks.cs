@@ -35,13 +35,13 @@ public class VelvidorHealthChecks : VelvidorModule
         // snapshot used only for registration.
         Configure<VelvidorHealthChecksOptions>(configuration.GetSection("HealthChecks"));
 
-        // Get returns null when the "HealthChecks" section is absent, so the next line then
-        // throws.
+        // Get returns null when the "HealthChecks" section is absent, which is treated as
+        // disabled.
         var options =
             configuration.GetSection("HealthChecks").Get<VelvidorHealthChecksOptions>();
         // When disabled, neither the checks nor the endpoints are registered, so /health and
         // /alive do not exist.
-        if (options.IsEnabled)
+        if (options?.IsEnabled == true)
         {
             // Only the Velvidor SSL and disk checks are chained here, not the library SSL and disk
             // variants, so each Ssl and Storage entry is registered once.
