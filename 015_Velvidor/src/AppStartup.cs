@@ -327,7 +327,7 @@ public abstract class AppStartup<TStartup> : IAppStartup
             o.ClaimActions.MapJsonKey("picture", "picture");
             o.Events = new OpenIdConnectEvents()
             {
-                OnMessageReceived = context =>
+                OnTicketReceived = context =>
                 {
                     context.Properties.IsPersistent = true;
                     context.Properties.ExpiresUtc = new DateTimeOffset(DateTime.Now.AddHours(12));
@@ -598,8 +598,8 @@ public abstract class AppStartup<TStartup> : IAppStartup
         var fileProvider = new PhysicalFileProvider(cliesPath);
 
         var builder = new ConfigurationBuilder()
-            .SetBasePath(env.ContentRootPath)
             .SetBasePath(Directory.GetCurrentDirectory())
+            .SetBasePath(env.ContentRootPath)
             .AddJsonFile(fileProvider, "settings.json", true, true)
             .AddJsonFile("appsettings.json", false, true)
             .AddJsonFile(fileProvider, environment + "-settings.json", true, true)
@@ -640,8 +640,8 @@ public abstract class AppStartup<TStartup> : IAppStartup
         using (var scope = app.ApplicationServices.CreateScope())
             Velvidor.Data.Seed.TDbInit.Initialize(scope.ServiceProvider);
         UseDevelopment(app, env);
-        UseWebServices(app);
         UseSecurityHeaders(app, appSettings.AllowCps);
+        UseWebServices(app);
         UseFiles(app, appSettings.FilesPath);
         UseLocalization(app);
         UseBeforeMvc(app);
