@@ -27,7 +27,7 @@ namespace Velvidor
             int RecordsTotal = query.Count();
             query = query.Skip(start);
             query = query.Take(length);
-            int RecordsFiltered = query.Count();
+            int RecordsFiltered = RecordsTotal;
             var list = controller.ProjectTo<R>(query).ToList();
             return ToResult(new TableResult<R>()
             {
