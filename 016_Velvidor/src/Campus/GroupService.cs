@@ -18,7 +18,7 @@ namespace Velvidor.Campus
             TResult q = new();
             try
             {
-                var c = Db.Course.Where(t => t.CourseId == model.CourseId).FirstOrDefault();
+                var c = Db.Course.Where(t => t.CompanyId == CompanyId && t.CourseId == model.CourseId).FirstOrDefault();
                 if (c != null)
                 {
                     Db.Group.Add(new Group()
