@@ -39,7 +39,7 @@ public class GroupView : GroupCore
                 {
                     if (!string.IsNullOrEmpty(tn))
                     {
-                        t += "<span class='badge border border-primary text-primary'>" + tn + "</span>";
+                        t += "<span class='badge border border-primary text-primary'>" + System.Net.WebUtility.HtmlEncode(tn) + "</span>";
                     }
                 }
                 return t;
@@ -68,7 +68,7 @@ public class GroupView : GroupCore
                 {
                     if (!string.IsNullOrEmpty(tn))
                     {
-                        t += "<span class='badge border border-info text-info'>" + tn + "</span>";
+                        t += "<span class='badge border border-info text-info'>" + System.Net.WebUtility.HtmlEncode(tn) + "</span>";
                     }
                 }
                 return t;
