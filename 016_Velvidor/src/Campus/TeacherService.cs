@@ -33,6 +33,16 @@ namespace Velvidor.Campus
                     var t = Db.GroupTeacher.FirstOrDefault(t => t.User.CompanyId == CompanyId && t.CourseId == TCourseId && t.UserId == TUserId && t.GroupId == TGroupId);
                     if (t == null)
                     {
+                        if (!Db.User.Any(u => u.Id == TUserId && u.CompanyId == CompanyId))
+                        {
+                            re.Set(false, "Eğitmen bulunamadı !");
+                            return re;
+                        }
+                        if (!Db.Course.Any(c => c.CourseId == TCourseId && c.CompanyId == CompanyId) || !Db.Group.Any(g => g.GroupId == TGroupId && g.CompanyId == CompanyId))
+                        {
+                            re.Set(false, "Şube bulunamadı !");
+                            return re;
+                        }
                         t = new GroupTeacher()
                         {
                             CourseId = TCourseId,
@@ -83,6 +93,11 @@ namespace Velvidor.Campus
                         var t = Db.GroupTeacher.FirstOrDefault(t => t.User.CompanyId == CompanyId && t.CourseId == TCourseId && t.UserId == u.Id && t.GroupId == TGroupId);
                         if (t == null)
                         {
+                            if (!Db.Course.Any(c => c.CourseId == TCourseId && c.CompanyId == CompanyId) || !Db.Group.Any(g => g.GroupId == TGroupId && g.CompanyId == CompanyId))
+                            {
+                                re.Set(false, "Şube bulunamadı !");
+                                return re;
+                            }
                             t = new GroupTeacher()
                             {
                                 CourseId = TCourseId,
