@@ -121,12 +121,11 @@ namespace Velvidor.Data
                     if (ee.Enrollment == null || ee.Enrollment.EnrollmentId == 0)
                     {
                         // GroupId comes from the course enrollment. If the user has no course
-                        // enrollment with EnrollmentId ceid, CEnrollment is null and reading it
-                        // throws.
+                        // enrollment with EnrollmentId ceid, the caller's GroupId is used.
                         var e = new AssignmentEnrollment
                         {
                             CourseId = ee.CourseId,
-                            GroupId = ee.CEnrollment.GroupId,
+                            GroupId = ee.CEnrollment != null ? ee.CEnrollment.GroupId : GroupId,
                             UserId = UserId,
                             AssignmentId = AssignmentId,
                             CEId = ceid,
@@ -228,12 +227,12 @@ namespace Velvidor.Data
                 {
                     if (ee.Enrollment == null || ee.Enrollment.EnrollmentId == 0)
                     {
-                        // As in AssignmentAssign, this throws if the user has no course enrollment
-                        // with EnrollmentId ceid.
+                        // As in AssignmentAssign, the caller's GroupId is used if the user has no
+                        // course enrollment with EnrollmentId ceid.
                         var e = new AssignmentEnrollment
                         {
                             CourseId = ee.CourseId,
-                            GroupId = ee.CEnrollment.GroupId,
+                            GroupId = ee.CEnrollment != null ? ee.CEnrollment.GroupId : GroupId,
                             UserId = UserId,
                             AssignmentId = AssignmentId,
                             CEId = ceid,
