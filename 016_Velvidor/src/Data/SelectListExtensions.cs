@@ -136,19 +136,19 @@ namespace Velvidor.Data
         public static SelectList ToSelectList(this IQueryable<InfoItem> dbSet, int InfoId, bool choose = false, bool orderkey = true)
         {
             var infos = InfoQuery.ToCore(dbSet, InfoId, orderkey).ToList();
-            // The choose entry is appended after the loaded items, so it is listed last, and its
+            // The choose entry is inserted before the loaded items, so it is listed first, and its
             // null ItemKey gives an option with no value. An empty result still yields a one-entry
             // list when choose is true.
-            if (choose) infos.Add(new InfoCore { InfoId = InfoId, ItemKey = null, Value = "Seçiniz !" });
+            if (choose) infos.Insert(0, new InfoCore { InfoId = InfoId, ItemKey = null, Value = "Seçiniz !" });
             return new SelectList(infos, "ItemKey", "Value");
         }
 
         public static List<SelectListItem> ToSelectItems(this DbSet<InfoItem> dbSet, int InfoId, bool choose = false)
         {
             var infos = InfoQuery.ToCore(dbSet, InfoId, true).ToList();
-            // Here the choose entry is also appended last, and its null ItemKey becomes a null
+            // Here the choose entry is also inserted first, and its null ItemKey becomes a null
             // Value on the item.
-            if (choose) infos.Add(new InfoCore { InfoId = InfoId, ItemKey = null, Value = "Seçiniz !" });
+            if (choose) infos.Insert(0, new InfoCore { InfoId = InfoId, ItemKey = null, Value = "Seçiniz !" });
             return infos.Select(s => new SelectListItem { Value = s.ItemKey, Text = s.Value }).ToList();
         }
 
