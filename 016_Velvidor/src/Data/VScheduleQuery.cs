@@ -36,20 +36,21 @@ namespace Velvidor.Data
                 );
             else // Student
                 query = query.Where(v => 
-                        !v.GroupId.HasValue || 
+                        !v.GroupId.HasValue && 
                         // Student ise, view'daki GroupId NULL ve kurstaki aktif gruplarındaki öğrenci
                         v.Course.Enrollment.Any(e => e.Group.Status == (int)CampusStatus.Active && e.UserId == filter.UserId.Value && !e.Canceled) ||
+                        // veya programın kendi grubundaki (GroupId) aktif öğrenci ise
+                        v.Course.Enrollment.Any(e => e.GroupId == v.GroupId && e.Group.Status == (int)CampusStatus.Active && e.UserId == filter.UserId.Value && !e.Canceled) ||
                         // veya schedulegrouptaki aktif gruplarındaki öğrenci ise
                         v.VClassScheduleGroup.Any(vg => vg.Group.Enrollment.Any(e => e.Group.Status == (int)CampusStatus.Active && e.UserId == filter.UserId.Value && !e.Canceled)));
             return query;
         }
         /// <summary>
-        /// This overload takes a deleted flag but never reads it, so rows of deleted schedules are
-        /// not left out.
+        /// This overload keeps only rows whose schedule matches the given deleted flag.
         /// </summary>
         public static IQueryable<VClassScheduleGroup> UserFilter(this IQueryable<VClassScheduleGroup> query, IUserFilter filter, bool deleted = false)
         {
-            query = query.Where(d => d.Schedule.Course.CompanyId == filter.CompanyId);
+            query = query.Where(d => d.Schedule.Course.CompanyId == filter.CompanyId && d.Schedule.Deleted == deleted);
             // Eğer Grup atanmamışsa programa ait her katılımciya görünür.
             if (filter.RoleId <= 2 || filter.RoleId == 5) // Admin, Manager & Report
             {
@@ -60,7 +61,7 @@ namespace Velvidor.Data
                 query = query.Where(v => !v.Schedule.GroupId.HasValue || v.Group.GroupTeacher.Any(gt => gt.UserId == filter.UserId.Value) || (v.Group.GroupTeacher.Any(gt => gt.UserId == filter.UserId.Value && gt.Coordinator)));
             else // Student
                 query = query.Where(v =>
-                        !v.Schedule.GroupId.HasValue ||
+                        !v.Schedule.GroupId.HasValue &&
                         // Student ise, view'daki GroupId NULL ve kurstaki aktif gruplarındaki öğrenci
                         v.Schedule.Course.Enrollment.Any(e => e.Group.Status == (int)CampusStatus.Active && e.UserId == filter.UserId.Value && !e.Canceled) ||
                         // veya schedulegrouptaki aktif gruplarındaki öğrenci ise

@@ -34,6 +34,20 @@ public class QueryTests(CampusDb campus)
     }
 
     [Fact]
+    public void Learning_Student_DoesNotSeeTheScheduleOfAnotherGroup()
+    {
+        using var scope = campus.Copy();
+        var db = scope.Db();
+        var a = db.Group.Single();
+        var b = new Group { CourseId = a.CourseId, TermId = a.TermId, CompanyId = a.CompanyId, UnitId = a.UnitId, Name = "B", Status = a.Status, Enable = true, UniqueKey = Guid.NewGuid(), CUName = "t", UUName = "t" };
+        db.Group.Add(b);
+        db.SaveChanges();
+        db.VClassSchedule.Single().GroupId = b.GroupId;
+        db.SaveChanges();
+        Assert.Empty(db.VClassSchedule.UserFilter(Student(db)));
+    }
+
+    [Fact]
     public void Courses_TeacherAndStudent_SeeTheirCourseGroupAndEnrollments()
     {
         using var scope = campus.Scope();
