@@ -85,8 +85,8 @@ namespace Velvidor.Bbb
         }
 
         /// <summary>
-        /// Sums the sizes of all drives in megabytes. If any drive throws, the sums gathered so far
-        /// are returned and Used stays 0.
+        /// Sums the sizes of all drives in megabytes. A drive whose size cannot be read is skipped;
+        /// if listing the drives throws, all figures stay 0.
         /// </summary>
         public static MetricCore Storage()
         {
@@ -99,8 +99,16 @@ namespace Velvidor.Bbb
                 {
                     // Integer division truncates each drive separately. For example, 1,572,864
                     // bytes becomes 1 MB.
-                    driveMetricView.Total += drive.TotalSize / (1024 * 1024);
-                    driveMetricView.Free += drive.AvailableFreeSpace / (1024 * 1024);
+                    try
+                    {
+                        long total = drive.TotalSize / (1024 * 1024), free = drive.AvailableFreeSpace / (1024 * 1024);
+                        driveMetricView.Total += total;
+                        driveMetricView.Free += free;
+                    }
+                    catch (Exception)
+                    {
+                        // A drive whose size cannot be read, such as a drive that is not ready, is skipped.
+                    }
                 }
                 driveMetricView.Used = driveMetricView.Total - driveMetricView.Free;
             }

@@ -101,8 +101,8 @@ namespace Velvidor.Bbb.Api
         {
             MetricCore result = new MetricCore();
 
-            // Any failure while reading drives is swallowed and leaves the totals at whatever was
-            // summed so far.
+            // A drive whose size cannot be read is skipped; a failure while listing drives leaves
+            // the totals at zero.
             try
             {
                 var drives = DriveInfo.GetDrives();
@@ -110,8 +110,19 @@ namespace Velvidor.Bbb.Api
                 {
                     // Dividing by 1048576 converts bytes to megabytes, for example 2147483648
                     // bytes becomes 2048.
-                    result.Total += drive.TotalSize / 1048576L;
-                    result.Free += drive.AvailableFreeSpace / 1048576L;
+                    long total;
+                    long free;
+                    try
+                    {
+                        total = drive.TotalSize / 1048576L;
+                        free = drive.AvailableFreeSpace / 1048576L;
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
+                    result.Total += total;
+                    result.Free += free;
                 }
                 result.Used = result.Total - result.Free;
             }
@@ -123,8 +134,8 @@ namespace Velvidor.Bbb.Api
         }
 
         /// <summary>
-        /// Lists each drive with sizes in megabytes; reading the size of a drive that is not ready
-        /// can throw.
+        /// Lists each drive with sizes in megabytes; a drive that is not ready has zero sizes and no
+        /// format or label.
         /// </summary>
         public static List<DeviceDrive> Drives()
         {
@@ -132,13 +143,13 @@ namespace Velvidor.Bbb.Api
                 .Select(t => new DeviceDrive
                 {
                     Name = t.Name,
-                    DriveFormat = t.DriveFormat,
-                    VolumeLabel = t.VolumeLabel,
+                    DriveFormat = t.IsReady ? t.DriveFormat : null,
+                    VolumeLabel = t.IsReady ? t.VolumeLabel : null,
                     IsReady = t.IsReady,
 
-                    AvailableFreeSpace = t.AvailableFreeSpace / 1048576L,
-                    TotalFreeSpace = t.TotalFreeSpace / 1048576L,
-                    TotalSize = t.TotalSize / 1048576L
+                    AvailableFreeSpace = t.IsReady ? t.AvailableFreeSpace / 1048576L : 0,
+                    TotalFreeSpace = t.IsReady ? t.TotalFreeSpace / 1048576L : 0,
+                    TotalSize = t.IsReady ? t.TotalSize / 1048576L : 0
                 }).ToList();
 
             return result;
