@@ -48,28 +48,25 @@ namespace Velvidor.Bbb.Api
             return _executingTask.IsCompleted ? _executingTask : Task.CompletedTask;
 
         }
-        public override Task StopAsync(CancellationToken cancellationToken)
+        public override async Task StopAsync(CancellationToken cancellationToken)
         {
             // Stop called without start
             if (_executingTask == null)
             {
-                return Task.CompletedTask;
+                return;
             }
             Logger.LogWarning("RecordingService service stopping.");
 
             // Signal cancellation to the executing method
             _cts.Cancel();
 
-            // This WhenAny is not awaited, so StopAsync returns without waiting for the running
-            // scan to finish.
-            Task.WhenAny(_executingTask, Task.Delay(Timeout.Infinite, cancellationToken)).ConfigureAwait(true);
+            // Wait until the running scan finishes or the stop token is cancelled.
+            await Task.WhenAny(_executingTask, Task.Delay(Timeout.Infinite, cancellationToken)).ConfigureAwait(true);
 
             // Throw if cancellation triggered
             cancellationToken.ThrowIfCancellationRequested();
 
             Logger.LogWarning("RecordingService service stopped.");
-
-            return Task.CompletedTask;
         }
 
 
