@@ -56,8 +56,8 @@ namespace Velvidor.Bbb.Api
                 .AddDiskStorageHealthCheck(opt =>
                 {
                     // Each drive is expected to keep at least 10000 megabytes free.
-                    opt.AddDrive("/dev/sda1", 10000);
-                    opt.AddDrive("/tmpfs", 10000);
+                    opt.AddDrive("/", 10000);
+                    opt.AddDrive("/dev/shm", 10000);
                 }, "Storage")
                 .AddRedis("127.0.0.1", "Redis");
 
