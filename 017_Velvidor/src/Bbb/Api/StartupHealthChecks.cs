@@ -27,8 +27,8 @@ namespace Velvidor.Bbb.Api
                 {
                     // Both drive names and their 10000 free space thresholds are fixed; these
                     // drives may not exist on a given host.
-                    opt.AddDrive("/dev/sda1", 10000);
-                    opt.AddDrive("/tmpfs", 10000);
+                    opt.AddDrive("/", 10000);
+                    opt.AddDrive("/dev/shm", 10000);
                 }, "Storage")
                 .AddRedis("127.0.0.1", "Redis");
 
