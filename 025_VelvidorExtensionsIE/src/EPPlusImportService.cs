@@ -26,10 +26,10 @@ namespace Velvidor.Extensions.IE
                 int cols = worksheet.Cells.Count();
 
                 // Headers are read from row 1, columns 1..toColumn, regardless of fromColumn; an
-                // empty header cell makes Value null and throws here.
+                // empty header cell is kept as an empty name.
                 foreach (ExcelRangeBase firstRowCell in worksheet.Cells[1, 1, 1, toColumn])
                 {
-                    columnNames.Add(firstRowCell.Value.ToString());
+                    columnNames.Add(firstRowCell.Value?.ToString() ?? string.Empty);
                 }
 
                 // Dimension is null on an empty sheet, so an empty first worksheet throws here.
@@ -130,7 +130,7 @@ namespace Velvidor.Extensions.IE
                     int cols = worksheet.Cells.Count();
                     foreach (ExcelRangeBase firstRowCell in worksheet.Cells[1, 1, 1, toColumn])
                     {
-                        columnNames.Add(firstRowCell.Value.ToString());
+                        columnNames.Add(firstRowCell.Value?.ToString() ?? string.Empty);
                     }
                     int rowCount = worksheet.Dimension.End.Row;
                     for (int rowNum = fromRow; rowNum <= rowCount; rowNum++)
