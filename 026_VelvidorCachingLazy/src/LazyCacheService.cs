@@ -46,9 +46,8 @@ namespace Velvidor.Caching.Lazy
         {
             if (CacheEnable)
             {
-                // A cached value type equal to its default still counts as present here, because
-                // it is boxed as non-null.
-                if (Cache.Get<T>(key) != null) { return true; }
+                // A missing value type comes back as its default, so the raw entry is checked too.
+                if (Cache.Get<object>(key) != null && Cache.Get<T>(key) != null) { return true; }
             }
             return false;
         }
@@ -66,7 +65,7 @@ namespace Velvidor.Caching.Lazy
             if (CacheEnable)
             {
                 T r = Cache.Get<T>(key);
-                if (r != null) { return r; }
+                if (r != null && Cache.Get<object>(key) != null) { return r; }
             }
             return dValue;
         }

@@ -69,7 +69,7 @@ namespace Velvidor.Caching.Distributed
             if (CacheEnable)
             {
                 var res = Get<T?>(key);
-                if (res != null)
+                if (res != null && Exists(key))
                     return res;
             }
             return dValue;

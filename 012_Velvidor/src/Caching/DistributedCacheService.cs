@@ -80,7 +80,7 @@ public class DistributedCacheService : ICacheService
         if (CacheEnable)
         {
             var context = this.Get<T>(key);
-            if (context != null)
+            if (context != null && this.Exists(key))
                 return context;
         }
         return dValue;
