@@ -260,9 +260,8 @@ namespace Velvidor.Campus.Sync
         {
             foreach (var course in Courses.AsQueryable().Where(t => t.SyncId == id))
             {
-                // Matches on CourseId alone, unlike CourseGet, so a course id shared by several
-                // syncs can pick another sync's document.
-                var e = Enrollments.AsQueryable().FirstOrDefault(t => t.CourseId == course.CourseId);
+                // Matches on SyncId and CourseId, as CourseGet does.
+                var e = Enrollments.AsQueryable().FirstOrDefault(t => t.SyncId == id && t.CourseId == course.CourseId);
                 if (e != null)
                 {
                     course.Enrollments = e.Enrollments;
@@ -271,7 +270,7 @@ namespace Velvidor.Campus.Sync
                 {
                     course.Enrollments = new List<SEnrollment>();
                 }
-                var s = Students.AsQueryable().FirstOrDefault(t => t.CourseId == course.CourseId);
+                var s = Students.AsQueryable().FirstOrDefault(t => t.SyncId == id && t.CourseId == course.CourseId);
                 if (s != null)
                 {
                     course.Students = s.Students;
@@ -303,9 +302,8 @@ namespace Velvidor.Campus.Sync
                     {
                         if (ens != null)
                         {
-                            // A course without a matching entry throws here and fails the whole
-                            // result.
-                            course.Enrollments = ens.FirstOrDefault(e => e.CourseId == course.CourseId).Enrollments;
+                            // A course without a matching entry gets an empty list.
+                            course.Enrollments = ens.FirstOrDefault(e => e.CourseId == course.CourseId)?.Enrollments ?? new List<SEnrollment>();
                         }
                         else
                         {
@@ -313,7 +311,7 @@ namespace Velvidor.Campus.Sync
                         }
                         if (sds != null)
                         {
-                            course.Students = sds.FirstOrDefault(e => e.CourseId == course.CourseId).Students;
+                            course.Students = sds.FirstOrDefault(e => e.CourseId == course.CourseId)?.Students ?? new List<SStudent>();
                         }
                         else
                         {
@@ -453,7 +451,7 @@ namespace Velvidor.Campus.Sync
                     var sds = JsonSerializer.Deserialize<List<SCourseStudents>>(File.ReadAllText(path.Replace("courses.json", "students.json")));
                     if (ens != null)
                     {
-                        res.Data.Enrollments = ens.FirstOrDefault(e => e.CourseId == CourseId).Enrollments;
+                        res.Data.Enrollments = ens.FirstOrDefault(e => e.CourseId == CourseId)?.Enrollments ?? new List<SEnrollment>();
                     }
                     else
                     {
@@ -461,7 +459,7 @@ namespace Velvidor.Campus.Sync
                     }
                     if (sds != null)
                     {
-                        res.Data.Students = sds.FirstOrDefault(e => e.CourseId == CourseId).Students;
+                        res.Data.Students = sds.FirstOrDefault(e => e.CourseId == CourseId)?.Students ?? new List<SStudent>();
                     }
                     else
                     {

@@ -49,4 +49,25 @@ public class HistoryTests : IClassFixture<SyncHost>
         Assert.Equal("Programlamaya Giriş", history.CourseGetArchived(syncId, 1, path + "courses.json").Data.CourseName);
         Directory.Delete(path, true);
     }
+
+    [Fact]
+    public void A_course_in_a_later_sync_shows_only_the_students_of_that_sync()
+    {
+        using var run = host.Start(3);
+        using (var db = run.Db())
+        {
+            db.SyncItem.Add(new SyncItem { SyncId = 301, CompanyId = 1, CourseId = 1, StartDate = DateTime.Now, SyncUser = "admin" });
+            db.SyncItem.Add(new SyncItem { SyncId = 302, CompanyId = 1, CourseId = 1, StartDate = DateTime.Now, SyncUser = "admin" });
+            db.SaveChanges();
+        }
+        using var scope = run.Scope();
+        var history = scope.ServiceProvider.GetRequiredService<ISyncLogger>();
+        history.Load(new SyncStoreOptions { CompanyId = 1, CompanyKey = "velvidor", SyncId = 301, UserId = 1, UserName = "admin" });
+        var first = history.CourseList(history.ItemLoad(301)).Single();
+        first.Students = new List<SStudent> { new() { SyncId = 301, CourseId = 1, UName = "student9", Name = "Deniz" } };
+        history.CourseUpdate(first);
+        history.CourseUpdate(history.CourseList(history.ItemLoad(302)).Single());
+
+        Assert.Empty(history.CourseList(302).Single().Students);
+    }
 }
