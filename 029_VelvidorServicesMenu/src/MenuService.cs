@@ -33,9 +33,9 @@ public class MenuService : TenantService<MenuService>, IMenuService
 
     public IEnumerable<ClientItem> Clients()
     {
-        // The key holds only the company id, yet each item's Current flag depends on the client
-        // name, so whichever client loads first sets Current for all clients of that company.
-        return Services.Cache.TryGet<List<ClientItem>>($"{CompanyId}_clients", "", LoadClients, TimeSpan.FromDays(7));
+        // The key holds the company id and the client name, since each item's Current flag depends
+        // on the client name.
+        return Services.Cache.TryGet<List<ClientItem>>($"{CompanyId}_{Options.ClientName}_clients", "", LoadClients, TimeSpan.FromDays(7));
     }
 
     public  List<Velvidor.MenuItem> Menu()
