@@ -95,7 +95,7 @@ namespace Velvidor.Bbb.Entity
         /// Result
         /// </summary>
         [BsonElement("result")]
-        public Locale Result { get; set; }
+        public Result[] Result { get; set; }
 
         /// <summary>
         /// SecondId
