@@ -28,18 +28,18 @@ namespace Velvidor
 
         /// <summary>
         /// Nulls become an empty quoted field, strings are quoted, and anything whose text parses
-        /// as a double is written bare.
+        /// as a double and holds no comma is written bare.
         /// </summary>
         static string ToCsvValue<T>(this T item)
         {
             if (item is null) return "\"\"";
-            // Embedded quotes are escaped with a backslash, so a value like a"b is written as
-            // "a\"b".
-            if (item is string) return string.Format("\"{0}\"", item.ToString().Replace("\"", "\\\""));
+            // Embedded quotes are doubled, so a value like a"b is written as
+            // "a""b".
+            if (item is string) return string.Format("\"{0}\"", item.ToString().Replace("\"", "\"\""));
             double dummy;
-            // Parsing uses the current culture, so a value such as 1,5 can parse here and be
-            // written unquoted.
-            if (double.TryParse(item.ToString(), out dummy)) return string.Format("{0}", item);
+            // Parsing uses the current culture, so a value such as 1,5 can parse here; text
+            // containing a comma is written quoted.
+            if (double.TryParse(item.ToString(), out dummy) && !item.ToString().Contains(",")) return string.Format("{0}", item);
             return string.Format("\"{0}\"", item);
         }
     }
