@@ -36,10 +36,10 @@ namespace Velvidor.Data
 
             model.VM = new ReportVM(model.ContextId, model.ReportId);
 
-            // A report with no Roles is shown only if its CompanyId is null or matches, but a
-            // Roles match ignores the company. Roles.Contains is a substring test, so role 1 also
-            // matches a list holding 12.
-            model.VM.Reports = Db.Report.Where(t => ((!t.CompanyId.HasValue || t.CompanyId == CompanyId) && string.IsNullOrEmpty(t.Roles)) || t.Roles.Contains(RoleId.ToString())).ToCore(model.ContextId);
+            // A report is shown only if its CompanyId is null or matches, and its Roles is empty or
+            // holds this role as a whole comma-separated entry.
+            var roleToken = "," + RoleId.ToString() + ",";
+            model.VM.Reports = Db.Report.Where(t => (!t.CompanyId.HasValue || t.CompanyId == CompanyId) && (string.IsNullOrEmpty(t.Roles) || ("," + t.Roles.Replace(" ", "") + ",").Contains(roleToken))).ToCore(model.ContextId);
 
             // Must run after Reports is filled, since the accepted parameter names come from those
             // reports.

@@ -111,7 +111,7 @@ namespace Velvidor.Data
         [StringLength(256)]
         public string Roles { get; set; }
         /// <summary>
-        /// Null means the report is not limited to one company, when no Roles are set.
+        /// Null means the report is not limited to one company.
         /// </summary>
         public int? CompanyId { get; set; }
 

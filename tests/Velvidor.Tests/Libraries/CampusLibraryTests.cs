@@ -111,4 +111,22 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
     {
         Assert.Null(campus.Run(s => s.GetRequiredService<Velvidor.Services.Dashboard.IDashboardService>().DashboardGet(999)));
     }
+
+    [Fact]
+    public void Report_list_shows_a_role_only_the_reports_of_its_role()
+    {
+        var names = campus.Run(services =>
+        {
+            var reports = services.GetRequiredService<ReportingDb>();
+            var category = new ReportCategory { CategoryId = (reports.ReportCategory.Max(c => (int?)c.CategoryId) ?? 0) + 1, Name = "Roller", OrderIndex = 1 };
+            var id = (reports.Report.Max(r => (int?)r.ReportId) ?? 0) + 1;
+            foreach (var (name, roles) in new[] { ("Yöneticiler", "1,2"), ("Rol 12", "12") })
+                reports.Report.Add(new Report { ReportId = id++, Category = category, ContextId = 7, ReportType = 1, OrderIndex = 1, Name = name, Roles = roles, Query = "SELECT 1", CDate = DateTime.Now, CUName = "Sistem", UDate = DateTime.Now, UUName = "Sistem" });
+            reports.SaveChanges();
+            var model = new Velvidor.Services.Reporting.ReportDetails { ContextId = 7 };
+            reports.LoadReports(1, 1, model, new Microsoft.AspNetCore.Http.QueryCollection());
+            return model.VM.Reports.Select(r => r.Name).ToList();
+        });
+        Assert.Equal(["Yöneticiler"], names);
+    }
 }
