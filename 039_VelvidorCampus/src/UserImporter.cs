@@ -218,6 +218,10 @@ namespace Velvidor.Campus
                 }
                 catch (Exception x)
                 {
+                    foreach (var entry in Db.ChangeTracker.Entries().Where(t => t.State == EntityState.Added).ToList())
+                    {
+                        entry.State = EntityState.Detached;
+                    }
                     item.Import = ImportMode.Warning;
                     item.ImportMessage = "Hata Oluştu :" + x.Message;
                 }

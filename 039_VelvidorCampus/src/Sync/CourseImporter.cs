@@ -157,7 +157,16 @@ namespace Velvidor.Campus.Sync
                                         // Saving per row makes CourseId available for the row
                                         // result and lets later ValidateToAdd and Find queries,
                                         // which go to the database, see this course.
-                                        Db.SaveChanges();
+                                        try
+                                        {
+                                            Db.SaveChanges();
+                                        }
+                                        catch
+                                        {
+                                            Db.Entry(course).State = EntityState.Detached;
+                                            CourseList.Remove(course);
+                                            throw;
+                                        }
                                         iv.CourseId = course.CourseId;
                                         iv.Import = ImportMode.Add;
                                         iv.ImportMessage = "Eklendi";

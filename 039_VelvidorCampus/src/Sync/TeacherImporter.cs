@@ -315,6 +315,10 @@ namespace Velvidor.Campus.Sync
                 }
                 catch (Exception e)
                 {
+                    foreach (var entry in Db.ChangeTracker.Entries().Where(t => t.State == EntityState.Added).ToList())
+                    {
+                        entry.State = EntityState.Detached;
+                    }
                     val.Import = ImportMode.Error;
                     val.ImportMessage = "Hata Oluştu :" + e.ToString();
 
@@ -385,6 +389,10 @@ namespace Velvidor.Campus.Sync
                 }
                 catch (Exception e)
                 {
+                    foreach (var entry in Db.ChangeTracker.Entries().Where(t => t.State == EntityState.Added).ToList())
+                    {
+                        entry.State = EntityState.Detached;
+                    }
                     val.Import = ImportMode.Error;
                     val.ImportMessage = "Hata Oluştu :" + e.ToString();
 
