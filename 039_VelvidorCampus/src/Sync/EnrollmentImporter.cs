@@ -217,6 +217,10 @@ public class EnrollmentImporter : CampusDataImporter<EnrollmentIR, EnrollmentIV>
             }
             catch (Exception e)
             {
+                foreach (var entry in Db.ChangeTracker.Entries().Where(t => t.State == EntityState.Added).ToList())
+                {
+                    entry.State = EntityState.Detached;
+                }
                 item.Import = ImportMode.Warning;
                 item.ImportMessage = "Hata Oluştu :" + e.Message;
             }
