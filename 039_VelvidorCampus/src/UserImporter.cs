@@ -128,7 +128,7 @@ namespace Velvidor.Campus
 
                     var roleKeys = item.Roles.Split(",");
 
-                    if (roleKeys != null && roleKeys.Length > 0)
+                    if (roleKeys != null && roleKeys.Any(k => RoleList.Any(t => t.Description == k)))
                     {
                         foreach (var _ in roleKeys)
                         {

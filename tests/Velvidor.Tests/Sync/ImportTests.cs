@@ -123,6 +123,21 @@ public class ImportTests : IClassFixture<SyncHost>
         Assert.Equal(1, Log(run, "UserImports", id));
     }
 
+    [Fact]
+    public async Task User_import_row_with_an_unknown_role_name_warns_and_keeps_the_users_roles()
+    {
+        using var run = Prepared(3);
+        var id = Import(run, 1, Excel(new[] { "UName", "Name", "Surname", "Email2", "GenderName", "Roles" },
+            new object[] { "student2", "Zeynep", "Öğrenci", "zeynep@university.example", "Kadın", "Student" }));
+        UserIR result;
+        using (var scope = run.Scope())
+            result = await User(scope).Import(id);
+
+        Assert.Equal("Rol bulunamadı", result.Items.Single().ImportMessage);
+        using var db = run.Db();
+        Assert.Equal(new[] { 4 }, db.UserRoles.Where(r => r.User.UName == "student2").Select(r => r.RoleId).ToArray());
+    }
+
     private SyncRun Prepared(int provider)
     {
         var run = host.Start(provider);
