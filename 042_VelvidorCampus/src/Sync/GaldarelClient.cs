@@ -166,8 +166,8 @@ public class GaldarelClient : ISyncClient
                     UnitName = s.PROG_AD,
                     Semester = s.SINIF.ToInt(),
                     Credit = s.KREDI.ToInt(),
-                    Teacher = s.OGRETIM_ELEMANI,
-                    TeacherName = s.OGRETIM_ELEMANI_TC,
+                    Teacher = s.OGRETIM_ELEMANI_TC,
+                    TeacherName = s.OGRETIM_ELEMANI,
                     Valid = true
                 }).ToList());
             }
@@ -240,6 +240,8 @@ public class GaldarelClient : ISyncClient
 
                 result.Items.Add(student);
             }
+
+            result.Loaded = true;
         }
         catch (Exception e)
         {

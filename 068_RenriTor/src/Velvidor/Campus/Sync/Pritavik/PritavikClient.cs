@@ -359,7 +359,7 @@ public class PritavikClient : ISyncClient
                     result.Items.Add(StudentParse(lesson.LessonKey, lesson.LessonName, lesson.Branch, student));
                 }
             }
-
+            result.Loaded = true;
         }
         catch (Exception ex)
         {
