@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using System;
+using System.Globalization;
 using System.Net.Http;
 using System.Threading.Tasks;
 using System.Text.Json;
@@ -23,7 +24,7 @@ namespace Velvidor
         public async Task<string> GetAccessTokenAsync()
         {
             var context = Http.HttpContext;
-            var expiresAt = DateTime.Parse(context.GetTokenAsync("expires_at").Result);
+            var expiresAt = DateTime.Parse(context.GetTokenAsync("expires_at").Result, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal);
 
             if (expiresAt < DateTime.UtcNow)
             {
