@@ -43,7 +43,7 @@ namespace Velvidor
                     var newTokens = await RefreshAccessTokenAsync(refreshToken);
                     if (newTokens != null)
                     {
-                        tokens = newTokens;
+                        tokens = tokens.Where(t => !newTokens.Any(n => n.Name == t.Name)).Concat(newTokens).ToList();
                         authResult.Properties.StoreTokens(tokens);
 
                         await _httpContextAccessor.HttpContext.SignInAsync(
