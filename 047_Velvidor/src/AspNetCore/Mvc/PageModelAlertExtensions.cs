@@ -44,13 +44,13 @@ namespace Velvidor.AspNetCore.Mvc
         }
 
         /// <summary>
-        /// Sets the alert before redirecting. The redirect is permanent (301), and url defaults to
+        /// Sets the alert before redirecting. The redirect is temporary (302), and url defaults to
         /// the site root.
         /// </summary>
         public static RedirectResult MessageRedirect(this PageModel model, TResult result, string url = "/")
         {
             model.Message(result);
-            return model.RedirectPermanent(url);
+            return new RedirectResult(url);
         }
 
         public static void Success(this PageModel model, string message, string title = "")
@@ -69,7 +69,7 @@ namespace Velvidor.AspNetCore.Mvc
         public static RedirectResult ErrorRedirect(this PageModel model, string message, string url = "/")
         {
             model.Alert(AlertType.error, message, "");
-            return model.RedirectPermanent(url);
+            return new RedirectResult(url);
         }
 
         public static void Warning(this PageModel model, string message, string title = "Warning!")
