@@ -65,7 +65,7 @@ namespace Velvidor
         private void ConfigureByVelvidor(IServiceCollection services)
         {
             IConfiguration configuration = services.GetConfiguration();
-            this.Configure<VelvidorAspNetCoreOptions>(configuration);
+            this.Configure<VelvidorAspNetCoreOptions>(configuration.GetSection("AspNetCore"));
             VelvidorAspNetCoreOptions? options = configuration.GetSection("AspNetCore").Get<VelvidorAspNetCoreOptions>();
             if (options == null)
             {
@@ -76,6 +76,7 @@ namespace Velvidor
             AddSession(services, options);
             AddAntiforgery(services, options);
             AddCorrelation(services, options);
+            AddCors(services, options);
 
             if (options.UseSecurityHeaders)
             {
