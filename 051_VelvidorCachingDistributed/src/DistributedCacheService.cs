@@ -83,7 +83,7 @@ namespace Velvidor.Caching.Distributed
             if (CacheEnable)
             {
                 var res = Get<T?>(key);
-                if (res == null)
+                if (res == null || !Exists(key))
                 {
                     // A single semaphore serialises loading for every key, so only one loader runs
                     // at a time across the whole service.
@@ -94,7 +94,7 @@ namespace Velvidor.Caching.Distributed
                         // behind the first loader get its stored result instead of calling the
                         // loader again.
                         res = Get<T?>(key);
-                        if (res == null)
+                        if (res == null || !Exists(key))
                         {
                             Logger.Log(LogLevel.Information, "velvidor.cache.distributed.tryget:{0}", key);
                             res = call(prm);
@@ -103,9 +103,10 @@ namespace Velvidor.Caching.Distributed
                     }
                     catch (System.Exception e)
                     {
-                        // The exception is logged and not rethrown; the lock is still released in
-                        // finally, and res is returned as it stood.
+                        // The exception is logged and rethrown; the lock is still released in
+                        // finally.
                         Logger.LogError(e, "velvidor.cache.distributed.tryget.error:{0}", key);
+                        throw;
                     }
                     finally
                     {
@@ -126,13 +127,13 @@ namespace Velvidor.Caching.Distributed
             if (CacheEnable)
             {
                 var res = Get<T?>(key);
-                if (res == null)
+                if (res == null || !Exists(key))
                 {
                     _lock.Wait();
                     try
                     {
                         res = Get<T?>(key);
-                        if (res == null)
+                        if (res == null || !Exists(key))
                         {
                             Logger.Log(LogLevel.Information, "velvidor.cache.distributed.tryget:{0}", key);
                             res = call();
@@ -142,6 +143,7 @@ namespace Velvidor.Caching.Distributed
                     catch (System.Exception e)
                     {
                         Logger.LogError(e, "velvidor.cache.distributed.tryget.error:{0}", key);
+                        throw;
                     }
                     finally
                     {

@@ -119,9 +119,8 @@ namespace Velvidor.Caching.Memory
                     // later call reloads under the lock.
                     if (Content == null)
                     {
-                        // If the loader throws, the error is logged and the method returns
-                        // default(T) instead of propagating; nothing is stored, so the next call
-                        // retries.
+                        // If the loader throws, the error is logged and rethrown; nothing is
+                        // stored, so the next call retries.
                         Content = call(prm);
                         Set<T>(key, Content, expire);
                     }
@@ -129,6 +128,7 @@ namespace Velvidor.Caching.Memory
                 catch (System.Exception x)
                 {
                     Logger.LogError(x, "velvidor.cache.memory.tryget.error:{0}", key);
+                    throw;
                 }
                 finally
                 {
@@ -165,6 +165,7 @@ namespace Velvidor.Caching.Memory
                 catch (System.Exception x)
                 {
                     Logger.LogError(x, "velvidor.cache.memory.tryget.error:{0}", key);
+                    throw;
                 }
                 finally
                 {
@@ -197,6 +198,7 @@ namespace Velvidor.Caching.Memory
                 catch (System.Exception x)
                 {
                     Logger.LogError(x, "velvidor.cache.memory.tryget.error:{0}", key);
+                    throw;
                 }
                 finally
                 {
@@ -229,6 +231,7 @@ namespace Velvidor.Caching.Memory
                 catch (System.Exception x)
                 {
                     Logger.LogError(x, "velvidor.cache.memory.tryget.error:{0}", key);
+                    throw;
                 }
                 finally
                 {
