@@ -142,16 +142,16 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
     {
         if (CacheEnable)
         {
-            var entry = Cache.Get<T>(key);
-            if (entry == null)
+            var found = Cache.TryGetValue(key, out T? entry);
+            if (!found || entry == null)
             {
                 CacheLocker._lock.Wait();
                 try
                 {
                     Logger.LogDebug(LogTemplate, "memory", "get", key);
                     // The second Get catches a value set by the thread that held the lock first.
-                    entry = Cache.Get<T>(key);
-                    if (entry == null)
+                    found = Cache.TryGetValue(key, out entry);
+                    if (!found || entry == null)
                     {
                         entry = call(prm);
                         // A null result is stored but still reads as a miss, so the loader runs
@@ -182,15 +182,15 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
     {
         if (CacheEnable)
         {
-            var entry = Cache.Get<T>(key);
-            if (entry == null)
+            var found = Cache.TryGetValue(key, out T? entry);
+            if (!found || entry == null)
             {
                 CacheLocker._lock.Wait();
                 try
                 {
                     Logger.LogDebug(LogTemplate, "memory", "get", key);
-                    entry = Cache.Get<T>(key);
-                    if (entry == null)
+                    found = Cache.TryGetValue(key, out entry);
+                    if (!found || entry == null)
                     {
                         entry = call(prm);
                         this.Set(key, entry);
@@ -216,15 +216,15 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
     {
         if (CacheEnable)
         {
-            var entry = Cache.Get<T>(key);
-            if (entry == null)
+            var found = Cache.TryGetValue(key, out T? entry);
+            if (!found || entry == null)
             {
                 CacheLocker._lock.Wait();
                 try
                 {
                     Logger.LogDebug(LogTemplate, "memory", "get", key);
-                    entry = Cache.Get<T>(key);
-                    if (entry == null)
+                    found = Cache.TryGetValue(key, out entry);
+                    if (!found || entry == null)
                     {
                         entry = call();
                         this.Set(key, entry, expire);
@@ -250,8 +250,8 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
     {
         if (CacheEnable)
         {
-            var entry = Cache.Get<T>(key);
-            if (entry == null)
+            var found = Cache.TryGetValue(key, out T? entry);
+            if (!found || entry == null)
             {
                 CacheLocker._lock.Wait();
                 try
@@ -259,8 +259,8 @@ public class MemoryCacheService : ICacheService, IDisposable, ISingletonDependen
                     // Logs a miss at Information level, where the other TryGet overloads log at
                     // Debug.
                     Logger.LogInformation(LogTemplate, "memory", "get", key);
-                    entry = Cache.Get<T>(key);
-                    if (entry == null)
+                    found = Cache.TryGetValue(key, out entry);
+                    if (!found || entry == null)
                     {
                         entry = call();
                         this.Set(key, entry);

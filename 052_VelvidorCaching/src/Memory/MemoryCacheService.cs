@@ -22,11 +22,11 @@ namespace Velvidor.Caching.Memory
         {
 
           // Built fresh on each read so the absolute expiry is measured from the moment of the
-          // Set; with 24 and 72, an entry set at 10:00 expires after 24 idle minutes or at 10:00
+          // Set; with 24 and 72, an entry set at 10:00 expires after 24 idle hours or at 10:00
           // three days later, whichever comes first.
           get  => new MemoryCacheEntryOptions
             {
-                SlidingExpiration = System.TimeSpan.FromMinutes(Sliding),
+                SlidingExpiration = System.TimeSpan.FromHours(Sliding),
                 AbsoluteExpiration = System.DateTime.Now.AddHours(Absolute),
                 Priority = CacheItemPriority.Normal,
             };
@@ -104,8 +104,8 @@ namespace Velvidor.Caching.Memory
             if (CacheEnable == false)
                 return  call(prm);
 
-            T Content = Cache.Get<T>(key);
-            if (Content == null)
+            bool Found = Cache.TryGetValue(key, out T Content);
+            if (!Found || Content == null)
             {
                 // Re-checked after taking the lock so that callers who queued behind the first
                 // loader read its stored value instead of calling the loader again.
@@ -114,10 +114,10 @@ namespace Velvidor.Caching.Memory
                 try
                 {
                     Logger.LogInformation("velvidor.cache.memory.tryget:{0}", key);
-                    Content = Cache.Get<T>(key);
+                    Found = Cache.TryGetValue(key, out Content);
                     // A loader that returns null is stored, but is still read as a miss, so every
                     // later call reloads under the lock.
-                    if (Content == null)
+                    if (!Found || Content == null)
                     {
                         // If the loader throws, the error is logged and rethrown; nothing is
                         // stored, so the next call retries.
@@ -147,16 +147,16 @@ namespace Velvidor.Caching.Memory
             if (CacheEnable == false)
                 return call(prm);
 
-            T Content = Cache.Get<T>(key);
-            if (Content == null)
+            bool Found = Cache.TryGetValue(key, out T Content);
+            if (!Found || Content == null)
             {
                 CacheLocker._lock.Wait();
 
                 try
                 {
                     Logger.LogInformation("velvidor.cache.memory.tryget:{0}", key);
-                    Content = Cache.Get<T>(key);
-                    if (Content == null)
+                    Found = Cache.TryGetValue(key, out Content);
+                    if (!Found || Content == null)
                     {
                         Content = call(prm);
                         Set<T>(key, Content);
@@ -180,16 +180,16 @@ namespace Velvidor.Caching.Memory
             if (CacheEnable == false)
                 return call();
 
-            T Content = Cache.Get<T>(key);
-            if (Content == null)
+            bool Found = Cache.TryGetValue(key, out T Content);
+            if (!Found || Content == null)
             {
                 CacheLocker._lock.Wait();
 
                 try
                 {
                     Logger.LogInformation("velvidor.cache.memory.tryget:{0}", key);
-                    Content = Cache.Get<T>(key);
-                    if (Content == null)
+                    Found = Cache.TryGetValue(key, out Content);
+                    if (!Found || Content == null)
                     {
                         Content = call();
                         Set<T>(key, Content, expire);
@@ -213,16 +213,16 @@ namespace Velvidor.Caching.Memory
             if (CacheEnable == false)
                 return call();
 
-            T Content = Cache.Get<T>(key);
-            if (Content == null)
+            bool Found = Cache.TryGetValue(key, out T Content);
+            if (!Found || Content == null)
             {
                 CacheLocker._lock.Wait();
 
                 try
                 {
                     Logger.LogInformation("velvidor.cache.memory.tryget:{0}", key);
-                    Content = Cache.Get<T>(key);
-                    if (Content == null)
+                    Found = Cache.TryGetValue(key, out Content);
+                    if (!Found || Content == null)
                     {
                         Content = call();
                         Set<T>(key, Content);
