@@ -10,7 +10,7 @@ namespace Velvidor.Tests.LiveManage;
 
 /// <summary>
 /// P3 on a live session of the seeded class (ImportKey live-501, 1 moderator and 5 viewers),
-/// a checked server (7, not tracked, so the workers leave it) and a session log.
+/// a checked server (7, not tracked, so the workers leave it), one of another company (8) and a session log.
 /// </summary>
 public class LiveDashboardHost : LiveManageHost
 {
@@ -28,6 +28,9 @@ public class LiveDashboardHost : LiveManageHost
         var tenant = live.Tenant.First(t => t.CompanyId == 1).TenantId;
         live.Server.Add(new Live.Data.Entity.Server { ServerId = 7, CompanyId = 1, TenantId = tenant, Name = "bbb7", Url = "http://127.0.0.1:9", Secret = "s", Tracking = false, Enable = true, Order = 1 });
         live.ServerLive.Add(new Live.Data.Entity.ServerLive { ServerId = 7, CompanyId = 1, SessionCount = 1, ViewerCount = 5, Checked = true, CheckedDate = DateTime.Now });
+        live.Company.Add(new Live.Data.Entity.Company { CompanyId = 2, CompanyName = "Başka Kurum", OrderIndex = 2, Enable = true });
+        live.Server.Add(new Live.Data.Entity.Server { ServerId = 8, CompanyId = 2, TenantId = tenant, Name = "bbb8", Url = "http://127.0.0.1:9", Secret = "s", Tracking = false, Enable = true, Order = 1 });
+        live.ServerLive.Add(new Live.Data.Entity.ServerLive { ServerId = 8, CompanyId = 2, Checked = true, CheckedDate = DateTime.Now });
         live.SessionLog.Add(new Live.Data.Entity.SessionLog { CompanyId = 1, SessionId = 501, LogDate = DateTime.Now, LogType = "Session.Started", LogDesc = "Başladı 501" });
         live.SaveChanges();
     }
@@ -90,7 +93,9 @@ public class LiveHubTests(LiveDashboardHost host)
 
         var servers = On(hub, "LoadServers");
         await hub.InvokeAsync("LoadServers");
-        var server = (await Sent(servers)).EnumerateArray().Single(s => s.ValueKind == JsonValueKind.Object && s.GetProperty("serverId").GetInt32() == 7);
+        var list = (await Sent(servers)).EnumerateArray().Where(s => s.ValueKind == JsonValueKind.Object).ToList();
+        Assert.DoesNotContain(list, s => s.GetProperty("serverId").GetInt32() == 8);
+        var server = list.Single(s => s.GetProperty("serverId").GetInt32() == 7);
         Assert.Equal((1, true), (server.GetProperty("sessionCount").GetInt32(), server.GetProperty("checked").GetBoolean()));
 
         var updated = On(hub, "UpdateServer");

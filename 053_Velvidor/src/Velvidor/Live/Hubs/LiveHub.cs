@@ -97,7 +97,7 @@ namespace Velvidor.Live.Hubs
 
 		public async Task LoadServers()
 		{
-			var find = Db.Server.Select(s => s);
+			var find = Db.Company.Where(c => c.CompanyId == Company.CompanyId).SelectMany(c => c.Server);
 			var data = find.ProjectTo<ServerLive>(Mapper.ConfigurationProvider).ToList();
 			await Clients.Caller.SendAsync("LoadServers", data);
 		}
