@@ -43,6 +43,7 @@ public class ScreenListTests(ScreenHost host)
     [InlineData("0", "Toplantı B")]
     [InlineData("1", "Toplantı A")]
     [InlineData("4", "Toplantı C,Toplantı D")]
+    [InlineData("9", "Toplantı E")]
     public async Task Meeting_status_filter_reads_not_started_running_and_ended_from_the_time(string status, string names)
     {
         Rows();
@@ -77,7 +78,8 @@ public class ScreenListTests(ScreenHost host)
                 new Meeting { MeetingId = 1, CompanyId = 1, CourseId = 1, ServerId = 1, MeetingName = "Toplantı A", StartDate = now.AddMinutes(-10), Duration = 60, Status = 0 },
                 new Meeting { MeetingId = 2, CompanyId = 1, CourseId = 1, ServerId = 1, MeetingName = "Toplantı B", StartDate = now.AddDays(1), Duration = 60, Status = 0 },
                 new Meeting { MeetingId = 3, CompanyId = 1, CourseId = 1, ServerId = 1, MeetingName = "Toplantı C", StartDate = now.AddDays(-1), Duration = 60, Status = 0 },
-                new Meeting { MeetingId = 4, CompanyId = 1, CourseId = 1, ServerId = 1, MeetingName = "Toplantı D", StartDate = now.AddDays(-2), Duration = 60, Status = 4 });
+                new Meeting { MeetingId = 4, CompanyId = 1, CourseId = 1, ServerId = 1, MeetingName = "Toplantı D", StartDate = now.AddDays(-2), Duration = 60, Status = 4 },
+                new Meeting { MeetingId = 5, CompanyId = 1, CourseId = 1, ServerId = 1, MeetingName = "Toplantı E", StartDate = now.AddDays(-3), Duration = 60, Status = 4, Deleted = true });
         });
         host.Session(11, "Liste planlı", 1, now.AddHours(1));
         host.Session(12, "Liste canlı", 3);

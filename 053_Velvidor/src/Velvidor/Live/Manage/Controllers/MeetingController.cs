@@ -33,7 +33,7 @@ public class MeetingController : BaseController<MeetingController>
     [HttpPost]
     public IActionResult IndexData(MeetingIndex model)
     {
-        var predicate = Db.Meeting.Where(t => t.Deleted == false && t.CompanyId == CompanyId);
+        var predicate = Db.Meeting.Where(t => (t.Deleted == false || model.Status == 9) && t.CompanyId == CompanyId);
 
         int totalResultsCount = predicate.Count();
 
