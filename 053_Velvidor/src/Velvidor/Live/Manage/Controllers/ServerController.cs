@@ -232,6 +232,14 @@ namespace Velvidor.Live.Manage.Controllers
 				this.MessageSuccess("server.added","Server Added");
 				return RedirectToAction("Details",new { id=item.ServerId });
 			}
+			model.CompanyList=new SelectList(Db.Company
+			.Select(t => new { CompanyId=t.CompanyId, Name=t.CompanyName })
+			.ToList(),"CompanyId","Name");
+
+			model.TenantList=new SelectList(Db.Tenant
+			.Select(t => new { TenantId=t.TenantId, Name=t.Name })
+			.ToList(),"TenantId","Name");
+
 			return View( model );
 		}
 
@@ -239,7 +247,7 @@ namespace Velvidor.Live.Manage.Controllers
 		public async Task<IActionResult> Edit(int id)
 		{
 
-			var q=Db.Server.Where(s => s.ServerId==id);
+			var q=Db.Server.Where(s => s.ServerId==id && (s.CompanyId==CompanyId || User.IsInRole("Admin")));
 
 			if (await q.ProjectAsync<ServerEdit>() is ServerEdit model)
 			{
@@ -261,7 +269,7 @@ namespace Velvidor.Live.Manage.Controllers
 		{
 			if (ModelState.IsValid)
 			{
-				var item=Db.Server.FirstOrDefault(t => t.ServerId==model.ServerId);
+				var item=Db.Server.FirstOrDefault(t => t.ServerId==model.ServerId && (t.CompanyId==CompanyId || User.IsInRole("Admin")));
 
 				if (item is not null)
 				{
