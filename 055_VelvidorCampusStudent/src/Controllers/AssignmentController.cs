@@ -110,7 +110,7 @@ namespace Velvidor.Campus.Student.Controllers
         {            
             var provider = GetMimeTypes();
             string ext = Path.GetExtension(path).ToLowerInvariant();
-            return provider[ext];
+            return provider.TryGetValue(ext, out var type) ? type : "application/octet-stream";
         }
         private Dictionary<string, string> GetMimeTypes()
         {

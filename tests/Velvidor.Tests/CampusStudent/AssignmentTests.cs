@@ -117,6 +117,28 @@ public class AssignmentTests(CampusStudentHost host)
     }
 
     [Fact]
+    public async Task Download_gives_a_file_of_a_type_outside_the_table_as_octet_stream()
+    {
+        var client = await host.SignInAsync();
+        var assignmentId = NewAssignment("Arşivli ödev", 2, 0, DateTime.Now, DateTime.Now.AddDays(7));
+        var path = Path.Combine(host.FilesPath, "odev-arsivi.zip");
+        File.WriteAllBytes(path, [80, 75, 3, 4]);
+        host.Db(db =>
+        {
+            var stored = new StorageFile { StorageId = 1, CompanyId = 1, TypeId = 1, UniqueKey = Guid.NewGuid(), Path = path, Name = "odev-arsivi.zip", CUName = "Sys", CDate = DateTime.Now };
+            db.StorageFile.Add(stored);
+            db.SaveChanges();
+            db.AssignmentFile2.Add(new AssignmentFile2 { CompanyId = 1, CourseId = 1, AssignmentId = assignmentId, FileId = stored.FileId });
+            return 0;
+        });
+
+        var answer = await client.GetAsync($"/Assignment/Download/{await Enroll(client, assignmentId, 3)}");
+
+        Assert.Equal("application/octet-stream", answer.Content.Headers.ContentType.MediaType);
+        Assert.Equal([80, 75, 3, 4], await answer.Content.ReadAsByteArrayAsync());
+    }
+
+    [Fact]
     public async Task A_message_is_added_and_only_its_writer_deletes_it()
     {
         var client = await host.SignInAsync();
