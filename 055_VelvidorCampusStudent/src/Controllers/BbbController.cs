@@ -5,10 +5,10 @@ public class BbbController : BaseController<BbbController>
 {
     #region GlobalFild
 
-    private string ReadyCallbackUrl = "https://{0}/Bbb/Ready?SessionKey={1}?VClassId={2}";
-    private string EndCallbackUrl = "https://{0}/Bbb/Ended?SessionKey={1}?VClassId={2}";
-    private string LogoutUrl = "https://{0}/Bbb/Logout?SessionKey={1}?VClassId={2}";
-    private string ClientUrl = "https://{0}/Bbb/Client?SessionKey={1}?VClassId={2}";
+    private string ReadyCallbackUrl = "https://{0}/Bbb/Ready?SessionKey={1}&VClassId={2}";
+    private string EndCallbackUrl = "https://{0}/Bbb/Ended?SessionKey={1}&VClassId={2}";
+    private string LogoutUrl = "https://{0}/Bbb/Logout?SessionKey={1}&VClassId={2}";
+    private string ClientUrl = "https://{0}/Bbb/Client?SessionKey={1}&VClassId={2}";
 
     #endregion GlobalFild
 
@@ -133,8 +133,8 @@ public class BbbController : BaseController<BbbController>
                 var duration = v.Duration;
                 if (DateTime.Now > v.StartDate)
                 {
-                    var min = v.StartDate - DateTime.Now;
-                    duration = (int)min.TotalMinutes;
+                    var min = DateTime.Now - v.StartDate;
+                    duration = v.Duration - (int)min.TotalMinutes;
                 }
                 var paramaters = new CreateParameter(this.MetaList(v))
                 {
