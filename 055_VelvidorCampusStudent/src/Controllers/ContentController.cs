@@ -152,7 +152,7 @@ namespace Velvidor.Campus.Student.Controllers
                 {
                     EnrollmentSet(id, new EnrollmentPlay
                     {
-                        Plays = new List<SessionPlay>(),
+                        Plays = EnrollmentPlay.ContainsKey(id) ? EnrollmentPlay[id].Plays : new List<SessionPlay>(),
                         SessionId = id,
                         Duration = (int)duration.Value
                     });
