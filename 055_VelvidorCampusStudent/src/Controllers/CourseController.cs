@@ -27,7 +27,7 @@ namespace Velvidor.Campus.Student.Controllers
         public IActionResult Details(int id)
         {
             var course = Db.Enrollment
-                .Where(t => t.Course.Enable.Value && !t.Canceled && t.EnrollmentId == id)
+                .Where(t => t.Course.Enable.Value && !t.Canceled && t.EnrollmentId == id && t.UserId == UserId)
                 .Select(t => new ViewModels.CourseDetails
                 {
                     Code = t.Group.Course.Code,
@@ -131,7 +131,7 @@ var teachers = Db.GroupTeacher
         public IActionResult Syllabus(int id)
         {
             var course = Db.Enrollment
-                .Where(t => t.Course.Enable.Value && !t.Canceled && t.EnrollmentId == id)
+                .Where(t => t.Course.Enable.Value && !t.Canceled && t.EnrollmentId == id && t.UserId == UserId)
                 .Select(t => new ViewModels.Syllabus
                 {
                     Code = t.Group.Course.Code,

@@ -36,10 +36,10 @@ public class CourseContentTests(CampusStudentHost host)
     {
         var client = await host.SignInAsync("student2");
 
-        var page = await client.PageAsync($"/Course/Details/{CourseEnrollment(3)}");
+        var answer = await client.GetAsync($"/Course/Details/{CourseEnrollment(3)}");
 
-        Assert.DoesNotContain("1. Ödev", page);
-        Assert.DoesNotContain("1. Hafta: Giriş", page);
+        Assert.Equal(HttpStatusCode.Redirect, answer.StatusCode);
+        Assert.Equal("/", answer.Headers.Location.ToString());
     }
 
     [Fact]
