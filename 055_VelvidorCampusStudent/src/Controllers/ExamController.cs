@@ -35,6 +35,7 @@ namespace Velvidor.Campus.Student.Controllers
             this.Success("Sınav ayarları yenilendi !");
             return RedirectIndex("Home");
         }
+        [Authorize(Roles = "Admin")]
         public IActionResult DisableSessions(bool d)
         {
             Options.DisableSessions = d;
