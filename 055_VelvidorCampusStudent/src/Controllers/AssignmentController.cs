@@ -208,7 +208,7 @@ namespace Velvidor.Campus.Student.Controllers
                                 }
                                 else if (items.Repeat == 3)
                                 {
-                                    if (items.SessionsCount>= items.RepeatMax)
+                                    if (items.RepeatMax != 0 && items.SessionsCount>= items.RepeatMax)
                                     {
                                         result.Status = UploadStatus.Failed;
                                         result.Message = "Yükleme hakkınız kalmadı : (" + items.SessionsCount + "/" + items.RepeatMax + ")";
@@ -378,7 +378,7 @@ namespace Velvidor.Campus.Student.Controllers
                         }
                         else if (items.Repeat == 3)
                         {
-                            if (items.SessionsCount >= items.RepeatMax)
+                            if (items.RepeatMax != 0 && items.SessionsCount >= items.RepeatMax)
                             {
                                 result.Status = UploadStatus.Failed;
                                 result.Message = "Yükleme hakkınız kalmadı : (" + items.SessionsCount + "/" + items.RepeatMax + ")";

@@ -114,6 +114,7 @@ namespace Velvidor.Campus.Student.Models
         public bool Allow(ref string message)
         {
             bool allow = true;
+            bool hasLimit = RepeatMax.HasValue && RepeatMax != 0;
 
             // Side effect: a null or zero limit is saved back into the model as 1, so both the
             // counter text and later callers see 1.
@@ -150,7 +151,7 @@ namespace Velvidor.Campus.Student.Models
             else if (Repeat == 3) //Sınırsız Tekrar
             {
                 // Any Repeat value other than 1, 2 or 3 skips the attempt checks entirely.
-                if (AttCount >= RepeatMax)
+                if (hasLimit && AttCount >= RepeatMax)
                 {
                     allow = false;
                     message = "Yükleme hakkınız kalmadı : (" + AttCount.ToString() + "/" + RepeatMax.ToString() + ")";
