@@ -26,7 +26,7 @@ public class FilesController : BaseController<FilesController>
                 if(file.Type == "Download")
                 {
                     var memory = new MemoryStream();
-                    using (var stream = new FileStream(file.Path, FileMode.Open))
+                    using (var stream = new FileStream(file.Path, FileMode.Open, FileAccess.Read))
                     {
                         await stream.CopyToAsync(memory);
                     }
@@ -59,7 +59,7 @@ public class FilesController : BaseController<FilesController>
             if (System.IO.File.Exists(file.Path))
             {
                 var memory = new MemoryStream();
-                using (var stream = new FileStream(file.Path, FileMode.Open))
+                using (var stream = new FileStream(file.Path, FileMode.Open, FileAccess.Read))
                 {
                     await stream.CopyToAsync(memory);
                 }

@@ -42,7 +42,7 @@ namespace Velvidor.Bbb.HttpApi.Controllers
                     {
 
                         MemoryStream memory = new MemoryStream();
-                        using (FileStream stream = new FileStream(item.Path, FileMode.Open))
+                        using (FileStream stream = new FileStream(item.Path, FileMode.Open, FileAccess.Read))
                         {
                             await stream.CopyToAsync(memory);
                         }
@@ -80,7 +80,7 @@ namespace Velvidor.Bbb.HttpApi.Controllers
                         if (item.Type == "Download")
                         {
                             MemoryStream memory = new MemoryStream();
-                            using (FileStream stream = new FileStream(item.Path, FileMode.Open))
+                            using (FileStream stream = new FileStream(item.Path, FileMode.Open, FileAccess.Read))
                             {
                                 await stream.CopyToAsync(memory);
                             }
