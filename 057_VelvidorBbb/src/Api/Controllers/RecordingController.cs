@@ -63,6 +63,9 @@ public class RecordingController : BaseController<RecordingController>
         {
 
 
+            if (state != Path.GetFileName(state) || state == "." || state == "..")
+                throw new ArgumentException("Invalid state", nameof(state));
+
             var _path = PathService.PathFind("/recording/status/" + state.ToLower());
             var _dir = new System.IO.DirectoryInfo(_path);
 
