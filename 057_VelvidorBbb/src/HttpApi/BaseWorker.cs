@@ -31,21 +31,19 @@ public abstract class BaseWorker<TService> : BackgroundService, ICynoLorervice
         // the host, while leaving the loop running in the background.
         return _executingTask.IsCompleted ? _executingTask : Task.CompletedTask;
     }
-    public override Task StopAsync(CancellationToken cancellationToken)
+    public override async Task StopAsync(CancellationToken cancellationToken)
     {
 
         if (_executingTask == null)
         {
-            return Task.CompletedTask;
+            return;
         }
         Logger.LogWarning($"{Name}.Stopping: {DateTimeOffset.Now}");
         _cts.Cancel();
-        // This task is neither awaited nor returned, so StopAsync does not wait for the loop to
-        // finish.
-        Task.WhenAny(_executingTask, Task.Delay(Timeout.Infinite, cancellationToken)).ConfigureAwait(true);
+        // Waits for the loop to finish, or until the host's shutdown token is cancelled.
+        await Task.WhenAny(_executingTask, Task.Delay(Timeout.Infinite, cancellationToken)).ConfigureAwait(true);
         cancellationToken.ThrowIfCancellationRequested();
         Logger.LogWarning($"{Name}.stopped: {DateTimeOffset.Now}");
-        return Task.CompletedTask;
     }
     protected override async Task ExecuteAsync(CancellationToken stoppingToken)
     {
