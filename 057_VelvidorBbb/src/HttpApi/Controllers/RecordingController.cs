@@ -51,6 +51,10 @@ namespace Velvidor.Bbb.HttpApi.Controllers
             var response = new SearchResult<RecordFile>("recording.statefiles");
             try
             {
+                if (state.Contains("..") || state.IndexOfAny(new[] { '/', '\\' }) >= 0)
+                {
+                    throw new ArgumentException("Invalid state value.", nameof(state));
+                }
                 var data = PathService.PathFind("/recording/status/" + state.ToLower());
                 DirectoryInfo dir = new DirectoryInfo(data);
                 var files = dir.GetFiles().Select(t => new RecordFile
