@@ -81,6 +81,7 @@ public class TaskResultView
         StartDate = result.StartDate;
         // The view's EndDate maps from the result's CompletedDate.
         EndDate = result.CompletedDate;
+        Status = result.TaskStatus;
         // The cast truncates toward zero, so 59.9 seconds is stored as 59.
         Elapsed = (int?)result.Elapsed?.TotalSeconds;
         TotalCount = result.TotalCount;
