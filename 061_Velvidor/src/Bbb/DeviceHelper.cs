@@ -128,12 +128,12 @@ namespace Velvidor.Bbb
             return DriveInfo.GetDrives().Select(t => new DeviceDrive()
             {
                 Name = t.Name,
-                DriveFormat = t.DriveFormat,
-                VolumeLabel = t.VolumeLabel,
+                DriveFormat = t.IsReady ? t.DriveFormat : string.Empty,
+                VolumeLabel = t.IsReady ? t.VolumeLabel : string.Empty,
                 IsReady = t.IsReady,
-                AvailableFreeSpace = t.AvailableFreeSpace / (1024 * 1024),
-                TotalFreeSpace = t.TotalFreeSpace / (1024 * 1024),
-                TotalSize = t.TotalSize / (1024 * 1024)
+                AvailableFreeSpace = t.IsReady ? t.AvailableFreeSpace / (1024 * 1024) : 0,
+                TotalFreeSpace = t.IsReady ? t.TotalFreeSpace / (1024 * 1024) : 0,
+                TotalSize = t.IsReady ? t.TotalSize / (1024 * 1024) : 0
             }).ToList();
         }
 
