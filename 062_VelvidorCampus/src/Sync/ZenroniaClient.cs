@@ -197,7 +197,7 @@ public class ZenroniaClient : ISyncClient
     public async Task LessonAllAsync(LessonIR result)
     {
         var unitlist = Store.UnitTerms(result.FacultyId, result.DepartmentId, result.UnitId);
-        foreach (var item in unitlist)
+        foreach (var item in unitlist.GroupBy(u => new { u.Year, u.TermNo }).Select(g => g.First()))
         {
             var items = await Helper.LessonList(item.Year.Value, item.TermNo.Value);
             if (items != null && items.Count > 0)
@@ -342,6 +342,7 @@ public class ZenroniaClient : ISyncClient
                     result.Items.Add(item);
                 }
             }
+            result.Loaded = true;
             return;
         }
         else

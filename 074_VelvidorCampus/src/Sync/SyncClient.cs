@@ -94,7 +94,7 @@ public partial class SyncClient : ISyncClient
     public virtual async Task LessonAllAsync(LessonIR result)
     {
         var units = Store.UnitTerms(result.FacultyId, result.DepartmentId, result.UnitId);
-        foreach (var unit in units)
+        foreach (var unit in units.GroupBy(u => new { u.Year, u.TermNo }).Select(g => g.First()))
         {
             var ls = await Helper.LessonList(unit.Year.Value, unit.TermNo.Value, null, null, null);
             if (ls != null && ls.Count > 0) result.Items.AddRange(ls);

@@ -201,7 +201,7 @@ public class PritavikClient : ISyncClient
         var units = Store.UnitList(result.FacultyId, result.DepartmentId, result.UnitId);
 
         var utrs = Store.UnitTerms(result.FacultyId, result.DepartmentId, result.UnitId);
-        foreach (var utr in utrs)
+        foreach (var utr in utrs.GroupBy(u => new { u.Year, u.TermNo }).Select(g => g.First()))
         {
 
             var res = await Client.dersListeleAsync(DataParemeter(utr.Year!.Value, utr.TermNo!.Value));
