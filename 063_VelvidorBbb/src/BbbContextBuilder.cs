@@ -42,7 +42,7 @@ public static class BbbContextBuilder
             entity.Property(e => e.ShowInvitation).HasComputedColumnSql("""
 
                 CASE
-                    WHEN (("isLastAssignedRoom" IS TRUE) AND ("isUserCurrentlyInRoom" IS NULL) AND (("joinedAt" IS NULL) OR ("assignedAt" > "joinedAt")) AND (("userJoinedSomeRoomAt" IS NULL) OR ("assignedAt" > "userJoinedSomeRoomAt")) AND (("inviteDismissedAt" IS NULL) OR ("assignedAt" > "inviteDismissedAt"))) THEN true
+                    WHEN (("isLastAssignedRoom" IS TRUE) AND ("isUserCurrentlyInRoom" IS NOT TRUE) AND (("joinedAt" IS NULL) OR ("assignedAt" > "joinedAt")) AND (("userJoinedSomeRoomAt" IS NULL) OR ("assignedAt" > "userJoinedSomeRoomAt")) AND (("inviteDismissedAt" IS NULL) OR ("assignedAt" > "inviteDismissedAt"))) THEN true
                     ELSE false
                 END
                 """, true);
