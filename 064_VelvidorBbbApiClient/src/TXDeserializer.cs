@@ -471,8 +471,8 @@ namespace Velvidor.Bbb.ApiClient
         /// <returns>The newly created object, mapped from the source XML</returns>
         protected virtual object CreateAndMap(Type t, XElement element)
         {
-            // Strings take the element text. Primitive types return null. Other types need a
-            // parameterless constructor.
+            // Strings take the element text. Primitive types are converted from the element text.
+            // Other types need a parameterless constructor.
             object x = null;
             if (t == typeof(string))
             {
@@ -483,6 +483,10 @@ namespace Velvidor.Bbb.ApiClient
             {
                 x = Activator.CreateInstance(t);
                 Map(x, element);
+            }
+            else
+            {
+                x = Convert.ChangeType(element.Value, t, Culture);
             }
 
             return x;
