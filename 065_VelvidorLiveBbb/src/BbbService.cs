@@ -13,10 +13,10 @@ namespace Velvidor.Live.Bbb
     {
         private BbbOptions Options;
         public Microsoft.AspNetCore.Http.IHttpContextAccessor HTA;
-        private string ReadyCallbackUrl = "https://{0}/Bbb/Ready?SessionKey={1}?VClassId={2}";
-        private string EndCallbackUrl = "https://{0}/Bbb/Ended?SessionKey={1}?VClassId={2}";
-        private string LogoutUrl = "https://{0}/Bbb/Logout?SessionKey={1}?VClassId={2}";
-        private string ClientUrl = "https://{0}/Bbb/Client?SessionKey={1}?VClassId={2}";
+        private string ReadyCallbackUrl = "https://{0}/Bbb/Ready?SessionKey={1}&VClassId={2}";
+        private string EndCallbackUrl = "https://{0}/Bbb/Ended?SessionKey={1}&VClassId={2}";
+        private string LogoutUrl = "https://{0}/Bbb/Logout?SessionKey={1}&VClassId={2}";
+        private string ClientUrl = "https://{0}/Bbb/Client?SessionKey={1}&VClassId={2}";
         public BbbService(TenantServices<BbbService> services, Microsoft.AspNetCore.Http.IHttpContextAccessor hta, ITenancyOptions<BbbOptions> options, TDb db) : base(services, db)
         {
             this.Options = (BbbOptions)options.Value;
