@@ -60,9 +60,9 @@ public abstract class VelvidorDbContextBase<TDbContext> : DbContext, IVelvidorDb
     {
         if (entityEntry.Entity is not IMultiTenant entity) return;
 
-        // Modified entries are restamped too, so a saved entity carries the current tenant id. The
+        // Only Added entries are stamped, so a saved entity keeps the tenant id it was created with. The
         // entity must also implement IMultiTenant<int?>, or the cast throws.
-        if (entityEntry.State is EntityState.Added or EntityState.Modified)
+        if (entityEntry.State is EntityState.Added)
         {
             ((IMultiTenant<int?>)entity).TenantId = CurrentTenant.Id;
         }
@@ -104,7 +104,7 @@ public abstract class VelvidorDbContextBase<TDbContext> : DbContext, IVelvidorDb
     {
         if (entityEntry.Entity is not IModificationAuditedObject entity) return;
 
-        if (entityEntry.State is EntityState.Added)
+        if (entityEntry.State is EntityState.Added or EntityState.Modified)
         {
             entity.LastModifierId = CurrentUser.Id;
             entity.LastModifierName = CurrentUser.FullName;
@@ -115,11 +115,13 @@ public abstract class VelvidorDbContextBase<TDbContext> : DbContext, IVelvidorDb
     {
         if (entityEntry.Entity is not IHasDeletionTime entity) return;
 
-        // A soft-deletable entity gets a deletion time whenever its flag is already set, whatever
-        // the entry state. Other entities get one only when the entry is Deleted.
+        // A soft-deletable entity gets a deletion time when it is removed or its flag is newly
+        // set. Other entities get one only when the entry is Deleted.
         if (entityEntry.Entity is ISoftDelete softDelete)
         {
-            if (softDelete.IsDeleted)
+            if (entityEntry.State is EntityState.Deleted
+                || softDelete.IsDeleted && (entityEntry.State is EntityState.Added
+                    || entityEntry.Property(nameof(ISoftDelete.IsDeleted)).IsModified))
             {
                 entity.DeletionTime = DateTime.Now;
             }
@@ -134,7 +136,8 @@ public abstract class VelvidorDbContextBase<TDbContext> : DbContext, IVelvidorDb
     {
         if (entityEntry.Entity is not IDeletionAuditedObject entity) return;
 
-        if (entityEntry.State is EntityState.Modified)
+        if (entityEntry.State is EntityState.Modified && entity is ISoftDelete { IsDeleted: true }
+            && entityEntry.Property(nameof(ISoftDelete.IsDeleted)).IsModified)
         {
             entity.DeleterId = CurrentUser.Id;
             entity.DeleterName = CurrentUser.FullName;
