@@ -38,11 +38,11 @@ namespace Velvidor.Campus
         public string? TrackingText { get; set; }
         public bool Tracking => ImportHelper.ParseBoolean(TrackingText, true);
         /// <summary>
-        /// Heigth and Width both carry the Yükseklik label, so they map to the same header text.
+        /// Heigth carries the Yükseklik label and Width the Genişlik label, so each maps to its own header text.
         /// </summary>
         [TImport("Yükseklik")]
         public int? Heigth { get; set; }
-        [TImport("Yükseklik")]
+        [TImport("Genişlik")]
         public int? Width { get; set; }
         [TImport("Açılma")]
         public string? OpenFormatDesc { get; set; }
