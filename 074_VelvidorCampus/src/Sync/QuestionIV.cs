@@ -206,18 +206,18 @@ namespace Velvidor.Campus.Sync
             var item = new QuestionChoiceIV() { ChoiceOrder = order, Data = data };
             item.DataFileId = null;
             item.Enable = !string.IsNullOrEmpty(data);
-            item.IsRight = Answer == data;
+            item.IsRight = item.Enable && Answer == data;
             item.Map = null;
             item.MapFileId = null;
             if (TypeId == 1)
             {
-                item.IsRight = Answer == data;
+                item.IsRight = item.Enable && Answer == data;
             }
             if (TypeId == 2)
             {
                 // For type 2 the answer is a comma list, e.g. "x,y" marks choices "x" and "y"; no
-                // trimming, so "x, y" does not match "y". A null Answer throws here.
-                item.IsRight = Answer.Split(',').Contains(item.Data);
+                // trimming, so "x, y" does not match "y". A null Answer throws here for a filled choice.
+                item.IsRight = item.Enable && Answer.Split(',').Contains(item.Data);
             }
             Choices.Add(item);
             // Choices must be filled without gaps: a filled slot after an empty one, e.g. C set
