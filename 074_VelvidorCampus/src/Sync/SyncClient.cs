@@ -138,8 +138,8 @@ public partial class SyncClient : ISyncClient
             result.Items = await Helper.StudentList(result.LessonKey);
             result.Items.ForEach(s =>
             {
-                s.UName = s.UName.ToLower();
-                s.Email = s.Email.ToLower();
+                s.UName = s.UName?.ToLower();
+                s.Email = s.Email?.ToLower();
                 if (string.IsNullOrEmpty(s.PasswordHash))
                 {
                     var pass = "12345";
