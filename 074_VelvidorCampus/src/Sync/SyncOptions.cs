@@ -23,7 +23,7 @@ public class SyncOptions : TenancyOption
     public bool EnableControl { get; set; }
     public bool EnableSync { get; set; }
     public bool EnableUpload { get; set; }
-    public LessonMapping MappingType => Enum.Parse<LessonMapping>(MappingTypeData);
+    public LessonMapping MappingType => Enum.TryParse<LessonMapping>(MappingTypeData, out var mapping) ? mapping : default;
     public string MappingTypeData { get; set; }
     public bool MappingCheckName { get; set; } = true;
     public bool MappingCheckCode { get; set; } = true;

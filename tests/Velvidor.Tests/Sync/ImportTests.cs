@@ -46,6 +46,7 @@ public class ImportTests : IClassFixture<SyncHost>
     [InlineData("CodeAndName", "bm101", "Programlamaya Giriş II", "Eğitim kodu kullanılıyor")]
     [InlineData("NameOnly", "BM999", "Programlamaya Giriş", "Güncellendi")]
     [InlineData("CodeAndName", "BM999", "Programlamaya Giriş", "Eğitim adı kullanılıyor")]
+    [InlineData(null, "BM999", "Programlamaya Giriş", "Eğitim adı kullanılıyor")]
     public async Task Course_import_maps_by_the_tenants_mapping_options(string mapping, string code, string name, string message)
     {
         using var run = Prepared(3);
