@@ -90,7 +90,7 @@ namespace Velvidor.Campus.Sync.Telvivia
                    on u.UstBirimId equals b.Id
                     join f in Db.Birims
                     on b.UstBirimId equals f.Id
-                    where !f.Silindimi && !b.Silindimi && UnitTypes.Contains((int)u.AkademikBirimTuruId) && FacultyTypes.Contains((int)f.AkademikBirimTuruId) && DepartmentTypes.Contains((int)b.AkademikBirimTuruId)
+                    where !f.Silindimi && !b.Silindimi && !u.Silindimi && UnitTypes.Contains((int)u.AkademikBirimTuruId) && FacultyTypes.Contains((int)f.AkademikBirimTuruId) && DepartmentTypes.Contains((int)b.AkademikBirimTuruId)
                     select new
                     {
                         f,
@@ -102,6 +102,7 @@ namespace Velvidor.Campus.Sync.Telvivia
             var dq2 = q
                  .Select(t => new UnitIV()
                  {
+                     FacultyKey = t.f.Id.ToString(),
                      DepartmentKey = t.b.Id.ToString(),
                      DepartmentName = t.b.Ad,
                      ImportKey = t.u.Id.ToString(),
@@ -109,8 +110,8 @@ namespace Velvidor.Campus.Sync.Telvivia
                      UnitCode = t.u.BolumKodu.ToString()
                  });
 
-            // FacultyKey is never assigned in the projection above, so this filter compares
-            // against its default value.
+            // FacultyKey is the faculty Id in decimal form, as produced by ToString in the
+            // projection above.
             if (!String.IsNullOrEmpty(FacultyKey)) dq2 = dq2.Where(t => t.FacultyKey == FacultyKey);
             if (!String.IsNullOrEmpty(DepartmentKey)) dq2 = dq2.Where(t => t.DepartmentKey == DepartmentKey);
 
@@ -154,7 +155,7 @@ namespace Velvidor.Campus.Sync.Telvivia
                 SinavVize = t.el.SinavVize == true ? "Evet" : (t.el.SinavVize == false ? "Hayır" : null),
                 Teorik = t.el.Teorik,
                 Uygulama = t.el.Uygulama,
-                TeoriceUygulama = t.el.Teorik,
+                TeoriceUygulama = t.el.TeoriveUygulama,
                 Kredi = t.el.Kredi,
                 AKTS = t.el.Akts,
                 Laboratuvar = t.el.Lab,
@@ -167,12 +168,15 @@ namespace Velvidor.Campus.Sync.Telvivia
             var q = from el in Db.EgitimBilgis
                     join educatorGroup in Db.OgretimElemaniGruplas on el.Id equals educatorGroup.EgitimBilgisiKodu
                     join educator in Db.UyaPersonelBilgisis on educatorGroup.PersonelId equals educator.Id
+                    join c in Db.Birims on el.DersVerenBirim equals c.Id into cj
+                    from unit in cj.DefaultIfEmpty()
                     join lesson in Db.DersBilgisis on educatorGroup.DersKontenjanId equals lesson.DersAcmaId into lj
                     where el.Yariyil == Term.ToString() && el.Yil == Year
                     from lesson in lj.DefaultIfEmpty()
                     select new
                     {
                         el,
+                        unit,
                         educatorGroup,
                         educator,
                         lesson
@@ -183,6 +187,10 @@ namespace Velvidor.Campus.Sync.Telvivia
             var q2 = q.Select(t => new LessonIV()
             {
 
+                DepartmentKey = t.unit.UstBirimId.ToString(),
+                UnitKey = t.unit.Id.ToString(),
+                ImportKey = t.el.Id.ToString(),
+                LessonName = t.el.DersAdi,
                 GroupKey = t.educatorGroup.Grup,
                 GroupName = t.educatorGroup.Grup == null ? "1" : t.educatorGroup.Grup,
                 Sinav = t.el.Sinav == true ? "Evet" : (t.el.Sinav == false ? "Hayır" : null),
@@ -190,7 +198,7 @@ namespace Velvidor.Campus.Sync.Telvivia
                 SinavVize = t.el.SinavVize == true ? "Evet" : (t.el.SinavVize == false ? "Hayır" : null),
                 Teorik = t.el.Teorik,
                 Uygulama = t.el.Uygulama,
-                TeoriceUygulama = t.el.Teorik,
+                TeoriceUygulama = t.el.TeoriveUygulama,
                 Kredi = t.el.Kredi,
                 AKTS = t.el.Akts,
                 Laboratuvar = t.el.Lab,
