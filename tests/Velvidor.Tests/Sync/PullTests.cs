@@ -72,6 +72,23 @@ public class PullTests : IClassFixture<SyncHost>
     }
 
     [Fact]
+    public async Task Welnevik_reports_a_refused_sign_in_instead_of_an_empty_lesson_list()
+    {
+        using var run = Prepared(7);
+        using (var db = run.Db())
+        {
+            db.CompanySetting.Single(s => s.GroupKey == "Welnevik" && s.SettingKey == "Password").SettingValue = "wrong-password";
+            db.SaveChanges();
+        }
+        using var scope = run.Scope();
+        var lessons = new LessonIR();
+        await Client(scope).LessonAsync(lessons);
+
+        Assert.False(lessons.Loaded);
+        Assert.Contains("invalid_grant", lessons.Message);
+    }
+
+    [Fact]
     public async Task Pritavik_lists_the_students_of_a_lesson_group_over_SOAP()
     {
         using var run = Prepared(6);

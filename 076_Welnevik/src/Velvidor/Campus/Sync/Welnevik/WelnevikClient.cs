@@ -61,7 +61,7 @@ namespace Velvidor.Campus.Sync.Welnevik
             var response = await client.PostAsync($"{Options.ApiUrl}/WebApi.Authorize/token", new FormUrlEncodedContent(requestData));
             var data = await response.Content.ReadAsStringAsync();
             var k = await response.Content.ReadFromJsonAsync<WelnevikTokenResult>();
-            if (k != null)
+            if (response.IsSuccessStatusCode && k != null && !string.IsNullOrEmpty(k.access_token))
             {
                 AccessToken = k.access_token;
                 ExpiresIn = k.expires_in;
@@ -289,6 +289,7 @@ namespace Velvidor.Campus.Sync.Welnevik
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             return result;
