@@ -33,7 +33,7 @@ namespace Velvidor.Campus.Sync.Welnevik
                         };
                         Client.EnrollmentAsync(result).Wait();
 
-                        foreach (var lesson in course.Lessons.Where(t => t.CourseKey == courseLesson.Key.CourseKey))
+                        foreach (var lesson in courseLesson)
                         {
                             foreach (var student in result.Items.Where(t => t.Branch == lesson.Branch))
                             {
