@@ -109,7 +109,7 @@ public class ExamTests(ExamHost host)
         Assert.Matches(@"Puan: 0 /\s+30", review);
 
         var logs = host.Mongo.Databases;
-        for (var i = 0; i < 50 && !(logs.TryGetValue("exam", out var d) && d.TryGetValue("AnswerLogs", out var a) && a.Count >= 3 && d["SessionLogs"].Count >= 4); i++) await Task.Delay(100);
+        for (var i = 0; i < 50 && !(logs.TryGetValue("exam", out var d) && d.TryGetValue("AnswerLogs", out var a) && a.Count(l => l["SessionId"] == sid) >= 3 && d["SessionLogs"].Count(l => l["SessionId"] == sid) >= 4); i++) await Task.Delay(100);
         Assert.Equal(3, logs["exam"]["AnswerLogs"].Count(l => l["SessionId"] == sid && l["LogValid"] == true));
         Assert.Equal(["session.add.success", "session.end.success", "session.load.success", "session.start.success"],
             logs["exam"]["SessionLogs"].Where(l => l["SessionId"] == sid).Select(l => l["LogType"].AsString).Order().ToArray());
