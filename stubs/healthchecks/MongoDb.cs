@@ -1,5 +1,5 @@
 // Stand-in for AspNetCore.HealthChecks.MongoDb: the served 9.0.0 needs MongoDB.Driver 3, while this build keeps
-// the 2.x driver (see PLAN.md); the same check on the 2.x driver.
+// the 2.x driver; the same check on the 2.x driver.
 using HealthChecks.MongoDb;
 using Microsoft.Extensions.Diagnostics.HealthChecks;
 using MongoDB.Driver;

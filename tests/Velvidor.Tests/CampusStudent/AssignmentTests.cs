@@ -5,7 +5,7 @@ using Velvidor.Data;
 
 namespace Velvidor.Tests.CampusStudent;
 
-/// <summary>Assignments: details, text and file submissions with their limits, download, messages (issue 12, job 3).</summary>
+/// <summary>Assignments: details, text and file submissions with their limits, download, messages.</summary>
 [Collection(nameof(CampusStudentCollection))]
 public class AssignmentTests(CampusStudentHost host)
 {

@@ -4,7 +4,7 @@ using Velvidor.Data;
 
 namespace Velvidor.Tests.CampusStudent;
 
-/// <summary>Announcements, support tickets, FAQ and the account screens (issue 12, jobs 4 to 7).</summary>
+/// <summary>Announcements, support tickets, FAQ and the account screens.</summary>
 [Collection(nameof(CampusStudentCollection))]
 public class CampusServicesTests(CampusStudentHost host)
 {

@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Velvidor.Tests.CampusStudent;
 
-/// <summary>Course details and syllabus, content viewing with play tracking (issue 12, jobs 1 and 2).</summary>
+/// <summary>Course details and syllabus, content viewing with play tracking.</summary>
 [Collection(nameof(CampusStudentCollection))]
 public class CourseContentTests(CampusStudentHost host)
 {

@@ -5,7 +5,7 @@ using Velvidor.Data;
 
 namespace Velvidor.Tests.CampusStudent;
 
-/// <summary>Exams of Campus Student (issue 13, jobs 1 and 2): enroll, start, the question pages, answers, finish, score and logs.</summary>
+/// <summary>Exams of Campus Student: enroll, start, the question pages, answers, finish, score and logs.</summary>
 [Collection(nameof(ExamCollection))]
 public class ExamTests(ExamHost host)
 {

@@ -1,6 +1,6 @@
 namespace Velvidor.Tests.CampusStudent;
 
-/// <summary>P4's simulations in its header (issue 9); its sign-in is every test's SignInAsync, its dashboard ExamTests', HomeControllerBase's screens P3's HomeScreenTests.</summary>
+/// <summary>P4's simulations in its header; its sign-in is every test's SignInAsync, its dashboard ExamTests', HomeControllerBase's screens P3's HomeScreenTests.</summary>
 [Collection(nameof(CampusStudentCollection))]
 public class HomeTests(CampusStudentHost host)
 {

@@ -4,7 +4,7 @@ using Velvidor.Data;
 
 namespace Velvidor.Tests.CampusStudent;
 
-/// <summary>Virtual classes of Campus Student (issue 13, jobs 3 to 5): routing by provider, BBB create, wait, join and replay, Perculus3 join.</summary>
+/// <summary>Virtual classes of Campus Student: routing by provider, BBB create, wait, join and replay, Perculus3 join.</summary>
 [Collection(nameof(ExamCollection))]
 public class VClassTests(ExamHost host)
 {
