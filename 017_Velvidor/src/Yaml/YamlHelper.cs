@@ -1,12 +1,12 @@
 using System.IO;
 using Velvidor.Bbb;
 
-namespace Velvidor.Yalm
+namespace Velvidor.Yaml
 {
     /// <summary>
     /// Static helpers that read YAML files into typed objects.
     /// </summary>
-    public class YalmHelper
+    public class YamlHelper
     {
         public static void Load(Section section)
         {
