@@ -19,7 +19,7 @@ public sealed class CampusStudentHost : WebApplicationFactory<global::Velvidor.C
     public CampusStudentHost()
     {
         Directory.CreateDirectory(FilesPath);
-        var settings = JsonNode.Parse(File.ReadAllText(Sync.SyncHost.Repo("055_VelvidorCampusStudent/appsettings.json")));
+        var settings = JsonNode.Parse(File.ReadAllText(Sync.SyncHost.Repo("src/Velvidor.Campus.Student/appsettings.json")));
         settings["ConnectionStrings"]["TDb"] = "Data Source=" + Path.Combine(Root, "tdb.db");
         settings["App"]["Authority"] = Oidc.Authority;
         settings["App"]["FilesPath"] = FilesPath;

@@ -23,7 +23,7 @@ public class LiveManageHost : IAsyncLifetime
     public string Environment { get; } = "LiveManageTest" + Guid.NewGuid().ToString("N")[..8];
     public string SettingsFile => Path.Combine(SettingsFolder, Environment + "-settings.json");
     public static string SettingsFolder => Path.GetFullPath("../../Settings/");
-    public static string AppFolder { get; } = Sync.SyncHost.Repo("053_Velvidor");
+    public static string AppFolder { get; } = Sync.SyncHost.Repo("src/Velvidor.Live.Manage");
     public OidcStandIn Oidc { get; private set; }
     /// <summary>Keeps the program's four workers, else taken out.</summary>
     public bool KeepWorkers { get; init; }
