@@ -92,16 +92,19 @@ public class AssignmentTests(CampusStudentHost host)
         Assert.False(host.Db(db => db.AssignmentSession.Any(s => s.EnrollmentId == open || s.EnrollmentId == past || s.EnrollmentId == future)));
     }
 
-    [Fact]
-    public async Task Download_gives_the_assignments_file()
+    [Theory]
+    [InlineData("odev-belgesi.pdf", "application/pdf")]
+    // A type outside the content type table goes out as octet-stream.
+    [InlineData("odev-arsivi.zip", "application/octet-stream")]
+    public async Task Download_gives_the_assignments_file(string name, string mediaType)
     {
         var client = await host.SignInAsync();
-        var assignmentId = NewAssignment("Belgeli ödev", 2, 0, DateTime.Now, DateTime.Now.AddDays(7));
-        var path = Path.Combine(host.FilesPath, "odev-belgesi.pdf");
+        var assignmentId = NewAssignment("Belgeli ödev " + name, 2, 0, DateTime.Now, DateTime.Now.AddDays(7));
+        var path = Path.Combine(host.FilesPath, name);
         File.WriteAllBytes(path, [37, 80, 68, 70, 9]);
         host.Db(db =>
         {
-            var stored = new StorageFile { StorageId = 1, CompanyId = 1, TypeId = 1, UniqueKey = Guid.NewGuid(), Path = path, Name = "odev-belgesi.pdf", CUName = "Sys", CDate = DateTime.Now };
+            var stored = new StorageFile { StorageId = 1, CompanyId = 1, TypeId = 1, UniqueKey = Guid.NewGuid(), Path = path, Name = name, CUName = "Sys", CDate = DateTime.Now };
             db.StorageFile.Add(stored);
             db.SaveChanges();
             db.AssignmentFile2.Add(new AssignmentFile2 { CompanyId = 1, CourseId = 1, AssignmentId = assignmentId, FileId = stored.FileId });
@@ -111,31 +114,9 @@ public class AssignmentTests(CampusStudentHost host)
 
         var answer = await client.GetAsync($"/Assignment/Download/{id}");
 
-        Assert.Equal("application/pdf", answer.Content.Headers.ContentType.MediaType);
-        Assert.Equal("odev-belgesi.pdf", answer.Content.Headers.ContentDisposition.FileName);
+        Assert.Equal(mediaType, answer.Content.Headers.ContentType.MediaType);
+        Assert.Equal(name, answer.Content.Headers.ContentDisposition.FileName);
         Assert.Equal([37, 80, 68, 70, 9], await answer.Content.ReadAsByteArrayAsync());
-    }
-
-    [Fact]
-    public async Task Download_gives_a_file_of_a_type_outside_the_table_as_octet_stream()
-    {
-        var client = await host.SignInAsync();
-        var assignmentId = NewAssignment("Arşivli ödev", 2, 0, DateTime.Now, DateTime.Now.AddDays(7));
-        var path = Path.Combine(host.FilesPath, "odev-arsivi.zip");
-        File.WriteAllBytes(path, [80, 75, 3, 4]);
-        host.Db(db =>
-        {
-            var stored = new StorageFile { StorageId = 1, CompanyId = 1, TypeId = 1, UniqueKey = Guid.NewGuid(), Path = path, Name = "odev-arsivi.zip", CUName = "Sys", CDate = DateTime.Now };
-            db.StorageFile.Add(stored);
-            db.SaveChanges();
-            db.AssignmentFile2.Add(new AssignmentFile2 { CompanyId = 1, CourseId = 1, AssignmentId = assignmentId, FileId = stored.FileId });
-            return 0;
-        });
-
-        var answer = await client.GetAsync($"/Assignment/Download/{await Enroll(client, assignmentId, 3)}");
-
-        Assert.Equal("application/octet-stream", answer.Content.Headers.ContentType.MediaType);
-        Assert.Equal([80, 75, 3, 4], await answer.Content.ReadAsByteArrayAsync());
     }
 
     [Fact]
