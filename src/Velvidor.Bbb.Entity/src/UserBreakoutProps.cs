@@ -10,7 +10,7 @@ namespace Velvidor.Bbb.Entity
         [BsonElement("isBreakoutUser")]
         public bool IsBreakoutUser { get; set; }
         [BsonElement("parentId")]
-        public bool ParentId { get; set; }
+        public string ParentId { get; set; }
     }
 
 }
