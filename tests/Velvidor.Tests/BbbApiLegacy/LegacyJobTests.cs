@@ -106,6 +106,7 @@ public class LegacyJobTests(LegacyHost host)
     [Fact]
     public async Task Hosting_HealthMetricsAndSwagger()
     {
+        var held = new byte[150 * 1024 * 1024]; // past the Memory check's 100 MB in every call below, whatever else the process holds
         var health = await host.Client.GetAsync("/velvidor/healthz");
         var checks = JsonNode.Parse(await health.Content.ReadAsStringAsync());
         Assert.Equal(["Memory", "Redis", "Storage"], checks["entries"].AsObject().Select(e => e.Key).Order());
@@ -116,6 +117,7 @@ public class LegacyJobTests(LegacyHost host)
         Assert.Equal(status == "Unhealthy" ? HttpStatusCode.ServiceUnavailable : HttpStatusCode.OK, health.StatusCode);
         Assert.Equal(status, await (await host.Client.GetAsync("/velvidor/health")).Content.ReadAsStringAsync());
         Assert.Equal(status, (string)(await host.Get("healthchecks-api"))[0]["status"]);
+        GC.KeepAlive(held);
 
         await host.Get("Server/Info");
         var metrics = await host.Client.GetStringAsync("/velvidor/metrics");
