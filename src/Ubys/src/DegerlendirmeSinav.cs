@@ -32,14 +32,13 @@ public partial class DegerlendirmeSinav
     public DateTime KaydetmeTarihi { get; set; }
     public int KaydedenKullaniciId { get; set; }
     /// <summary>
-    /// This table caps the IP columns at 10 characters, not the 255 used by the other tables, so
-    /// values copied from them must fit that length.
+    /// The IP columns hold up to 255 characters, as in the other tables.
     /// </summary>
-    [StringLength(10)]
+    [StringLength(255)]
     public string KaydedenKullaniciIp { get; set; } = null!;
     public DateTime? GuncellemeTarihi { get; set; }
     public int? GuncelleyenKullaniciId { get; set; }
-    [StringLength(10)]
+    [StringLength(255)]
     public string? GuncelleyenKullaniciIp { get; set; }
     public bool Silindimi { get; set; }
 

@@ -34,7 +34,7 @@ public class VelvidorBbbDbV3Profile : Profile
                     IsGuest = t.Guest.HasValue ? t.Guest.Value : true,
                     IsPresenter = t.Presenter.HasValue ? t.Presenter.Value : false,
                     HasVideo = t.UserCamera != null ? t.UserCamera!.Any() : false,
-                    IsListeningOnly = t.Joined.HasValue ? t.Joined.Value : true,
+                    IsListeningOnly = t.UserVoice.ListenOnly.HasValue ? t.UserVoice.ListenOnly.Value : true,
                 }).ToList()
                 );
             });

@@ -22,7 +22,7 @@ namespace Velvidor.Bbb.Entity
 
         public BbbDatabase(IMapper mapper, MongoSettings settings)
         {
-            Trace.WriteLine("Mongo:" + settings.Connection);
+            Trace.WriteLine("Mongo:" + MongoUrl.Create(settings.Connection).Server);
             Mapper = mapper;
             Settings = settings;
         }

@@ -27,7 +27,7 @@ namespace Velvidor.Bbb.Entity
         [BsonElement("clientType")]
         public string clientType { get; set; }
 
-        [BsonElement("vsalidated")]
+        [BsonElement("validated")]
         public bool validated { get; set; }
 
         [BsonElement("connectionId")]

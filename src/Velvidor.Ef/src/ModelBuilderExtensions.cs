@@ -8,9 +8,12 @@ namespace Velvidor;
 /// <summary>Query filters for tenant-owned and soft-deleted entities, added to every entity type of the model that implements the interface.</summary>
 public static class VelvidorModelBuilderExtensions
 {
-    /// <summary>Only the rows of <paramref name="tenantId"/> (null: the host's rows).</summary>
-    public static ModelBuilder UseIMultiTenant(this ModelBuilder builder, int? tenantId)
-        => builder.AddQueryFilter<IMultiTenant>(e => e.TenantId == tenantId);
+    /// <summary>Only the rows of the tenant that <paramref name="tenantId"/> reads when a query runs (null: the host's rows).</summary>
+    public static ModelBuilder UseIMultiTenant(this ModelBuilder builder, Expression<Func<int?>> tenantId)
+    {
+        Expression<Func<IMultiTenant, int?>> tenant = e => e.TenantId;
+        return builder.AddQueryFilter(Expression.Lambda<Func<IMultiTenant, bool>>(Expression.Equal(tenant.Body, tenantId.Body), tenant.Parameters));
+    }
 
     /// <summary>Only the rows not marked deleted.</summary>
     public static ModelBuilder UseISoftDelete(this ModelBuilder builder)

@@ -170,9 +170,9 @@ public abstract class VelvidorDbContextBase<TDbContext> : DbContext, IVelvidorDb
 
     protected override void OnModelCreating(ModelBuilder builder)
     {
-        // Registers the tenant and soft-delete filters, passing the tenant id current when the
-        // model is built.
-        builder.UseIMultiTenant(CurrentTenant.Id);
+        // Registers the tenant and soft-delete filters; the tenant filter reads this context's
+        // CurrentTenant.Id each time a query runs, as the model is built once per context type.
+        builder.UseIMultiTenant(() => CurrentTenant.Id);
         builder.UseISoftDelete();
     }
 }

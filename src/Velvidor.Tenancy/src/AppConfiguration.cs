@@ -7,6 +7,8 @@ namespace Velvidor
     public class AppConfiguration
     {
         public string InstanceKey { get; set; } = "velvidor";
+        /// <summary>Hashed before a company id into the key of its public live page; set a value of your own.</summary>
+        public string CompanyKeyPrefix { get; set; } = "velvidor_company_";
         /// <summary>
         /// Telemetry defaults to on; the three switches below default on too, and are separate
         /// settings from this one.

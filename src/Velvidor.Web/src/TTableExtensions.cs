@@ -69,7 +69,8 @@ namespace Velvidor
                 {
                     q = q.Replace(sPorp, colData.SortProperty);
                 }
-                query = query.OrderBy(q);
+                if (Velvidor.Services.DataService2.IsSortExpression(typeof(T), q))
+                    query = query.OrderBy(q);
             }
 
             RecordsFiltered = query.Count();
@@ -104,7 +105,8 @@ namespace Velvidor
                 {
                     q = q.Replace(sPorp, colData.SortProperty);
                 }
-                query = query.OrderBy(q);
+                if (Velvidor.Services.DataService2.IsSortExpression(typeof(T), q))
+                    query = query.OrderBy(q);
             }
 
             RecordsFiltered = query.Count();
@@ -137,7 +139,8 @@ namespace Velvidor
                 {
                     q = q.Replace(sPorp, colData.SortProperty);
                 }
-                query = query.OrderBy(q);
+                if (Velvidor.Services.DataService2.IsSortExpression(typeof(T), q))
+                    query = query.OrderBy(q);
             }
 
             RecordsFiltered = query.Count();
@@ -171,7 +174,8 @@ namespace Velvidor
                 {
                     q = q.Replace(sPorp, colData.SortProperty);
                 }
-                query = query.OrderBy(q);
+                if (Velvidor.Services.DataService2.IsSortExpression(typeof(T), q))
+                    query = query.OrderBy(q);
             }
 
             RecordsFiltered = query.Count();

@@ -153,5 +153,8 @@ public class LegacyWorkerTests(LegacyHost host)
         File.Delete(Path.Combine(velvidor, "participants.json"));
         await new RecordingManager(settings, NullLogger.Instance).ScanPublished();
         Assert.False(File.Exists(Path.Combine(velvidor, "participants.json")));
+        // A clean scan rebuilds the working folder and runs every step again.
+        await new RecordingManager(settings, NullLogger.Instance).ScanPublished(true);
+        Assert.True(File.Exists(Path.Combine(velvidor, "participants.json")) && File.Exists(Path.Combine(velvidor, "events.xml")));
     }
 }

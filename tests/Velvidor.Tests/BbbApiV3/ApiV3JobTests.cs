@@ -25,6 +25,7 @@ public class ApiV3JobTests(ApiV3Host host)
                 db.Add(new Meeting { MeetingId = "m-over", ExtId = "ext-over", Name = "Chemistry", EndedAt = DateTime.UtcNow, IsBreakout = false });
                 db.Add(new User { MeetingId = "m-live", UserId = "u1", Name = "Ada", Role = "MODERATOR", CurrentlyInMeeting = true, Joined = true });
                 db.Add(new User { MeetingId = "m-live", UserId = "u2", Name = "Bob", Role = "VIEWER", CurrentlyInMeeting = true, Joined = true });
+                db.Add(new UserVoice { MeetingId = "m-live", UserId = "u1", Joined = true, ListenOnly = false });
             });
             meetings = true;
         }
@@ -59,7 +60,8 @@ public class ApiV3JobTests(ApiV3Host host)
     {
         SeedMeetings();
         var details = await Json(host.CreateAuthorizedClient().PostAsJsonAsync("/Meeting/SearchWithDetails", new { ended = false }));
-        Assert.Equal(["Ada", "Bob"], details["items"][0]["attendees"].AsArray().Select(a => (string)a["fullName"]).OrderBy(n => n));
+        // Ada talks on her microphone; Bob, with no voice row, only listens.
+        Assert.Equal([("Ada", false), ("Bob", true)], details["items"][0]["attendees"].AsArray().Select(a => ((string)a["fullName"], (bool)a["isListeningOnly"])).OrderBy(n => n));
         var list = await Json(host.CreateClient().GetAsync("/Meeting/ListDetails"));
         Assert.Equal(2, list["items"].AsArray().Count);
     }

@@ -34,6 +34,8 @@ public class ApiV3WorkerTests(ApiV3Host host)
         Tree();
         File.WriteAllText(Path.Combine(Dir("recording", "status", "archived"), "r-scan.done"), "");
         File.WriteAllText(Path.Combine(Dir("recording", "raw", "r-scan"), "events.xml"), Events("ext-scan"));
+        File.WriteAllText(Path.Combine(Dir("recording", "status", "archived"), "r-cut.done"), "");
+        File.WriteAllText(Path.Combine(Dir("recording", "raw", "r-cut"), "events.xml"), Events("ext-cut")[..40]);
         File.WriteAllText(Path.Combine(Dir("recording", "status", "ended"), "r-end.done"), "");
         Dir("published", "presentation", "r-done");
 
@@ -43,6 +45,8 @@ public class ApiV3WorkerTests(ApiV3Host host)
         Assert.Equal(RecordState.Archived, scanned.State);
         Assert.Equal(StateStatus.Done, scanned.Archived);
         Assert.Equal(("Algebra 101", "ext-scan", "3.0.4"), (scanned.Name, scanned.ExtId, scanned.Version));
+        // A cut-off events.xml is logged; the scan goes on with the other recordings and stages.
+        Assert.Equal(RecordState.Archived, Find("r-cut").State);
         Assert.Equal(RecordState.Raw, Find("r-end").State);
         Assert.Equal(RecordState.Published, Find("r-done").State);
     }

@@ -97,6 +97,10 @@ public class CampusLibraryTests(CampusExampleHost campus) : IClassFixture<Campus
         Assert.Equal(4, campus.Run(s => s.GetRequiredService<TDb>().StorageFile.Count(f => f.SourceType == "Course" && f.Name.EndsWith(".pdf"))));
         // The saved file is where its URL points, under App:FilesPath.
         Assert.Equal("%PDF-1.4 example", File.ReadAllText(Path.Combine(campus.Folder, "files") + new Uri(lines[0].Split(' ')[2]).AbsolutePath["/Files".Length..]));
+        // Files saved together create their folder when it is not there yet.
+        var notes = campus.Run(s => s.GetRequiredService<Velvidor.Services.Storage.IStorageService>().FilesSave(new Velvidor.Services.Storage.StorageUpload
+            { FilesPath = "/notes", Files = [new Microsoft.AspNetCore.Http.FormFile(new MemoryStream("%PDF-1.4 notes"u8.ToArray()), 0, 14, "file", "notes.pdf")], SourceType = "Course", SourceId = 1 }));
+        Assert.True(notes.Files.Single().IsSuccess, notes.Files.Single().Message);
     }
 
     [Fact]

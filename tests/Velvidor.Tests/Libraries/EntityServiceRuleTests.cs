@@ -2,18 +2,20 @@ using AutoMapper;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
+using Velvidor.Data;
 using Velvidor.DependencyInjection;
 using Velvidor.Security;
 using Velvidor.Tenancy;
 
 namespace Velvidor.Tests.Libraries;
 
-/// <summary>The generic CRUD rules of 070's EntityService for entities that can be soft-deleted and cancelled, on PostgreSQL.</summary>
+/// <summary>The generic CRUD rules of 070's EntityService for entities that can be soft-deleted and cancelled and belong to a tenant, on PostgreSQL.</summary>
 public class EntityServiceRuleTests : IDisposable
 {
-    public class Note : ISoftDelete, IsCanceled
+    public class Note : ISoftDelete, IsCanceled, IMultiTenant
     {
         public int Id { get; set; }
+        public int? TenantId { get; set; }
         public string Title { get; set; }
         public bool IsDeleted { get; set; }
         public bool IsCanceled { get; set; }
@@ -35,6 +37,12 @@ public class EntityServiceRuleTests : IDisposable
 
     public class NoteSearch : SearchBase;
 
+    public class Tenant : ICurrentTenant
+    {
+        public int? Id { get; set; }
+        public string Name => null;
+    }
+
     public class NotesDb(ILazyServiceProvider serviceProvider) : VelvidorDbContextBase<NotesDb>(serviceProvider)
     {
         public DbSet<Note> Note { get; set; }
@@ -54,7 +62,7 @@ public class EntityServiceRuleTests : IDisposable
     {
         services = new ServiceCollection()
             .AddScoped<ILazyServiceProvider, LazyServiceProvider>()
-            .AddScoped<ICurrentUser, CurrentUser>().AddScoped<ICurrentTenant, CurrentTenant>()
+            .AddScoped<ICurrentUser, CurrentUser>().AddScoped<Tenant>().AddScoped<ICurrentTenant>(sp => sp.GetRequiredService<Tenant>())
             .AddSingleton(new MapperConfiguration(c => { c.CreateMap<NoteEdit, Note>(); c.CreateMap<Note, NoteEdit>(); c.CreateMap<Note, NoteView>(); }).CreateMapper())
             .AddDbContext<NotesDb>(o => o.UseNpgsql($"{ExampleHostFixture.Server};Database={database}"))
             .AddScoped<NoteService>()
@@ -63,9 +71,10 @@ public class EntityServiceRuleTests : IDisposable
         scope.ServiceProvider.GetRequiredService<NotesDb>().Database.EnsureCreated();
     }
 
-    private T Run<T>(Func<NoteService, T> step)
+    private T Run<T>(Func<NoteService, T> step, int? tenant = null)
     {
         using var scope = services.CreateScope();
+        scope.ServiceProvider.GetRequiredService<Tenant>().Id = tenant;
         return step(scope.ServiceProvider.GetRequiredService<NoteService>());
     }
 
@@ -90,6 +99,14 @@ public class EntityServiceRuleTests : IDisposable
         Assert.Equal("Kayıt zaten iptal edilmiş !", Run(s => s.Cancel(id)).Message);
         Assert.True(Run(s => s.Return(id)).IsSuccess);
         Assert.False(Run(s => s.View(id)).Data.IsCanceled);
+    }
+
+    [Fact]
+    public void Each_tenant_finds_its_own_records_only()
+    {
+        var id = Run(s => s.Create(new NoteEdit { Title = "Kurum notu" }), 1).Data;
+        Assert.True(Run(s => s.View(id), 1).IsSuccess);
+        Assert.False(Run(s => s.View(id), 2).IsSuccess);
     }
 
     public void Dispose()

@@ -65,6 +65,8 @@ public class ScreenListTests(ScreenHost host)
         Assert.Equal(["Algoritmalar"], Names(second, "CourseName"));
         Assert.Equal(3, (int)second["RecordsTotal"]);
         Assert.Equal(2, (int)second["RecordsFiltered"]);
+        // A column that names no member of the rows is not sorted on, and the rows still come.
+        Assert.Equal(3, (int)(await Table(client, "/Course/IndexData", ("SortOrder", "Actions ASC")))["RecordsFiltered"]);
     }
 
     private void Rows()

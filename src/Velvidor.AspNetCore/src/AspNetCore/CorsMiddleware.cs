@@ -1,7 +1,9 @@
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Primitives;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Velvidor.AspNetCore
@@ -15,9 +17,9 @@ namespace Velvidor.AspNetCore
             _next = next;
         }
 
-        public Task Invoke(HttpContext httpContext)
+        public Task Invoke(HttpContext httpContext, IOptions<VelvidorAspNetCoreOptions> options)
         {
-            if(httpContext.Request.Headers.TryGetValue("Origin", out StringValues origin))
+            if(httpContext.Request.Headers.TryGetValue("Origin", out StringValues origin) && (options.Value.Cors?.Origins.Contains(origin.ToString()) ?? false))
             {
                 httpContext.Response.Headers.TryAdd("Access-Control-Allow-Credentials", "true");
                 httpContext.Response.Headers.TryAdd("Access-Control-Allow-Headers", "DNT,X-CustomHeader,Keep-Alive,User-Agent,X-Requested-With,If-Modified-Since,Cache-Control,Content-Type,X-SignalR-User-Agent");

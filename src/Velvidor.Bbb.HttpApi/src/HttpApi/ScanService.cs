@@ -299,12 +299,11 @@ public class ScanService : CynoLorervice, IScanService
         {
             if (string.IsNullOrEmpty(record.MeetingId) || string.IsNullOrEmpty(record.Name))
             {
-                // Parsing runs outside the try block, so malformed XML propagates to the caller.
-                // Missing attributes are caught below, but the fields assigned before the failure
-                // are kept.
-                var root = XDocument.Parse(File.ReadAllText(eventXml)).Element("recording");
+                // Malformed XML and missing attributes are caught below, but the fields assigned
+                // before the failure are kept.
                 try
                 {
+                    var root = XDocument.Parse(File.ReadAllText(eventXml)).Element("recording");
                     record.BbbVersion = root.Attribute("bbb_version").Value;
                     record.ExtId = root.Element("meeting").Attribute("externalId").Value;
                     record.MeetingId = root.Element("meeting").Attribute("externalId").Value;

@@ -145,14 +145,15 @@ namespace Velvidor.Bbb.Api
 
             //1-) /velvidor klasorunu duzenle
             string toltekpath = FixPath(record.Path + "/velvidor/");
-            // With clean set, the working folder is rebuilt, but the step flags on the record stay
-            // set, so finished steps are not run again.
+            // With clean set, the working folder is rebuilt and the step flags on the record are
+            // cleared, so every step runs again.
             if (clean)
             {
                 if (Directory.Exists(toltekpath))
                 {
                     Directory.Delete(toltekpath, true);
                 }
+                record.EventsCopy = record.LogsCopy = record.EventsCheck = record.MetaCheck = false;
             }
 
             if (!Directory.Exists(toltekpath))

@@ -130,7 +130,7 @@ public abstract class DataService2
     /// Accepts comma-separated parts of a property path plus an optional ASC, DESC, ASCENDING or
     /// DESCENDING, ignoring case.
     /// </summary>
-    private static bool IsSortExpression(Type type, string sort)
+    public static bool IsSortExpression(Type type, string sort)
     {
         foreach (var part in sort.Split(','))
         {

@@ -354,9 +354,9 @@ namespace Velvidor.Services.Storage
                     {
                         try
                         {
-                            if (IsInCompanyPath(Path.Combine(CompanyPath, upload.FilesPath)) && !System.IO.Directory.Exists(Path.Combine(CompanyPath, upload.FilesPath)))
+                            if (IsInCompanyPath(CompanyPath + upload.FilesPath) && !System.IO.Directory.Exists(CompanyPath + upload.FilesPath))
                             {
-                                System.IO.Directory.CreateDirectory(Path.Combine(CompanyPath, upload.FilesPath));
+                                System.IO.Directory.CreateDirectory(CompanyPath + upload.FilesPath);
                             }
 
                             var file = FileToModel(upload, pfile, TypeId.Value);

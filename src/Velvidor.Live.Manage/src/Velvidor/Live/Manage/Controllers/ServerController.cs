@@ -94,7 +94,7 @@ namespace Velvidor.Live.Manage.Controllers
 		public IActionResult LiveCompany(int CompanyId,string CompanyKey)
 		{
 
-			var key = HashFx.getSha1("velvidor_company_"+CompanyId);
+			var key = HashFx.getSha1(App.CompanyKeyPrefix+CompanyId);
 
 			if (key==CompanyKey)
 			{
