@@ -68,7 +68,7 @@ namespace Velvidor.Bbb.Entity
 
         /// <summary>
         /// Reuses the Id of the first stored server document whatever its ServerId, so this
-        /// collection is treated as holding a single server entry. The replace matches on ServerId
+        /// collection is treated as holding a single server entry. The replace matches on that Id
         /// and, with the driver's default options, returns the document as it was before
         /// replacement.
         /// </summary>
@@ -79,7 +79,7 @@ namespace Velvidor.Bbb.Entity
             {
 
                 info.Id = m.Id;
-                return await Server.FindOneAndReplaceAsync(t => t.ServerId == info.ServerId, info);
+                return await Server.FindOneAndReplaceAsync(t => t.Id == info.Id, info);
 
             }
 
@@ -145,7 +145,7 @@ namespace Velvidor.Bbb.Entity
 
         /// <summary>
         /// Same single-document pattern as ServerSave: the Id of the first stored metric is copied,
-        /// then the replace matches on ServerId. An empty collection gets a new ObjectId and an
+        /// then the replace matches on that Id. An empty collection gets a new ObjectId and an
         /// insert.
         /// </summary>
         public async Task ServerMetricUpdate(MetricEntity metric)
@@ -156,7 +156,7 @@ namespace Velvidor.Bbb.Entity
             {
 
                 metric.Id = m.Id;
-                await ServerMetric.FindOneAndReplaceAsync(t => t.ServerId == metric.ServerId, metric);
+                await ServerMetric.FindOneAndReplaceAsync(t => t.Id == metric.Id, metric);
 
             }
             else

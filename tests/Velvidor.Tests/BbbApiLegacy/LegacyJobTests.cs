@@ -3,6 +3,7 @@ using System.Net.Http.Json;
 using System.Text.Json.Nodes;
 using MongoDB.Bson;
 using MongoDB.Driver;
+using Velvidor.Bbb.Entity;
 using static Velvidor.Tests.BbbApiLegacy.LegacyHost;
 
 namespace Velvidor.Tests.BbbApiLegacy;
@@ -24,6 +25,13 @@ public class LegacyJobTests(LegacyHost host)
         // UpdateInfo rewrites the one stored server document.
         Assert.Equal((string)info["Id"], (string)Ok(await host.Get("Server/UpdateInfo"))["Id"]);
         Assert.Equal(1, Count("Server"));
+        // Also when that document was stored under another ServerId.
+        await host.Get("Server/CleanUp");
+        var servers = host.Meteor.GetCollection<ServerEntity>("Server");
+        servers.InsertOne(new ServerEntity { Id = ObjectId.GenerateNewId().ToString(), ServerId = "p2-old" });
+        await host.Get("Server/UpdateInfo");
+        Ok(await host.Get("Server/Info"));
+        Assert.Equal("p2-test", Assert.Single(servers.Find(FilterDefinition<ServerEntity>.Empty).ToList()).ServerId);
 
         var device = Ok(await host.Get("Server/Device"));
         Assert.InRange((int)device["Memory"], 1, 100);

@@ -52,10 +52,12 @@ public class LegacyWorkerTests(LegacyHost host)
         Assert.InRange((int)today["Memory"], 1, 100);
         Assert.Equal((string)today["MetricId"], (string)Ok(await host.Get("Metric/Current"))["MetricId"]);
 
+        // The current one is replaced, also when it was stored under another ServerId.
+        host.Meteor.GetCollection<MetricEntity>("ServerMetric").UpdateMany(FilterDefinition<MetricEntity>.Empty, Builders<MetricEntity>.Update.Set(m => m.ServerId, "p2-old"));
         await Worker<MetricService>().RunAsync();
         Assert.Equal(2, Ok(await host.Get("Metric/Today")).AsArray().Count);
-        Assert.Equal(1, host.Meteor.GetCollection<BsonDocument>("ServerMetric").CountDocuments(FilterDefinition<BsonDocument>.Empty)); // the current one is replaced
-        Assert.NotNull(Ok(await host.Get("Server/Details"))["Metrics"]);
+        Assert.Equal(1, host.Meteor.GetCollection<BsonDocument>("ServerMetric").CountDocuments(FilterDefinition<BsonDocument>.Empty));
+        Assert.Equal("p2-test", (string)Ok(await host.Get("Server/Details"))["Metrics"]["ServerId"]);
 
         var missing = await host.Get("Metric/Day?day=2000-01-01");
         Assert.False((bool)missing["Success"]);
@@ -134,7 +136,8 @@ public class LegacyWorkerTests(LegacyHost host)
                 <recording><state>published</state><start_time>1704103200000</start_time><end_time>1704105000000</end_time><participants>2</participants>
                 <meeting id="ext-rp-int" externalId="ext-rp" name="Algebra"/><meta><course>MATH</course></meta></recording>
                 """),
-            ("log/archive-rp.log", "archive"), ("log/presentation/process-rp.log", "process"));
+            ("log/archive-rp.log", "archive"), ("log/presentation/process-rp.log", "process"),
+            ("bigbluebutton/published/presentation/rq/metadata.xml", """<recording><state>published</state><participants>0</participants><meeting id="ext-rq-int" externalId="ext-rq" name="Physics"/><meta/></recording>"""));
         var settings = host.Server.Services.GetRequiredService<ApiSettings>();
         await new RecordingManager(settings, NullLogger.Instance).ScanPublished();
 
@@ -146,10 +149,12 @@ public class LegacyWorkerTests(LegacyHost host)
         var record = JsonNode.Parse(File.ReadAllText(Path.Combine(velvidor, "record.json")));
         Assert.Equal(("published", "ext-rp", 1800.0, "MATH", "ENDED_FROM_API", 2), ((string)record["State"], (string)record["MeetingId"], (double)record["Duration"], (string)record["Metadata"]["course"], (string)record["EndType"], (int)record["ParticipantCount"]));
         Assert.Equal(["archive-rp.log", "process-rp.log"], Directory.GetFiles(velvidor, "*.log").Select(Path.GetFileName).Order());
+        // A recording whose raw events.xml is missing still gets its metadata.
+        Assert.Equal("ext-rq", (string)JsonNode.Parse(File.ReadAllText(Path.Combine(host.Root, "published/presentation/rq/velvidor/record.json")))["MeetingId"]);
 
         // What was done is kept in <bigbluebutton>/recording.json and not done again by the next run.
-        var saved = JsonNode.Parse(File.ReadAllText(Path.Combine(host.Root, "recording.json")));
-        Assert.True((bool)saved["Records"][0]["EventsCheck"] && (bool)saved["Records"][0]["MetaCheck"]);
+        var saved = JsonNode.Parse(File.ReadAllText(Path.Combine(host.Root, "recording.json")))["Records"].AsArray().Single(r => (string)r["RecordId"] == "rp");
+        Assert.True((bool)saved["EventsCheck"] && (bool)saved["MetaCheck"]);
         File.Delete(Path.Combine(velvidor, "participants.json"));
         await new RecordingManager(settings, NullLogger.Instance).ScanPublished();
         Assert.False(File.Exists(Path.Combine(velvidor, "participants.json")));

@@ -3,10 +3,11 @@ using Microsoft.Extensions.Logging.Abstractions;
 using Velvidor.Campus;
 using Velvidor.Campus.Sync;
 using Velvidor.Campus.Sync.Models;
+using Velvidor.Data;
 
 namespace Velvidor.Tests.Sync;
 
-/// <summary>The rules a sync run rests on: how the hub compares the university's students with the enrollments, and the login template of new users.</summary>
+/// <summary>The rules a sync run rests on: how the hub compares the university's students with the enrollments, the login template of new users, and the store's unit lists.</summary>
 public class RuleTests : IClassFixture<SyncHost>
 {
     private readonly SyncHost host;
@@ -60,5 +61,22 @@ public class RuleTests : IClassFixture<SyncHost>
         var address = db.User.Single(u => u.UName == "s11@mail.example");
         Assert.Equal(("s11@mail.example", "s11@mail.example", "s11@home.example"), (address.UserName, address.Email, address.Email2));
         Assert.Equal(4, db.UserRoles.Single(r => r.UserId == address.Id).RoleId);
+    }
+
+    [Fact]
+    public void The_stores_unit_lists_keep_to_the_asked_unit()
+    {
+        using var run = host.Start(3);
+        using (var db = run.Db())
+        {
+            db.Unit.Add(new Unit { CompanyId = 1, FacultyId = 1, DepartmentId = 1, UnitName = "Spare", CModeId = 1, CTypeId = 1, Enable = true });
+            db.SaveChanges();
+        }
+        using var scope = run.Scope();
+        var store = scope.ServiceProvider.GetRequiredService<ISyncStore>();
+
+        Assert.Equal(2, store.UnitList(1, null, null).Count());
+        Assert.Equal(1, store.UnitList(1, null, 1).Single().UnitId);
+        Assert.Equal(1, store.UnitList(1, 1).Single().UnitId);
     }
 }

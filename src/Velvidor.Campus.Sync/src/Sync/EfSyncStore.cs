@@ -160,6 +160,7 @@ namespace Velvidor.Campus.Sync
             .Where(t =>
             (!FacultyId.HasValue || t.FacultyId == FacultyId)
             && (!DepartmentId.HasValue || t.DepartmentId == DepartmentId)
+            && (!UnitId.HasValue || t.UnitId == UnitId)
             && t.Faculty.Enable == true
             && t.Department.Enable == true
             && t.Enable.Value == true
@@ -184,6 +185,7 @@ namespace Velvidor.Campus.Sync
             .Include(i => i.Faculty)
             .Where(t =>
             (!FacultyId.HasValue || t.FacultyId == FacultyId)
+            && (!UnitId.HasValue || t.UnitId == UnitId)
             && t.Faculty.Enable == true
             && t.Department.Enable == true
             && t.Enable.Value == true

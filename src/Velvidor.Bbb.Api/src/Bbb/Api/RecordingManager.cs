@@ -177,7 +177,7 @@ namespace Velvidor.Bbb.Api
             }
 
             //4-) events.xml de participant listesinin cikarilmasi;
-            if (!record.EventsCheck)
+            if (!record.EventsCheck && record.EventsCopy)
             {
                 Events(record);
             }
